@@ -6,7 +6,6 @@ using System.Data;
 using Sylelin.UI;
 using Sylelin.UI.Controls;
 using Sylelin;
-using BeldaNia.UI.AssetCheck;
 using System.Xml;
 
 namespace BeldaNia.UI.Disposal

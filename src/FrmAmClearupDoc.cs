@@ -6,10 +6,10 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
-using Pansoft.UI;
-using Pansoft.UI.Base;
-using Pansoft.UI.Controls;
-using Pansoft;
+using Sylelin.UI;
+using Sylelin.UI.Base;
+using Sylelin.UI.Controls;
+using Sylelin;
 #endregion
 namespace BeldaNia.UI.Disposal
 {
@@ -199,7 +199,7 @@ namespace BeldaNia.UI.Disposal
                 panRelGradeDict1.Insert();
             else
             {
-                if (panRelGradeDict1.panDictCard.CardState == Pansoft.UI.Controls.State.Browse)
+                if (panRelGradeDict1.panDictCard.CardState == Sylelin.UI.Controls.State.Browse)
                     panRelGradeDict1.Modify();
             }
             // Lines may be added only after the applying department is filled in.
@@ -347,7 +347,7 @@ namespace BeldaNia.UI.Disposal
             // 100 or at status 101.
             String filter = "[data_status]=1 and (([finished]=0 and [status]=100) or [status] =101 )";
             DataSelectionResultCollection selectionResults =
-                DataSelectionHelper.GetDataSelectionResult("SelectClearupJour", Pansoft.XmlUtil.FormatXmlText(filter));
+                DataSelectionHelper.GetDataSelectionResult("SelectClearupJour", Sylelin.XmlUtil.FormatXmlText(filter));
             // Stops when no selection result comes back.
             if (selectionResults == null)
                 return;
@@ -443,7 +443,7 @@ namespace BeldaNia.UI.Disposal
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
             this.toolBarButton_SelectJour = new System.Windows.Forms.ToolStripButton();
             this.toolBarButton_SelectAsset = new System.Windows.Forms.ToolStripButton();
-            this.mainMenu_DisposalDoc = new Pansoft.UI.PanMenuStrip();
+            this.mainMenu_DisposalDoc = new Sylelin.UI.PanMenuStrip();
             this.ToolStripMenuItem_File = new System.Windows.Forms.ToolStripMenuItem();
             this.操作ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItem_SelectJour = new System.Windows.Forms.ToolStripMenuItem();
@@ -462,8 +462,8 @@ namespace BeldaNia.UI.Disposal
             this.panRelGradeDict1.DispGridTitle = true;
             this.panRelGradeDict1.Location = new System.Drawing.Point(0, 24);
             this.panRelGradeDict1.Size = new System.Drawing.Size(931, 618);
-            this.panRelGradeDict1.BeforeSave += new Pansoft.UI.Controls.BeforeHandle(this.panRelGradeDict1_BeforeSave);
-            this.panRelGradeDict1.AfterInsert += new Pansoft.UI.Controls.AfterHandel(this.panRelGradeDict1_AfterInsert);
+            this.panRelGradeDict1.BeforeSave += new Sylelin.UI.Controls.BeforeHandle(this.panRelGradeDict1_BeforeSave);
+            this.panRelGradeDict1.AfterInsert += new Sylelin.UI.Controls.AfterHandel(this.panRelGradeDict1_AfterInsert);
             // 
             // imageList1
             // 

@@ -28,7 +28,7 @@ namespace BeldaNia.UI.Disposal
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmAmHqScrapDoc));
-            this.mainMenu_DisposalDoc = new Pansoft.UI.PanMenuStrip();
+            this.mainMenu_DisposalDoc = new Sylelin.UI.PanMenuStrip();
             this.操作ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItem_ImpData = new System.Windows.Forms.ToolStripMenuItem();
             this.toolBar_Doc = new System.Windows.Forms.ToolStrip();
@@ -44,8 +44,8 @@ namespace BeldaNia.UI.Disposal
             this.panRelGradeDict1.DispGridTitle = true;
             this.panRelGradeDict1.Location = new System.Drawing.Point(0, 48);
             this.panRelGradeDict1.Size = new System.Drawing.Size(1028, 631);
-            this.panRelGradeDict1.BeforeSave += new Pansoft.UI.Controls.BeforeHandle(this.panRelGradeDict1_BeforeSave);
-            this.panRelGradeDict1.AfterInsert += new Pansoft.UI.Controls.AfterHandel(this.panRelGradeDict1_AfterInsert);
+            this.panRelGradeDict1.BeforeSave += new Sylelin.UI.Controls.BeforeHandle(this.panRelGradeDict1_BeforeSave);
+            this.panRelGradeDict1.AfterInsert += new Sylelin.UI.Controls.AfterHandel(this.panRelGradeDict1_AfterInsert);
             // 
             // imageList1
             // 
@@ -151,7 +151,7 @@ namespace BeldaNia.UI.Disposal
 
         #endregion
 
-        private Pansoft.UI.PanMenuStrip mainMenu_DisposalDoc;
+        private Sylelin.UI.PanMenuStrip mainMenu_DisposalDoc;
         private System.Windows.Forms.ToolStripMenuItem 操作ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem menuItem_ImpData;
         private System.Windows.Forms.ToolStrip toolBar_Doc;

@@ -2,10 +2,10 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using System.Xml;
-using Pansoft;
-using Pansoft.UI;
-using Pansoft.UI.Base;
-using Pansoft.UI.Controls;
+using Sylelin;
+using Sylelin.UI;
+using Sylelin.UI.Base;
+using Sylelin.UI.Controls;
 using BeldaNia.UI.Dict;
 
 namespace BeldaNia.UI.Disposal
@@ -26,7 +26,7 @@ namespace BeldaNia.UI.Disposal
         {
             get
             {
-                string s = Pansoft.UI.PubClass.GetConfig("IsHQ");
+                string s = Sylelin.UI.PubClass.GetConfig("IsHQ");
                 if (s == "1")
                     return true;
                 else

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using Pansoft.UI;
-using Pansoft.UI.Controls;
-using Pansoft.UI.Base;
+using Sylelin.UI;
+using Sylelin.UI.Controls;
+using Sylelin.UI.Base;
 
 using BeldaNia.UI.Dict;
 
@@ -44,7 +44,7 @@ namespace BeldaNia.UI.Disposal
             this.toolStrip_DisposalResult = new System.Windows.Forms.ToolStrip();
             this.toolStripButton_SaveResult = new System.Windows.Forms.ToolStripButton();
             this.toolStripButton_result = new System.Windows.Forms.ToolStripButton();
-            this.mainMenu_DisposalResult = new Pansoft.UI.PanMenuStrip();
+            this.mainMenu_DisposalResult = new Sylelin.UI.PanMenuStrip();
             this.操作ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItem_SaveResult = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItem_Result = new System.Windows.Forms.ToolStripMenuItem();
@@ -177,7 +177,7 @@ namespace BeldaNia.UI.Disposal
         {
             // Select mode hides every save and result-entry control, so the form cannot change
             // data there.
-            if (this.FunctionCate == Pansoft.UI.Base.FuncCate.Select)
+            if (this.FunctionCate == Sylelin.UI.Base.FuncCate.Select)
             {
                 toolStripButton_SaveResult.Visible = menuItem_SaveResult.Visible
                     = toolStripButton_result.Visible

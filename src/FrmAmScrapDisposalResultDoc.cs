@@ -3,16 +3,16 @@ using System.Data;
 using System.Windows.Forms;
 using System.Xml;
 
-using Pansoft.UI;
-using Pansoft.UI.Base;
-using Pansoft.UI.Controls;
-using Pansoft;
+using Sylelin.UI;
+using Sylelin.UI.Base;
+using Sylelin.UI.Controls;
+using Sylelin;
 
 using BeldaNia.UI.Dict;
 
 namespace BeldaNia.UI.Disposal
 {
-    public partial class FrmAmScrapDisposalResultDoc : Pansoft.UI.Base.DocBase
+    public partial class FrmAmScrapDisposalResultDoc : Sylelin.UI.Base.DocBase
     {
         /* 是否批示 */
         private bool isApproveForHq = false;
@@ -65,12 +65,12 @@ namespace BeldaNia.UI.Disposal
             }
         }
 
-        public override void RefreshDocByFuncCate(Pansoft.UI.Base.FuncCate cate)
+        public override void RefreshDocByFuncCate(Sylelin.UI.Base.FuncCate cate)
         {
             base.RefreshDocByFuncCate(cate);
             // The approval instruction mode applies only to the approval step with the IsHQ
             // setting at "1". In that mode the return action is hidden and pass is relabelled.
-            isApproveForHq = cate == Pansoft.UI.Base.FuncCate.fcApprove && isHq;
+            isApproveForHq = cate == Sylelin.UI.Base.FuncCate.fcApprove && isHq;
 
             // The card's button panel is found by name and must have at least three controls. The
             // first and third are always hidden.
@@ -212,7 +212,7 @@ namespace BeldaNia.UI.Disposal
             if (((DataGridView)this.panRelGradeDict1.panGridlRelGradeDict).Rows.Count <= 0)
                 this.panRelGradeDict1.Insert();
 
-            if (this.panRelGradeDict1.panDictCard.CardState == Pansoft.UI.Controls.State.Browse)
+            if (this.panRelGradeDict1.panDictCard.CardState == Sylelin.UI.Controls.State.Browse)
                 this.panRelGradeDict1.Modify();
 
             #endregion

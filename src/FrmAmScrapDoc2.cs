@@ -5,13 +5,10 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Sylelin.UI;
-using Sylelin.Tab.Logic;
 using Sylelin.UI.Controls;
 using Sylelin.UI.Base;
-using Sylelin.Tab;
 using Sylelin;
 using System.Xml.XPath;
-using Sylelin.Objects.Logic;
 
 namespace BeldaNia.UI.Disposal
 {

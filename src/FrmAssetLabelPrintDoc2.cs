@@ -2,9 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 
-using Pansoft.UI;
-using Pansoft.UI.Controls;
-using Pansoft.UI.Base;
+using Sylelin.UI;
+using Sylelin.UI.Controls;
+using Sylelin.UI.Base;
 
 namespace BeldaNia.UI.Disposal
 {
@@ -37,7 +37,7 @@ namespace BeldaNia.UI.Disposal
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmAssetLabelPrintDoc2));
-            this.mainMenu_DisposalDoc = new Pansoft.UI.PanMenuStrip();
+            this.mainMenu_DisposalDoc = new Sylelin.UI.PanMenuStrip();
             this.menuItem_Submit = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItem_SelectAll = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItem_UnSelectAll = new System.Windows.Forms.ToolStripMenuItem();
@@ -51,8 +51,8 @@ namespace BeldaNia.UI.Disposal
             this.panRelGradeDict1.DispGridTitle = true;
             this.panRelGradeDict1.Location = new System.Drawing.Point(0, 24);
             this.panRelGradeDict1.Size = new System.Drawing.Size(695, 390);
-            this.panRelGradeDict1.BeforeSave += new Pansoft.UI.Controls.BeforeHandle(this.panRelGradeDict1_BeforeSave);
-            this.panRelGradeDict1.AfterInsert += new Pansoft.UI.Controls.AfterHandel(this.panRelGradeDict1_AfterInsert);
+            this.panRelGradeDict1.BeforeSave += new Sylelin.UI.Controls.BeforeHandle(this.panRelGradeDict1_BeforeSave);
+            this.panRelGradeDict1.AfterInsert += new Sylelin.UI.Controls.AfterHandel(this.panRelGradeDict1_AfterInsert);
             // 
             // imageList1
             // 
@@ -279,7 +279,7 @@ namespace BeldaNia.UI.Disposal
             // so a save from view state keeps the previous modifier.
             if (this.panRelGradeDict1.panDictCard.CardState != State.View)
             {
-                PanEntityDataGridView pan = (PanEntityDataGridView)Pansoft.UI.PubClass.FindControl(this.panRelGradeDict1.panDictCard, "grid_1");
+                PanEntityDataGridView pan = (PanEntityDataGridView)Sylelin.UI.PubClass.FindControl(this.panRelGradeDict1.panDictCard, "grid_1");
 
                 this.panRelGradeDict1.SetGridValueByName("modi_init-OID", AppGlobalVariable.g_UserID);
                 this.panRelGradeDict1.SetGridValueByName("modi_init-No", AppGlobalVariable.g_UserNo);

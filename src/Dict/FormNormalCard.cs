@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace BeldaNia.UI.Dict
+{
+    public class FormNormalCard : Form
+    {
+    }
+}
