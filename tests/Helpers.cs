@@ -54,6 +54,15 @@ namespace Disposal.Tests
             return forms;
         }
 
+        /// <summary>Opens a function of functions.xml the way the shell does.</summary>
+        public static Form OpenFunction(string caption)
+        {
+            Form form = Shell.Function.Load().Find(f => f.Caption == caption).CreateForm();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
         /// <summary>Creates a form with its Tag, as the shell does, and shows it.</summary>
         public static T Open<T>(string tag) where T : Form, new()
         {
@@ -150,9 +159,10 @@ namespace Disposal.Tests
             };
         }
 
-        /// <summary>Runs an action while the modal windows are answered; waits until every answer was used.</summary>
+        /// <summary>Runs an action while its modal windows are answered; every answer must have been used.</summary>
         public static void Run(Action action, params Func<Form, bool>[] answers)
         {
+            Messages.Clear();
             Expect(answers);
             action();
             Application.DoEvents();

@@ -13,3 +13,25 @@ CREATE TABLE SysUserFunction (OID INTEGER PRIMARY KEY, UserID INTEGER, RoleID IN
 -- and length in bytes.
 CREATE TABLE XiMapABMToXi (OID INTEGER PRIMARY KEY, entity TEXT, Name TEXT, No TEXT, isobj TEXT, type TEXT, helper TEXT,
   filter TEXT, xiTemp_fieldNotNull TEXT, xiTemp_fieldLength INTEGER, is_used TEXT, visible TEXT);
+-- Business scope of each department (DeptExtInfo.DEPT = the department's OID).
+CREATE TABLE DeptExtInfo (OID INTEGER PRIMARY KEY, DEPT INTEGER, [biz_scope-OID] INTEGER, [biz_scope-No] TEXT, [biz_scope-Name] TEXT);
+
+-- Department / cost-centre entry requests (FrmAmAddDepartment).
+CREATE TABLE AmAddDepartment (OID INTEGER PRIMARY KEY, deptno TEXT, [deptno-OID] INTEGER, deptname TEXT, deptname2 TEXT, isused TEXT,
+  reason TEXT, [app_dept-OID] INTEGER, [app_dept-No] TEXT, [app_dept-Name] TEXT, app_date TEXT,
+  [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT, creation_date TEXT,
+  [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+-- Usage units / departments on file (SAP T087V) and cost centres (SAP CSKT).
+CREATE TABLE PUBSAP_T087V (OID INTEGER PRIMARY KEY, No TEXT, Name TEXT, data_source TEXT, [KOSTL-No] TEXT, [PRCTR-No] TEXT);
+CREATE TABLE PUBSAP_CSKT (OID INTEGER PRIMARY KEY, No TEXT, Name TEXT, KOSTL TEXT, PRCTR TEXT);
+
+-- Scrap applications (FrmAmScrapDoc) and their asset items.
+CREATE TABLE AmScrapDoc (OID INTEGER PRIMARY KEY, No TEXT, bfyy TEXT, note TEXT, [app_dept-OID] INTEGER, [app_dept-No] TEXT, [app_dept-Name] TEXT,
+  applicant TEXT, app_date TEXT, [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT, creation_date TEXT,
+  [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+CREATE TABLE AmScrapDocItem (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, asset_OID INTEGER, asset_No TEXT, asset_No2 TEXT, asset_Name TEXT,
+  asset_cost_center_No TEXT, asset_cost_center_Name TEXT, asset_TXA50 TEXT, asset_HERST TEXT, asset_AKTIV TEXT, asset_NDJAR TEXT,
+  ysynx NUMERIC, zcyz NUMERIC, zcljzj NUMERIC, zcjz NUMERIC, ytjzzb NUMERIC, zmje NUMERIC, zcyzj NUMERIC, asset_USEDEPT_OID INTEGER,
+  asset_GSBER_OID INTEGER, bfjz NUMERIC, bf_zcljzj NUMERIC, bf_zcjz NUMERIC, bf_ytjzzb NUMERIC, bf_zmje NUMERIC, bf_zcyzj NUMERIC,
+  sl NUMERIC, jour_id INTEGER, bf_jour_id INTEGER, bfyy TEXT, bxlpse NUMERIC, bf_part TEXT, [appraisal_book-No] TEXT,
+  [appraisal_book-OID] INTEGER, status TEXT, self_approve TEXT);

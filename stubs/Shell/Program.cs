@@ -17,6 +17,7 @@ namespace Shell
         public static int Main(string[] args)
         {
             Application.EnableVisualStyles();
+            Application.ThreadException += delegate (object s, System.Threading.ThreadExceptionEventArgs e) { MessageBox.Show(e.Exception.ToString(), "错误"); };
             string userNo = args.Length > 0 ? args[0] : SignInForm.Ask();
             if (userNo == null)
                 return 1;

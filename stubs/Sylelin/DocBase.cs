@@ -20,10 +20,10 @@ namespace Sylelin.UI.Base
     public class DictBase : Form
     {
         [Flags]
-        private enum Commands { None = 0, Edit = 1, Submit = 2, Approve = 4 }
+        private enum Commands { None = 0, Edit = 1, Submit = 2, Approve = 4, All = 7 }
 
         /// <summary>Which base commands each function category shows: input-like categories edit and submit,
-        /// checking categories edit and approve, approving ones only approve, the rest only read.</summary>
+        /// checking categories edit, submit and approve, approving ones only approve, the rest only read.</summary>
         private static readonly Dictionary<FuncCate, Commands> commandTable = new Dictionary<FuncCate, Commands>
         {
             { FuncCate.Add, Commands.Edit | Commands.Submit }, { FuncCate.AddNew, Commands.Edit | Commands.Submit },
@@ -34,9 +34,8 @@ namespace Sylelin.UI.Base
             { FuncCate.Insert, Commands.Edit | Commands.Submit }, { FuncCate.Modify, Commands.Edit | Commands.Submit },
             { FuncCate.New, Commands.Edit | Commands.Submit }, { FuncCate.Report, Commands.Edit | Commands.Submit },
             { FuncCate.Task, Commands.Edit | Commands.Submit }, { FuncCate.PlainTable, Commands.Edit },
-            { FuncCate.check, Commands.Edit | Commands.Approve }, { FuncCate.checking, Commands.Edit | Commands.Approve },
-            { FuncCate.approve, Commands.Edit | Commands.Approve }, { FuncCate.approving, Commands.Edit | Commands.Approve },
-            { FuncCate.Audit, Commands.Edit | Commands.Approve }, { FuncCate.Verify, Commands.Edit | Commands.Approve },
+            { FuncCate.check, Commands.All }, { FuncCate.checking, Commands.All }, { FuncCate.approve, Commands.All },
+            { FuncCate.approving, Commands.All }, { FuncCate.Audit, Commands.All }, { FuncCate.Verify, Commands.All },
             { FuncCate.Approve, Commands.Approve }, { FuncCate.BatchApprove, Commands.Approve },
             { FuncCate.fcApprove, Commands.Approve }, { FuncCate.VerifyCheck, Commands.Approve },
             { FuncCate.Browse, Commands.None }, { FuncCate.List, Commands.None }, { FuncCate.Query, Commands.None },

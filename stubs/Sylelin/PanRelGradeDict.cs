@@ -21,6 +21,7 @@ namespace Sylelin.UI.Controls
         private readonly Dictionary<string, string> links = new Dictionary<string, string>();
         private readonly Label gridTitle = new Label { Dock = DockStyle.Top, Height = 20, Visible = false };
         private readonly Label cardTitle = new Label { Dock = DockStyle.Top, Height = 20, Visible = false };
+        private readonly SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
         private bool selecting;
 
         public event BeforeHandle BeforeSave;
@@ -38,7 +39,6 @@ namespace Sylelin.UI.Controls
         public PanRelGradeDict()
         {
             ShowMsg = true;
-            SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal, SplitterDistance = 160 };
             panGridlRelGradeDict.Name = "panGridlRelGradeDict";
             panGridlRelGradeDict.Dock = DockStyle.Fill;
             panGridlRelGradeDict.ReadOnly = true;
@@ -105,6 +105,7 @@ namespace Sylelin.UI.Controls
                     ItemGrid = grid;
                 top += 220;
             }
+            split.SplitterDistance = Math.Max(120, split.Height / 3);
             gridTitle.Text = type.GetAttribute("Caption");
             gridTitle.Visible = DispGridTitle;
             cardTitle.Text = CardTitle;
