@@ -63,6 +63,30 @@ namespace Disposal.Tests
             return form;
         }
 
+        /// <summary>Clicks the menu item whose Tag is the command (the form's own items merged into the base menu).</summary>
+        public static void Command(Sylelin.UI.Base.DictBase form, string tag)
+        {
+            ToolStripMenuItem item = Find(form.mainMenu_DocBase.Items, tag);
+            Assert.True(item != null && item.Available && item.Enabled, "command " + tag + " not available");
+            item.PerformClick();
+        }
+
+        private static ToolStripMenuItem Find(ToolStripItemCollection items, string tag)
+        {
+            foreach (ToolStripItem i in items)
+            {
+                ToolStripMenuItem m = i as ToolStripMenuItem;
+                if (m == null)
+                    continue;
+                if (m.Tag != null && string.Equals(m.Tag.ToString(), tag, StringComparison.OrdinalIgnoreCase))
+                    return m;
+                ToolStripMenuItem found = Find(m.DropDownItems, tag);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
         /// <summary>Creates a form with its Tag, as the shell does, and shows it.</summary>
         public static T Open<T>(string tag) where T : Form, new()
         {
@@ -156,6 +180,20 @@ namespace Disposal.Tests
                         r.Selected = true;
                 pick.DialogResult = DialogResult.OK;
                 return true;
+            };
+        }
+
+        /// <summary>Records a pick list's rows (the values of a column) into shown, then picks the given values.</summary>
+        public static Func<Form, bool> PickFrom(List<string> shown, string column, params string[] values)
+        {
+            return delegate (Form f)
+            {
+                DataSelectionForm pick = f as DataSelectionForm;
+                if (pick == null)
+                    return false;
+                foreach (DataGridViewRow r in pick.Grid.Rows)
+                    shown.Add(((System.Data.DataRowView)r.DataBoundItem)[column].ToString());
+                return Pick(column, values)(f);
             };
         }
 

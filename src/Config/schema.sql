@@ -35,3 +35,27 @@ CREATE TABLE AmScrapDocItem (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, asset_O
   asset_GSBER_OID INTEGER, bfjz NUMERIC, bf_zcljzj NUMERIC, bf_zcjz NUMERIC, bf_ytjzzb NUMERIC, bf_zmje NUMERIC, bf_zcyzj NUMERIC,
   sl NUMERIC, jour_id INTEGER, bf_jour_id INTEGER, bfyy TEXT, bxlpse NUMERIC, bf_part TEXT, [appraisal_book-No] TEXT,
   [appraisal_book-OID] INTEGER, status TEXT, self_approve TEXT);
+
+-- Asset master (SAP ANLA): numbers, texts, values, organisation and classification.
+CREATE TABLE AMSAP_ANLA (OID INTEGER PRIMARY KEY, No TEXT, ANLN2 TEXT, Name TEXT, TXA50 TEXT, HERST TEXT, AKTIV TEXT, NDJAR INTEGER,
+  used_years NUMERIC, ZCYZ NUMERIC, ZCLJZJ NUMERIC, JZ NUMERIC, ZCJZ NUMERIC, ZCJE NUMERIC, ZCYZJ NUMERIC, MENGE NUMERIC,
+  [MEINS-OID] INTEGER, [MEINS-No] TEXT, [MEINS-Name] TEXT, [KOSTL-OID] INTEGER, [KOSTL-No] TEXT, [KOSTL-Name] TEXT,
+  [KOSTLV-OID] INTEGER, [KOSTLV-No] TEXT, [KOSTLV-Name] TEXT, [USEDEPT-OID] INTEGER, [USEDEPT-No] TEXT, [USEDEPT-Name] TEXT,
+  [GSBER-OID] INTEGER, [GSBER-No] TEXT, [GSBER-Name] TEXT, [PRCTR-No] TEXT, manage_status TEXT, data_source TEXT, ANLKL TEXT,
+  [ORD41-OID] INTEGER, [ORD41-No] TEXT, [ORD41-Name] TEXT, [ORD42-OID] INTEGER, [ORD42-No] TEXT, [ORD42-Name] TEXT,
+  [ORD43-OID] INTEGER, [ORD43-No] TEXT, [ORD43-Name] TEXT, [VMGLI-OID] INTEGER, [VMGLI-No] TEXT, [VMGLI-Name] TEXT,
+  ANLHTXT TEXT, [GDLGRP-OID] INTEGER, [GDLGRP-No] TEXT, [GDLGRP-Name] TEXT, KFZKZ TEXT, ZUGDT TEXT, DEAKT TEXT, Sernr TEXT);
+-- Equipment master (SAP EQUI); ASSET is the OID of the asset the equipment belongs to.
+CREATE TABLE PMSAP_EQUI (OID INTEGER PRIMARY KEY, No TEXT, Name TEXT, ASSET INTEGER, [ASSET-OID] INTEGER, [ASSET-No] TEXT,
+  [ASSET-Name] TEXT, EQART TEXT, HERST TEXT, TYPBZ TEXT, [USEDEPT-OID] INTEGER, [USEDEPT-No] TEXT, [USEDEPT-Name] TEXT, data_source TEXT);
+-- Scrap ledger: one row per scrapped asset, fed by the approval of scrap applications; data_status 1 = active,
+-- status 100 = approved, finished 1 = closed, biz_status = disposal progress, is_disposal 1 = disposal result entered.
+CREATE TABLE am_scrap_jour (data_id INTEGER PRIMARY KEY, asset_id INTEGER, ANLN1 TEXT, ANLN2 TEXT, TXT50 TEXT, TXA50 TEXT,
+  [kostl-No] TEXT, [kostl-Name] TEXT, HERST TEXT, AKTIV TEXT, NDJAR INTEGER, ysynx NUMERIC, zcyz NUMERIC, zcljzj NUMERIC, jz NUMERIC,
+  zcjz NUMERIC, zcje NUMERIC, zcyzj NUMERIC, bfjz NUMERIC, bf_zcljzj NUMERIC, bf_jz NUMERIC, bf_zcjz NUMERIC, bf_zcje NUMERIC,
+  bf_yzj NUMERIC, sl NUMERIC, [USEDEPT-OID] INTEGER, [USEDEPT-No] TEXT, [USEDEPT-Name] TEXT, [GSBER-OID] INTEGER, bfyy TEXT,
+  bxlpse NUMERIC, bf_part TEXT, [appraisal_book-OID] INTEGER, [appraisal_book-No] TEXT, scrap_doc_no TEXT, approve_date TEXT,
+  data_status INTEGER, status INTEGER, finished INTEGER, biz_status INTEGER, self_approve INTEGER, is_disposal INTEGER,
+  disposal_result TEXT, customer TEXT, revenue NUMERIC, fee NUMERIC, revenue_doc_no TEXT, fee_doc_no TEXT, disposal_date TEXT,
+  transact_init TEXT, disposal_package TEXT, hq_scrap_doc_no TEXT, hq_scrap_date TEXT, hq_scrap_archives_no TEXT,
+  hq_scrap_archives_name TEXT, hq_scrap_approve_archives_no TEXT, hq_scrap_approve_archives_name TEXT);
