@@ -753,7 +753,7 @@ namespace BeldaNia.UI.Disposal
                     if (decimal.Parse(drv["zcyz"].ToString()) > selfApproveSingleAmount)
                     {
                         overSingleAsset = true;
-                        overAssetName = drv["asset-Name"].ToString();
+                        overAssetName = drv["asset_Name"].ToString();
                         overAssetZCYZ = drv["zcyz"].ToString();
                         break;
                     }

@@ -87,6 +87,14 @@ namespace Disposal.Tests
             return null;
         }
 
+        /// <summary>Clicks a grid cell: makes it current and raises CellClick.</summary>
+        public static void ClickCell(DataGridView grid, string column, int row)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns[column].Index, row) });
+        }
+
         /// <summary>Creates a form with its Tag, as the shell does, and shows it.</summary>
         public static T Open<T>(string tag) where T : Form, new()
         {

@@ -50,6 +50,8 @@ CREATE TABLE PMSAP_EQUI (OID INTEGER PRIMARY KEY, No TEXT, Name TEXT, ASSET INTE
   [ASSET-Name] TEXT, EQART TEXT, HERST TEXT, TYPBZ TEXT, [USEDEPT-OID] INTEGER, [USEDEPT-No] TEXT, [USEDEPT-Name] TEXT, data_source TEXT);
 -- Scrap ledger: one row per scrapped asset, fed by the approval of scrap applications; data_status 1 = active,
 -- status 100 = approved, finished 1 = closed, biz_status = disposal progress, is_disposal 1 = disposal result entered.
+-- WITHOUT ROWID: else SQLite's rowid alias OID would take the [OID] meant for the outer pick-list row in the forms'
+-- not exists (select .. from am_scrap_jour where asset_id= [OID]) filters; new rows must then give their data_id.
 CREATE TABLE am_scrap_jour (data_id INTEGER PRIMARY KEY, asset_id INTEGER, ANLN1 TEXT, ANLN2 TEXT, TXT50 TEXT, TXA50 TEXT,
   [kostl-No] TEXT, [kostl-Name] TEXT, HERST TEXT, AKTIV TEXT, NDJAR INTEGER, ysynx NUMERIC, zcyz NUMERIC, zcljzj NUMERIC, jz NUMERIC,
   zcjz NUMERIC, zcje NUMERIC, zcyzj NUMERIC, bfjz NUMERIC, bf_zcljzj NUMERIC, bf_jz NUMERIC, bf_zcjz NUMERIC, bf_zcje NUMERIC,
@@ -58,4 +60,35 @@ CREATE TABLE am_scrap_jour (data_id INTEGER PRIMARY KEY, asset_id INTEGER, ANLN1
   data_status INTEGER, status INTEGER, finished INTEGER, biz_status INTEGER, self_approve INTEGER, is_disposal INTEGER,
   disposal_result TEXT, customer TEXT, revenue NUMERIC, fee NUMERIC, revenue_doc_no TEXT, fee_doc_no TEXT, disposal_date TEXT,
   transact_init TEXT, disposal_package TEXT, hq_scrap_doc_no TEXT, hq_scrap_date TEXT, hq_scrap_archives_no TEXT,
-  hq_scrap_archives_name TEXT, hq_scrap_approve_archives_no TEXT, hq_scrap_approve_archives_name TEXT);
+  hq_scrap_archives_name TEXT, hq_scrap_approve_archives_no TEXT, hq_scrap_approve_archives_name TEXT) WITHOUT ROWID;
+
+-- Scrap applications (FrmAmScrapDoc, FrmLinkEqui): the equipment of a scrap application and its assets, one row per
+-- equipment and asset; equi_bfjz = the equipment's scrap value, asset_bfjz = the asset's share of it.
+CREATE TABLE AmScrapDocLinkEqui (OID INTEGER PRIMARY KEY, doc_id INTEGER, [equi-OID] INTEGER, [equi-No] TEXT, [equi-Name] TEXT,
+  equi_bfjz NUMERIC, [asset-OID] INTEGER, [asset-No] TEXT, [asset-Name] TEXT, [asset-ANLN2] TEXT, [asset-cost_center-No] TEXT,
+  [asset-cost_center-Name] TEXT, [asset-TXA50] TEXT, [asset-HERST] TEXT, [asset-AKTIV] TEXT, [asset-NDJAR] TEXT, [asset-YSYNX] NUMERIC,
+  [asset-ZCYZ] NUMERIC, [asset-ZCLJZJ] NUMERIC, [asset-JZ] NUMERIC, [asset-ZCJZ] NUMERIC, [asset-ZCJE] NUMERIC, [asset-ZCYZJ] NUMERIC,
+  [asset-USEDEPT-OID] INTEGER, [asset-GSBER-OID] INTEGER, [asset-SL] NUMERIC, asset_bfjz NUMERIC);
+-- Appraisal books (technical appraisals of scrapped assets), as far as the scrap forms show them; FrmAmAppraisalBook may define more.
+CREATE TABLE IF NOT EXISTS AssetAppraisalBook (OID INTEGER PRIMARY KEY, No TEXT, asset_name TEXT, ggxh TEXT, bfyy TEXT, zcyz NUMERIC,
+  zcjz NUMERIC, app_date TEXT, status INTEGER);
+
+-- Single-asset scrap applications (FrmAmScrapDoc2): the asset on the card.
+CREATE TABLE AmScrapDoc2 (OID INTEGER PRIMARY KEY, No TEXT, [app_dept-OID] INTEGER, [app_dept-No] TEXT, [app_dept-Name] TEXT, applicant TEXT,
+  app_date TEXT, [dept-OID] INTEGER, [dept-No] TEXT, [dept-Name] TEXT, asset_OID INTEGER, asset_No TEXT, asset_No2 TEXT, asset_Name TEXT,
+  asset_cost_center_No TEXT, asset_cost_center_Name TEXT, asset_kostlv_center_No TEXT, asset_kostlv_center_Name TEXT, asset_TXA50 TEXT,
+  asset_HERST TEXT, asset_AKTIV TEXT, asset_NDJAR TEXT, ysynx NUMERIC, zcyz NUMERIC, zcljzj NUMERIC, zcjz NUMERIC, ytjzzb NUMERIC, zmje NUMERIC,
+  zcyzj NUMERIC, asset_USEDEPT_OID INTEGER, asset_GSBER_OID INTEGER, sl NUMERIC, bfyy TEXT, bxlpse NUMERIC, jour_id INTEGER, bf_jour_id INTEGER,
+  [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT, creation_date TEXT,
+  [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+
+-- HQ scrap summaries (FrmAmHqScrapDoc) and their scrap ledger rows.
+CREATE TABLE AmHqScrapDoc (OID INTEGER PRIMARY KEY, No TEXT, [app_dept-OID] INTEGER, [app_dept-No] TEXT, [app_dept-Name] TEXT, app_date TEXT,
+  [GSBER-OID] INTEGER, [GSBER-No] TEXT, [GSBER-Name] TEXT, [bukrs-OID] INTEGER, [bukrs-No] TEXT, [bukrs-Name] TEXT, note TEXT,
+  [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT, creation_date TEXT,
+  [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+CREATE TABLE AmHqScrapDocItem (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, jour_id INTEGER, asset_OID INTEGER, asset_No TEXT, asset_No2 TEXT,
+  asset_Name TEXT, asset_cost_center_No TEXT, asset_cost_center_Name TEXT, asset_TXA50 TEXT, asset_HERST TEXT, asset_AKTIV TEXT,
+  asset_NDJAR TEXT, ysynx NUMERIC, zcyz NUMERIC, zcljzj NUMERIC, zcjz NUMERIC, ytjzzb NUMERIC, zmje NUMERIC, zcyzj NUMERIC, bfyy TEXT,
+  bxlpse NUMERIC, asset_USEDEPT_OID INTEGER, asset_GSBER_OID INTEGER, bf_part TEXT, [appraisal_book-No] TEXT, [appraisal_book-OID] INTEGER,
+  sl NUMERIC);
