@@ -59,3 +59,22 @@ CREATE TABLE am_scrap_jour (data_id INTEGER PRIMARY KEY, asset_id INTEGER, ANLN1
   disposal_result TEXT, customer TEXT, revenue NUMERIC, fee NUMERIC, revenue_doc_no TEXT, fee_doc_no TEXT, disposal_date TEXT,
   transact_init TEXT, disposal_package TEXT, hq_scrap_doc_no TEXT, hq_scrap_date TEXT, hq_scrap_archives_no TEXT,
   hq_scrap_archives_name TEXT, hq_scrap_approve_archives_no TEXT, hq_scrap_approve_archives_name TEXT);
+
+-- Stock-take results that can be imported into disposal documents (FrmAssetDisposalImport):
+-- IMPORTEDNOTEID-OID is the disposal type (9505 scrap, 9504 transfer) the result is to be imported into.
+CREATE TABLE AmCheckResult (OID INTEGER PRIMARY KEY, [IMPORTEDNOTEID-OID] INTEGER, check_plan TEXT, check_result TEXT,
+  ASSET_ID INTEGER, ANLN1 TEXT, ANLN2 TEXT, TXT50 TEXT, [KOSTL-No] TEXT, [KOSTL-Name] TEXT, TXA50 TEXT, HERST TEXT, AKTIV TEXT,
+  NDJAR INTEGER, YSYNX NUMERIC, ZCYZ NUMERIC, ZCLJZJ NUMERIC, JZ NUMERIC, ZCJZ NUMERIC, ZCJE NUMERIC, YZJ NUMERIC,
+  [CurrUseDept-OID] INTEGER, [GSBER-OID] INTEGER, sl NUMERIC, equi_id INTEGER, equi_no TEXT, equi_name TEXT);
+-- Data collection batches (disposal_type as above) and their records.
+CREATE TABLE AmDataCollect (OID INTEGER PRIMARY KEY, No TEXT, Name TEXT, collect_date TEXT, disposal_type INTEGER);
+CREATE TABLE AmDataCollectItem (OID INTEGER PRIMARY KEY, [collect-OID] INTEGER, [equi-OID] INTEGER, [equi-No] TEXT, [equi-Name] TEXT,
+  [asset-OID] INTEGER, [asset-No] TEXT, [asset-Name] TEXT, [asset-No2] TEXT, [kostl-No] TEXT, [kostl-Name] TEXT, [asset-TXA50] TEXT,
+  [asset-HERST] TEXT, [asset-AKTIV] TEXT, [asset-NDJAR] TEXT, ysynx NUMERIC, zcyz NUMERIC, zcljzj NUMERIC, zcjz NUMERIC,
+  ytjzzb NUMERIC, zmje NUMERIC, zcyzj NUMERIC, [UseDept-OID] INTEGER, [GSBER-OID] INTEGER, sl NUMERIC);
+-- File dialog filters of the attachment kinds (AssetMgr.GetFileType).
+CREATE TABLE AmFileType (OID INTEGER PRIMARY KEY, obj_type TEXT, Name TEXT, file_filter TEXT);
+INSERT INTO AmFileType (obj_type, Name, file_filter) VALUES
+  ('asset', '资产照片', '图片文件(*.jpg;*.jpeg;*.png;*.bmp)|*.jpg;*.jpeg;*.png;*.bmp'),
+  ('doc', '审批文件', '文档(*.pdf;*.doc;*.docx;*.xls;*.xlsx)|*.pdf;*.doc;*.docx;*.xls;*.xlsx'),
+  ('appraisal', '鉴定报告', '文档(*.pdf;*.doc;*.docx)|*.pdf;*.doc;*.docx|图片文件(*.jpg;*.png)|*.jpg;*.png');
