@@ -37,6 +37,56 @@ namespace Disposal.Tests
             ((Button)PubClass.FindControl(parent, name).Controls[index]).PerformClick();
         }
 
+        private static Exception failure;
+
+        /// <summary>Acts in a dialog of the given type from its own message loop (so that the dialogs it opens are
+        /// answered too); a failure closes the dialog and is thrown by Run.</summary>
+        private static Func<Form, bool> Dialog<T>(Action<T> act) where T : Form
+        {
+            return delegate (Form f)
+            {
+                if (!(f is T))
+                    return false;
+                f.BeginInvoke((MethodInvoker)delegate
+                {
+                    try { act((T)f); }
+                    catch (Exception e) { failure = failure ?? e; f.DialogResult = DialogResult.Cancel; }
+                });
+                return true;
+            };
+        }
+
+        private static void Run(Action action, params Func<Form, bool>[] answers)
+        {
+            failure = null;
+            try { Modal.Run(action, answers); }
+            finally { if (failure != null) throw new Exception("in a dialog", failure); }
+        }
+
+        private static string[] Column(DataGridView grid, string field)
+        {
+            List<string> values = new List<string>();
+            foreach (DataGridViewRow r in grid.Rows)
+                values.Add(((DataRowView)r.DataBoundItem)[field].ToString());
+            return values.ToArray();
+        }
+
+        private static decimal[] Amounts(DataGridView grid, string field)
+        {
+            return Array.ConvertAll(Column(grid, field), delegate (string v) { return decimal.Parse(v); });
+        }
+
+        /// <summary>The import dialog ticks the stock-take rows whose equipment number is given ("" for none).</summary>
+        private static Func<Form, bool> ImportStockTake(params string[] equipment)
+        {
+            return Dialog(delegate (FrmAssetDisposalImport import)
+            {
+                foreach (DataGridViewRow r in import.gridCheckResult.Rows)
+                    r.Cells["选择"].Value = Array.IndexOf(equipment, r.Cells["equi_no"].Value.ToString()) >= 0;
+                import.ImportCheckResults();
+            });
+        }
+
         private static void WithSetting(string key, string value, Action action)
         {
             PubClass.GetConfig(key);
@@ -251,6 +301,104 @@ namespace Disposal.Tests
                     Ui.Command(form, "pass");
                 });
                 Assert.Equal("100", Rows("select status from AmHqScrapDoc").Rows[0][0]);
+            });
+        }
+    
+        [Fact]
+        public void StockTakeEquipmentGoesThroughTheLinkDialogAndItsScrapValueIsSplitOverItsAssets()
+        {
+            Ui.Run(delegate
+            {
+                AppServer.Execute("update AmCheckResult set [IMPORTEDNOTEID-OID] = 9505 where OID = 5");
+                FrmAmScrapDoc form = (FrmAmScrapDoc)Ui.OpenFunction("报废申请审核");
+                Run(delegate { Ui.Command(form, "ImpData"); }, ImportStockTake("200000102", "200000103"), Dialog(delegate (FrmLinkEqui link)
+                {
+                    PanEntityDataGridView equi = (PanEntityDataGridView)PubClass.FindControl(link, "gridEqui"), assets = link.gridAsset;
+                    Assert.Equal(new[] { "200000102", "200000103" }, Column(equi, "equi-No"));
+                    Assert.Equal(new[] { "15", "16" }, Column(assets, "asset-OID"));
+                    assets.CurrentCell = assets.Rows[1].Cells["asset_No"];
+                    ((Button)PubClass.FindControl(link, "btnDeleteAsset")).PerformClick();
+                    Assert.Equal(new[] { "15" }, Column(assets, "asset-OID"));
+                    ((Button)PubClass.FindControl(link, "btnAddAsset")).PerformClick();
+                    Assert.Equal(new[] { "15", "16" }, Column(assets, "asset-OID"));
+                    Ui.ClickCell(equi, "equi_No", 0);
+                    Assert.Equal(new[] { "11" }, Column(assets, "asset-OID"));
+                    ((Button)PubClass.FindControl(link, "btnDeleteEqui")).PerformClick();
+                    Assert.Equal(new[] { "200000103" }, Column(equi, "equi-No"));
+                    Ui.ClickCell(equi, "equi_bfjz", 0);
+                    Assert.False(equi.CurrentCell.ReadOnly);
+                    Type(equi, 0, "equi_bfjz", "100000");
+                    Assert.Equal(new decimal[] { 80000, 20000 }, Amounts(assets, "asset_bfjz"));
+                    ((Button)PubClass.FindControl(link, "btnOk")).PerformClick();
+                }), Modal.Pick("OID", "16"));
+                Assert.Equal(new[] { "15", "16" }, Column(form.ItemGrid, "asset_OID"));
+                Assert.Equal(new decimal[] { 80000, 20000 }, Amounts(form.ItemGrid, "bfjz"));
+                Assert.Equal(new decimal[] { 38000, 8000 }, Amounts(form.ItemGrid, "bf_zcljzj"));
+                Assert.Equal(new decimal[] { 40000, 12000 }, Amounts(form.ItemGrid, "bf_zmje"));
+                form.DoCommand("save");
+                Assert.Equal(form.panRelGradeDict1.GetValueByName("OID") + ":103:15:80000," + form.panRelGradeDict1.GetValueByName("OID") + ":103:16:20000",
+                    Rows("select group_concat(doc_id || ':' || [equi-OID] || ':' || [asset-OID] || ':' || asset_bfjz) from AmScrapDocLinkEqui").Rows[0][0]);
+            });
+        }
+
+        [Fact]
+        public void CollectedEquipmentGoesThroughTheLinkDialog()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmScrapDoc form = (FrmAmScrapDoc)Ui.OpenFunction("报废申请审核");
+                Run(delegate { Ui.Command(form, "ImpData"); }, Dialog(delegate (FrmAssetDisposalImport import)
+                {
+                    import.gridCollect.CurrentCell = import.gridCollect.Rows[1].Cells["No"];
+                    import.ImportCollectedData();
+                }), Dialog(delegate (FrmLinkEqui link)
+                {
+                    PanEntityDataGridView equi = (PanEntityDataGridView)PubClass.FindControl(link, "gridEqui");
+                    Assert.Equal(new[] { "200000101" }, Column(equi, "equi-No"));
+                    Assert.Equal(new[] { "11" }, Column(link.gridAsset, "asset-OID"));
+                    Ui.ClickCell(equi, "equi_bfjz", 0);
+                    Type(equi, 0, "equi_bfjz", "60000");
+                    ((Button)PubClass.FindControl(link, "btnOk")).PerformClick();
+                }));
+                Assert.Equal(new decimal[] { 60000 }, Amounts(form.ItemGrid, "bfjz"));
+                Assert.Equal(new decimal[] { 5000 }, Amounts(form.ItemGrid, "bf_zmje"));
+            });
+        }
+
+        /// <summary>A zero original value: an edited scrap value, an equipment's split and the folding into items leave it alone.</summary>
+        [Fact]
+        public void ProRataRulesLeaveAZeroOriginalValueAlone()
+        {
+            Ui.Run(delegate
+            {
+                AppServer.Execute("update AMSAP_ANLA set ZCYZ = 0 where OID in (15, 16)");
+                AppServer.Execute("update AmCheckResult set [IMPORTEDNOTEID-OID] = 9505 where OID = 5");
+                FrmAmScrapDoc form = (FrmAmScrapDoc)Ui.OpenFunction("报废申请审核");
+                Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.Pick("OID", "15"));
+                Type(form.ItemGrid, 0, "grid_1_bfjz", "5000");
+                Assert.Equal("100000", form.ItemGrid.CurrentDataRow["bf_zmje"]);
+                Run(delegate { Ui.Command(form, "ImpData"); }, ImportStockTake("200000103"), Dialog(delegate (FrmLinkEqui link)
+                {
+                    PanEntityDataGridView equi = (PanEntityDataGridView)PubClass.FindControl(link, "gridEqui");
+                    Ui.ClickCell(equi, "equi_bfjz", 0);
+                    Type(equi, 0, "equi_bfjz", "100000");
+                    Assert.Equal(new[] { "", "" }, Column(link.gridAsset, "asset_bfjz"));
+                    ((Button)PubClass.FindControl(link, "btnOk")).PerformClick();
+                }));
+                Assert.Equal(new[] { "15" }, Column(form.ItemGrid, "asset_OID"));
+                Assert.Equal("5000", form.ItemGrid.CurrentDataRow["bfjz"]);
+            });
+        }
+
+        [Fact]
+        public void SingleAssetScrapTakesTheFirstImportedRow()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmScrapDoc2 form = (FrmAmScrapDoc2)Ui.OpenFunction("单项资产报废");
+                Run(delegate { Ui.Command(form, "ImpData"); }, ImportStockTake(""));
+                Assert.Equal("14", form.panRelGradeDict1.GetValueByName("asset_OID"));
+                Assert.Equal("1", form.panRelGradeDict1.GetValueByName("jour_id"));
             });
         }
     }

@@ -191,6 +191,8 @@ namespace Sylelin.UI.Controls
     /// <summary>A grid over the rows of an entity, with columns built from a UI type.</summary>
     public class PanEntityDataGridView : PanDataGridViewBase
     {
+        private bool allowEdit;
+
         public PanEntityDataGridView()
         {
             ValidateBeforeSave = true;
@@ -208,7 +210,18 @@ namespace Sylelin.UI.Controls
         public string SqlCondition { get; set; }
         public bool ValidateBeforeSave { get; set; }
         public bool RetrieveAfterSave { get; set; }
-        public bool AllowEdit { get { return !ReadOnly; } set { ReadOnly = !value; } }
+        /// <summary>False makes every column read-only (the form may then open single columns again); true gives the
+        /// columns back their fields' ReadOnly.</summary>
+        public bool AllowEdit
+        {
+            get { return allowEdit; }
+            set
+            {
+                allowEdit = value;
+                foreach (DataGridViewColumn c in Columns)
+                    c.ReadOnly = !value || (c.Tag is XmlElement && ((XmlElement)c.Tag).GetAttribute("ReadOnly") == "1");
+            }
+        }
         public bool AllowSorting { get; set; }
         public bool NeedPage { get; set; }
         public int CurrentPage { get; set; }
