@@ -26,7 +26,7 @@ namespace Disposal.Tests
         }
 
         /// <summary>Types a value into a cell of the grid's row (the row becomes current).</summary>
-        private static void Type(DataGridView grid, int row, string column, string value)
+        private static void TypeInCell(DataGridView grid, int row, string column, string value)
         {
             grid.CurrentCell = grid.Rows[row].Cells[column];
             grid.CurrentCell.Value = value;
@@ -136,13 +136,13 @@ namespace Disposal.Tests
             {
                 FrmAmScrapDoc form = (FrmAmScrapDoc)Ui.OpenFunction("报废申请审核");
                 Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.Pick("OID", "11"));
-                Type(form.ItemGrid, 0, "grid_1_bfjz", "60000");
+                TypeInCell(form.ItemGrid, 0, "grid_1_bfjz", "60000");
                 DataRowView row = form.ItemGrid.CurrentDataRow;
                 Assert.Equal(new decimal[] { 55000, 5000, 0, 5000, 3000 }, new decimal[] { Amount(row, "bf_zcljzj"), Amount(row, "bf_zcjz"),
                     Amount(row, "bf_ytjzzb"), Amount(row, "bf_zmje"), Amount(row, "bf_zcyzj") });
                 form.DoCommand("save");
                 form.DoCommand("edit");
-                Type(form.ItemGrid, 0, "grid_1_bfjz", "30000");
+                TypeInCell(form.ItemGrid, 0, "grid_1_bfjz", "30000");
                 form.DoCommand("save");
                 Assert.Equal("2500", Rows("select bf_zmje from AmScrapDocItem").Rows[0][0]);
             });
@@ -187,7 +187,7 @@ namespace Disposal.Tests
                 FrmAmScrapDoc form = (FrmAmScrapDoc)Ui.OpenFunction("报废申请审批");
                 form.DoCommand("new");
                 Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.Pick("OID", "12"));
-                Type(form.ItemGrid, 0, "grid_1_self_approve", "1");
+                TypeInCell(form.ItemGrid, 0, "grid_1_self_approve", "1");
                 form.DoCommand("submit");
                 if (message == null)
                     form.DoCommand(command);
@@ -327,7 +327,7 @@ namespace Disposal.Tests
                     Assert.Equal(new[] { "200000103" }, Column(equi, "equi-No"));
                     Ui.ClickCell(equi, "equi_bfjz", 0);
                     Assert.False(equi.CurrentCell.ReadOnly);
-                    Type(equi, 0, "equi_bfjz", "100000");
+                    TypeInCell(equi, 0, "equi_bfjz", "100000");
                     Assert.Equal(new decimal[] { 80000, 20000 }, Amounts(assets, "asset_bfjz"));
                     ((Button)PubClass.FindControl(link, "btnOk")).PerformClick();
                 }), Modal.Pick("OID", "16"));
@@ -357,7 +357,7 @@ namespace Disposal.Tests
                     Assert.Equal(new[] { "200000101" }, Column(equi, "equi-No"));
                     Assert.Equal(new[] { "11" }, Column(link.gridAsset, "asset-OID"));
                     Ui.ClickCell(equi, "equi_bfjz", 0);
-                    Type(equi, 0, "equi_bfjz", "60000");
+                    TypeInCell(equi, 0, "equi_bfjz", "60000");
                     ((Button)PubClass.FindControl(link, "btnOk")).PerformClick();
                 }));
                 Assert.Equal(new decimal[] { 60000 }, Amounts(form.ItemGrid, "bfjz"));
@@ -375,13 +375,13 @@ namespace Disposal.Tests
                 AppServer.Execute("update AmCheckResult set [IMPORTEDNOTEID-OID] = 9505 where OID = 5");
                 FrmAmScrapDoc form = (FrmAmScrapDoc)Ui.OpenFunction("报废申请审核");
                 Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.Pick("OID", "15"));
-                Type(form.ItemGrid, 0, "grid_1_bfjz", "5000");
+                TypeInCell(form.ItemGrid, 0, "grid_1_bfjz", "5000");
                 Assert.Equal("100000", form.ItemGrid.CurrentDataRow["bf_zmje"]);
                 Run(delegate { Ui.Command(form, "ImpData"); }, ImportStockTake("200000103"), Dialog(delegate (FrmLinkEqui link)
                 {
                     PanEntityDataGridView equi = (PanEntityDataGridView)PubClass.FindControl(link, "gridEqui");
                     Ui.ClickCell(equi, "equi_bfjz", 0);
-                    Type(equi, 0, "equi_bfjz", "100000");
+                    TypeInCell(equi, 0, "equi_bfjz", "100000");
                     Assert.Equal(new[] { "", "" }, Column(link.gridAsset, "asset_bfjz"));
                     ((Button)PubClass.FindControl(link, "btnOk")).PerformClick();
                 }));
