@@ -121,6 +121,7 @@ namespace BeldaNia.UI.Disposal
             txtAsset_no2 = (TextBox)PubClass.FindControl(panRelGradeDict1.panDictCard, panRelGradeDict1.panDictCard.CardControlNamePrefix + "asset_No2");
             txtAsset_no2.TextChanged += new EventHandler(textBox_assetNo2_TextChanged);
             panRelGradeDict1.panGridlRelGradeDict.CellValueChanged += new DataGridViewCellEventHandler(panEntityDataGridView1_CellValueChanged);
+            setInterface();
         }
 
         /// <summary>

@@ -234,6 +234,7 @@ namespace BeldaNia.UI.Disposal
         {
             switch (operCode)
             {
+                case "saveresult":
                 case "save":
                     // EndEdit commits any pending cell edit so that SaveRow sees it.
                     this.panRelGradeDict1.panGridlRelGradeDict.EndEdit();

@@ -78,3 +78,42 @@ INSERT INTO AmFileType (obj_type, Name, file_filter) VALUES
   ('asset', '资产照片', '图片文件(*.jpg;*.jpeg;*.png;*.bmp)|*.jpg;*.jpeg;*.png;*.bmp'),
   ('doc', '审批文件', '文档(*.pdf;*.doc;*.docx;*.xls;*.xlsx)|*.pdf;*.doc;*.docx;*.xls;*.xlsx'),
   ('appraisal', '鉴定报告', '文档(*.pdf;*.doc;*.docx)|*.pdf;*.doc;*.docx|图片文件(*.jpg;*.png)|*.jpg;*.png');
+
+-- Disposal summaries / technical appraisal books (FrmAmAppraisalBook) and their items, one per scrap ledger row
+-- (bf_item_id = am_scrap_jour.data_id).
+CREATE TABLE AssetAppraisalBook (OID INTEGER PRIMARY KEY, No TEXT, asset_name TEXT, ggxh TEXT, zjnx TEXT, bfyy TEXT, zcyz NUMERIC,
+  zcjz NUMERIC, [app_dept-OID] INTEGER, [app_dept-No] TEXT, [app_dept-Name] TEXT, app_date TEXT, [bukrs-OID] INTEGER, [bukrs-No] TEXT,
+  [bukrs-Name] TEXT, [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT, creation_date TEXT,
+  [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+CREATE TABLE AssetAppraisalBookItem (OID INTEGER PRIMARY KEY, [book-OID] INTEGER, asset_OID INTEGER, asset_No TEXT, asset_No2 TEXT,
+  asset_Name TEXT, asset_cost_center_No TEXT, asset_cost_center_Name TEXT, asset_TXA50 TEXT, asset_HERST TEXT, asset_AKTIV TEXT,
+  asset_NDJAR TEXT, ysynx NUMERIC, zcyz NUMERIC, bfjz NUMERIC, zcljzj NUMERIC, zcjz NUMERIC, ytjzzb NUMERIC, zmje NUMERIC, zcyzj NUMERIC,
+  bfyy TEXT, bxlpse NUMERIC, sl NUMERIC, bf_item_id INTEGER);
+-- Disposal result documents (FrmAmScrapDisposalResultDoc): disposed scrap ledger rows (jour_id = data_id), pl = profit or loss.
+CREATE TABLE AmScrapDisposalResultDoc (OID INTEGER PRIMARY KEY, No TEXT, app_date TEXT, note TEXT, [bukrs-OID] INTEGER, [bukrs-No] TEXT,
+  [bukrs-Name] TEXT, [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT, creation_date TEXT,
+  [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+CREATE TABLE AmScrapDisposalResultDocItem (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, jour_id INTEGER, asset_OID INTEGER, asset_No TEXT,
+  asset_No2 TEXT, asset_Name TEXT, asset_cost_center_No TEXT, asset_cost_center_Name TEXT, asset_TXA50 TEXT, asset_HERST TEXT,
+  asset_AKTIV TEXT, asset_NDJAR TEXT, ysynx NUMERIC, bxlpse NUMERIC, zcyz NUMERIC, zcljzj NUMERIC, zcjz NUMERIC, ytjzzb NUMERIC,
+  zmje NUMERIC, zcyzj NUMERIC, sl NUMERIC, customer TEXT, revenue NUMERIC, fee NUMERIC, pl NUMERIC, disposal_date TEXT, transact_init TEXT,
+  hq_scrap_doc_no TEXT, hq_scrap_doc_date TEXT, hq_scrap_archives_no TEXT, hq_scrap_archives_name TEXT,
+  hq_scrap_approve_archives_no TEXT, hq_scrap_approve_archives_name TEXT, scrap_approve_date TEXT, self_approve INTEGER, bf_part TEXT,
+  [appraisal_book-OID] INTEGER, [appraisal_book-No] TEXT);
+-- Disposal applications (FrmAmDisposeDoc) with the asset's equipment (history 1 = on file before, is_delete 1 = to be removed)
+-- and attachments (obj_type = kind, see AmFileType).
+CREATE TABLE AmDisposeDoc (OID INTEGER PRIMARY KEY, No TEXT, [asset-OID] INTEGER, asset_No TEXT, asset_No2 TEXT, [asset-Name] TEXT,
+  [handeltype-OID] INTEGER, [handeltype-Name] TEXT, reason TEXT, yjczsy NUMERIC, yjczfy NUMERIC, jsy NUMERIC, [app_dept-OID] INTEGER,
+  [app_dept-No] TEXT, [app_dept-Name] TEXT, [applicant-OID] INTEGER, [applicant-No] TEXT, [applicant-Name] TEXT, app_date TEXT,
+  [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT, create_date TEXT, [modi_init-OID] INTEGER,
+  [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+CREATE TABLE AmDisposeDocEqui (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, history TEXT, is_delete TEXT, equiname TEXT, [mu-OID] INTEGER,
+  [mu-No] TEXT, [mu-Name] TEXT, spec TEXT, equi_desc TEXT, qty NUMERIC, note TEXT);
+CREATE TABLE AmDisposeDocAttach (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, history TEXT, is_delete TEXT, attach_type TEXT, obj_type TEXT,
+  file_path TEXT, note TEXT);
+-- Equipment on file per asset.
+CREATE TABLE AssetEquipment (OID INTEGER PRIMARY KEY, [asset-OID] INTEGER, equiname TEXT, [mu-OID] INTEGER, [mu-No] TEXT, [mu-Name] TEXT,
+  spec TEXT, equi_desc TEXT, note TEXT, is_delete INTEGER);
+-- Disposal types: business_condition "Field(v1,v2);..." lists the asset master values (first character) a type allows.
+CREATE TABLE AmDisposeType (OID INTEGER PRIMARY KEY, [business_type-OID] INTEGER, [business_type-No] TEXT, [business_type-Name] TEXT,
+  business_condition TEXT);

@@ -94,3 +94,21 @@ INSERT INTO AmDataCollectItem ([collect-OID], [equi-OID], [equi-No], [equi-Name]
   (1, NULL, NULL, NULL, 17, '100000000017', '空调机组', '0000', 'AM2002001', '财务科成本中心', 'RF-28W', '格力', '2009-07-01', '10', 17.4, 45000, 42750, 2250, 0, 2250, 2250, 3, 2, 2),
   (3, 101, '200000101', '1#主变本体', 11, '100000000011', '主变压器', '0000', 'AM1001001', '设备科成本中心', 'SFZ10-50000', '特变电工', '2005-06-30', '20', 19.5, 120000, 110000, 10000, 0, 10000, 6000, 1, 1, 1),
   (2, NULL, NULL, NULL, 14, '100000000014', '办公电脑', '0000', 'AM1001001', '设备科成本中心', 'ThinkCentre M720', '联想', '2016-09-01', '5', 7.2, 6000, 5700, 300, 0, 300, 300, 1, 1, 3);
+-- Appraisal books of the disposed ledger rows, equipment on file, disposal types (FrmAmAppraisalBook,
+-- FrmAmScrapDisposalResult, FrmAmScrapDisposalResultDoc, FrmAmDisposeDoc).
+INSERT INTO AssetAppraisalBook (OID, No, asset_name, ggxh, zjnx, bfyy, zcyz, zcjz, [app_dept-OID], [app_dept-No], [app_dept-Name], app_date,
+  [bukrs-OID], [bukrs-No], [bukrs-Name], status) VALUES
+  (1, 'JD-2025-001', '办公电脑', 'ThinkCentre M720', '5', '超过使用年限', 6000, 300, 2, 'G10010001', '第一分公司设备科', '2025-08-20', 1, '1000', '示范公司', 1),
+  (2, 'JD-2025-002', '电缆线路(改造)', 'YJV22-3x240', '25', '线路改造', 50000, 30000, 2, 'G10010001', '第一分公司设备科', '2025-09-05', 1, '1000', '示范公司', 1);
+INSERT INTO AssetAppraisalBookItem ([book-OID], asset_OID, asset_No, asset_No2, asset_Name, asset_TXA50, asset_NDJAR, zcyz, zcjz, bfyy, sl, bf_item_id) VALUES
+  (1, 14, '100000000014', '0000', '办公电脑', 'ThinkCentre M720', '5', 6000, 300, '超过使用年限', 3, 5),
+  (2, 16, '100000000015', '0001', '电缆线路(改造)', 'YJV22-3x240', '25', 50000, 30000, '线路改造', 1, 6);
+UPDATE am_scrap_jour SET [appraisal_book-OID] = 1, [appraisal_book-No] = 'JD-2025-001' WHERE data_id = 5;
+UPDATE am_scrap_jour SET [appraisal_book-OID] = 2, [appraisal_book-No] = 'JD-2025-002' WHERE data_id = 6;
+INSERT INTO AssetEquipment (OID, [asset-OID], equiname, [mu-OID], [mu-No], [mu-Name], spec, equi_desc, note, is_delete) VALUES
+  (1, 11, '1#主变本体', 1, 'TAI', '台', 'SFZ10-50000', '变压器本体', '', 0),
+  (2, 11, '1#主变冷却器', 1, 'TAI', '台', 'YF-200', '冷却系统', '', 0),
+  (3, 11, '旧油枕', 1, 'TAI', '台', 'YZ-1', '已拆除', '', 1),
+  (4, 15, '二号线电缆', 2, 'KM', '千米', 'YJV22-3x240', '', '', 0);
+INSERT INTO AmDisposeType (OID, [business_type-OID], [business_type-No], [business_type-Name], business_condition) VALUES
+  (1, 9501, 'CS', '出售', 'ORD41-No(2)'), (2, 9503, 'JZ', '捐赠', NULL), (3, 9505, 'BF', '报废', 'ORD43-No(3)');
