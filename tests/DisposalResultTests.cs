@@ -270,8 +270,7 @@ namespace Disposal.Tests
                 Assert.Equal(new[] { "1#主变本体", "1#主变冷却器" }, Column(equi, "equiname"));
                 Assert.Equal(new[] { "1", "1" }, Column(equi, "history"));
 
-                equi.ClearSelection();
-                equi.Rows[1].Selected = true;
+                equi.CurrentCell = equi.Rows[1].Cells["grid_equi_spec"];
                 Modal.Run(GridButton(form, "grid_equi", 1).PerformClick, Modal.Ok);
                 Assert.Equal(new[] { "历史记录只能打删除标记，不能直接删除!" }, Modal.Messages);
                 Assert.Equal(2, equi.Rows.Count);

@@ -97,6 +97,7 @@ namespace Sylelin.UI.Controls
                 grid.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
                 grid.BuildStyle();
                 grid.ReadOnly = true;
+                grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
                 panDictCard.Controls.Add(buttons);
                 panDictCard.Controls.Add(grid);
                 ItemGrids[name] = grid;
