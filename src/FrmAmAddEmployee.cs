@@ -158,6 +158,7 @@ namespace BeldaNia.UI.Disposal
 
             //是否创建用户
             this.ckBox_CreateABMUser.CheckedChanged += new System.EventHandler(this.ckBox_CreateABMUserClicked);
+            this.panRelGradeDict1.AfterSave += delegate { SaveFunctionAuthorization(Convert.ToInt64(DocHandle)); };
         }
 
         private void butEmpNoHelpClick(object sender, EventArgs e)

@@ -59,3 +59,14 @@ CREATE TABLE am_scrap_jour (data_id INTEGER PRIMARY KEY, asset_id INTEGER, ANLN1
   disposal_result TEXT, customer TEXT, revenue NUMERIC, fee NUMERIC, revenue_doc_no TEXT, fee_doc_no TEXT, disposal_date TEXT,
   transact_init TEXT, disposal_package TEXT, hq_scrap_doc_no TEXT, hq_scrap_date TEXT, hq_scrap_archives_no TEXT,
   hq_scrap_archives_name TEXT, hq_scrap_approve_archives_no TEXT, hq_scrap_approve_archives_name TEXT);
+
+-- Employee entry requests (FrmAmAddEmployee), their function authorisations, and the roles and functions they pick.
+CREATE TABLE AmAddEmployee (OID INTEGER PRIMARY KEY, empno TEXT, empname TEXT, SAPNo TEXT, [dept-OID] INTEGER, [dept-No] TEXT, [dept-Name] TEXT,
+  [userrole-No] TEXT, reason TEXT, CREATE_SAPDATA TEXT, isused TEXT, isinitpass TEXT, empno2 TEXT, empname2 TEXT, SAPNo2 TEXT,
+  [dept2-OID] INTEGER, [dept2-No] TEXT, [dept2-Name] TEXT, [userrole2-OID] INTEGER, [userrole2-No] TEXT, [userrole2-Name] TEXT,
+  [app_dept-OID] INTEGER, [app_dept-No] TEXT, [app_dept-Name] TEXT, app_date TEXT, status INTEGER,
+  [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT, creation_date TEXT,
+  [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT);
+CREATE TABLE AmAddEmployeeFunc (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, [Func-OID] INTEGER, [Func-No] TEXT, [Func-Name] TEXT, Authed TEXT);
+CREATE TABLE SysRole (OID INTEGER PRIMARY KEY, No TEXT, Name TEXT);
+CREATE TABLE SysFunction (OID INTEGER PRIMARY KEY, No TEXT, Name TEXT);

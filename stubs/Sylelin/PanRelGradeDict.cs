@@ -282,9 +282,12 @@ namespace Sylelin.UI.Controls
             SetEditable(false);
             if (AfterSave != null)
                 AfterSave();
-            foreach (PanEntityDataGridView g in ItemGrids.Values)
-                if (g.RetrieveAfterSave)
-                    g.BindData();
+            foreach (KeyValuePair<string, PanEntityDataGridView> g in ItemGrids)
+            {
+                g.Value.Condition = "<" + links[g.Key] + ">" + row[key] + "</" + links[g.Key] + ">";
+                if (g.Value.RetrieveAfterSave)
+                    g.Value.BindData();
+            }
             OnStateChanged();
             return true;
         }
