@@ -78,3 +78,13 @@ INSERT INTO AmFileType (obj_type, Name, file_filter) VALUES
   ('asset', '资产照片', '图片文件(*.jpg;*.jpeg;*.png;*.bmp)|*.jpg;*.jpeg;*.png;*.bmp'),
   ('doc', '审批文件', '文档(*.pdf;*.doc;*.docx;*.xls;*.xlsx)|*.pdf;*.doc;*.docx;*.xls;*.xlsx'),
   ('appraisal', '鉴定报告', '文档(*.pdf;*.doc;*.docx)|*.pdf;*.doc;*.docx|图片文件(*.jpg;*.png)|*.jpg;*.png');
+-- Employee entry requests (FrmAmAddEmployee), their function authorisations, and the roles and functions they pick.
+CREATE TABLE AmAddEmployee (OID INTEGER PRIMARY KEY, empno TEXT, empname TEXT, SAPNo TEXT, [dept-OID] INTEGER, [dept-No] TEXT, [dept-Name] TEXT,
+  [userrole-No] TEXT, reason TEXT, CREATE_SAPDATA TEXT, isused TEXT, isinitpass TEXT, empno2 TEXT, empname2 TEXT, SAPNo2 TEXT,
+  [dept2-OID] INTEGER, [dept2-No] TEXT, [dept2-Name] TEXT, [userrole2-OID] INTEGER, [userrole2-No] TEXT, [userrole2-Name] TEXT,
+  [app_dept-OID] INTEGER, [app_dept-No] TEXT, [app_dept-Name] TEXT, app_date TEXT, status INTEGER,
+  [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT, creation_date TEXT,
+  [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT);
+CREATE TABLE AmAddEmployeeFunc (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, [Func-OID] INTEGER, [Func-No] TEXT, [Func-Name] TEXT, Authed TEXT);
+CREATE TABLE SysRole (OID INTEGER PRIMARY KEY, No TEXT, Name TEXT);
+CREATE TABLE SysFunction (OID INTEGER PRIMARY KEY, No TEXT, Name TEXT);

@@ -252,7 +252,7 @@ namespace Sylelin.UI.Controls
             switch (field.GetAttribute("Kind"))
             {
                 case "check":
-                    DataGridViewCheckBoxColumn check = new DataGridViewCheckBoxColumn();
+                    DataGridViewCheckBoxColumn check = new DataGridViewCheckBoxColumn { CellTemplate = new PanCheckBoxCell() };
                     check.TrueValue = field.HasAttribute("TrueValue") ? field.GetAttribute("TrueValue") : "1";
                     check.FalseValue = field.HasAttribute("FalseValue") ? field.GetAttribute("FalseValue") : "0";
                     column = check;
@@ -412,6 +412,28 @@ namespace Sylelin.UI.Controls
                     view[field] = value;
             });
             EndEdit();
+        }
+    }
+
+    /// <summary>A check box over a text value: ticked when it is the TrueValue (or "1" / "True"); a click writes TrueValue or FalseValue.</summary>
+    public class PanCheckBoxCell : DataGridViewCheckBoxCell
+    {
+        private bool IsTrue(object value)
+        {
+            string text = value == null ? "" : value.ToString();
+            return text == "1" || string.Equals(text, "true", StringComparison.OrdinalIgnoreCase) || (TrueValue != null && text == TrueValue.ToString());
+        }
+
+        protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter valueTypeConverter,
+            System.ComponentModel.TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+        {
+            return IsTrue(value);
+        }
+
+        protected override void OnContentClick(DataGridViewCellEventArgs e)
+        {
+            if (!ReadOnly)
+                Value = IsTrue(Value) ? (FalseValue ?? "0") : (TrueValue ?? "1");
         }
     }
 }
