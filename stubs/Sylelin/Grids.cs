@@ -182,6 +182,18 @@ namespace Sylelin.UI.Controls
             }
         }
 
+        protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
+        {
+            base.OnCellPainting(e);
+            PanCheckBoxCell cell = e.RowIndex < 0 || e.ColumnIndex < 0 || e.Handled ? null : Rows[e.RowIndex].Cells[e.ColumnIndex] as PanCheckBoxCell;
+            if (cell == null)
+                return;
+            e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+            ControlPaint.DrawCheckBox(e.Graphics, e.CellBounds.X + (e.CellBounds.Width - 13) / 2, e.CellBounds.Y + (e.CellBounds.Height - 13) / 2, 13, 13,
+                cell.IsTrue(e.Value) ? ButtonState.Checked : ButtonState.Normal);
+            e.Handled = true;
+        }
+
         protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
         {
             e.ThrowException = false;
@@ -415,10 +427,11 @@ namespace Sylelin.UI.Controls
         }
     }
 
-    /// <summary>A check box over a text value: ticked when it is the TrueValue (or "1" / "True"); a click writes TrueValue or FalseValue.</summary>
+    /// <summary>A check box over a text value: ticked when it is the TrueValue (or "1" / "True"); a click writes TrueValue or
+    /// FalseValue. The grid paints it (Mono's own check box cell paints only bool values).</summary>
     public class PanCheckBoxCell : DataGridViewCheckBoxCell
     {
-        private bool IsTrue(object value)
+        public bool IsTrue(object value)
         {
             string text = value == null ? "" : value.ToString();
             return text == "1" || string.Equals(text, "true", StringComparison.OrdinalIgnoreCase) || (TrueValue != null && text == TrueValue.ToString());
