@@ -173,9 +173,12 @@ namespace Sylelin.UI.Controls
             return c == null ? GetValueByName(name) : c.Text;
         }
 
-        /// <summary>Writes the value into the row and its control; the control's own change events fire.</summary>
+        /// <summary>Writes the value into the row and its control; the control's own change events fire. Writes made
+        /// while the card loads a row (by change handlers) are not edits and are dropped.</summary>
         public void SetValueByName(string name, string value)
         {
+            if (IsBinding)
+                return;
             if (row != null)
             {
                 row[name] = value;

@@ -284,11 +284,11 @@ namespace Sylelin.UI.Controls
             if (AfterSave != null)
                 AfterSave();
             foreach (KeyValuePair<string, PanEntityDataGridView> g in ItemGrids)
+            {
+                g.Value.Condition = "<" + links[g.Key] + ">" + row[key] + "</" + links[g.Key] + ">";
                 if (g.Value.RetrieveAfterSave)
-                {
-                    g.Value.Condition = "<" + links[g.Key] + ">" + row[key] + "</" + links[g.Key] + ">";
                     g.Value.BindData();
-                }
+            }
             OnStateChanged();
             return true;
         }

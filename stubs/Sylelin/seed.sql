@@ -94,6 +94,9 @@ INSERT INTO AmDataCollectItem ([collect-OID], [equi-OID], [equi-No], [equi-Name]
   (1, NULL, NULL, NULL, 17, '100000000017', '空调机组', '0000', 'AM2002001', '财务科成本中心', 'RF-28W', '格力', '2009-07-01', '10', 17.4, 45000, 42750, 2250, 0, 2250, 2250, 3, 2, 2),
   (3, 101, '200000101', '1#主变本体', 11, '100000000011', '主变压器', '0000', 'AM1001001', '设备科成本中心', 'SFZ10-50000', '特变电工', '2005-06-30', '20', 19.5, 120000, 110000, 10000, 0, 10000, 6000, 1, 1, 1),
   (2, NULL, NULL, NULL, 14, '100000000014', '办公电脑', '0000', 'AM1001001', '设备科成本中心', 'ThinkCentre M720', '联想', '2016-09-01', '5', 7.2, 6000, 5700, 300, 0, 300, 300, 1, 1, 3);
+-- Roles and functions (FrmAmAddEmployee).
+INSERT INTO SysRole (OID, No, Name) VALUES (1, 'R01', '系统管理员'), (2, 'R02', '资产管理员'), (3, 'R03', '查询用户');
+INSERT INTO SysFunction (OID, No, Name) VALUES (1, 'AM01', '部门新增申请'), (2, 'AM02', '员工新增申请'), (3, 'AM10', '报废申请'), (4, 'AM20', '资产调拨申请');
 -- Appraisal books of the disposed ledger rows, equipment on file, disposal types (FrmAmAppraisalBook,
 -- FrmAmScrapDisposalResult, FrmAmScrapDisposalResultDoc, FrmAmDisposeDoc).
 INSERT INTO AssetAppraisalBook (OID, No, asset_name, ggxh, zjnx, bfyy, zcyz, zcjz, [app_dept-OID], [app_dept-No], [app_dept-Name], app_date,
