@@ -39,6 +39,7 @@ namespace BeldaNia.UI.Disposal
             //
             InitializeComponent();
             CreateMenuTemplate(this.mainMenu_DisposalDoc);
+            SelfToolBar = this.toolBar_DisposalDoc;
        
         }
 
@@ -237,9 +238,8 @@ namespace BeldaNia.UI.Disposal
                 return;
 
             // Offers only scrap records with finished=1 and status=100 whose asset has no clearup
-            // record with data_status 1. [OID] in the subquery refers to the scrap row being
-            // filtered.
-            string filter = " finished=1 and status=100 and not exists (select asset_id from am_clearup_jour where data_status = 1 and asset_id= [OID])";
+            // record with data_status 1. [ASSET_ID] is the asset of the scrap row being filtered.
+            string filter = " finished=1 and status=100 and [ASSET_ID] not in (select asset_id from am_clearup_jour where data_status = 1)";
             // 用户所在部门
             string report_dept_OID = this.panRelGradeDict1.GetValueByName("dept-OID");
             DataSelectionResultCollection selectionResults =
@@ -258,7 +258,7 @@ namespace BeldaNia.UI.Disposal
             foreach (DataSelectionResult result in (ArrayList)selectionResults)
             {
                 DataRowView row = (DataRowView)result.Tag;
-                if (!AllowInsertAsset(row["OID"].ToString()))
+                if (!AllowInsertAsset(row["asset_id"].ToString()))
                     continue;
                 DataRow dr_Insert = ItemGrid.InsertRow();
                 dr_Insert["doc-OID"] = docID;

@@ -71,6 +71,31 @@ namespace Disposal.Tests
             item.PerformClick();
         }
 
+        /// <summary>Clicks the button whose Tag is the command on the form's own toolbars.</summary>
+        public static void Tool(Control control, string tag)
+        {
+            ToolStripItem item = FindTool(control, tag);
+            Assert.True(item != null && item.Available && item.Enabled, "tool " + tag + " not available");
+            // As a mouse click does: the toolbar's ItemClicked (which Mono's PerformClick leaves out), then Click.
+            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
+            item.PerformClick();
+        }
+
+        private static ToolStripItem FindTool(Control control, string tag)
+        {
+            foreach (Control c in control.Controls)
+            {
+                if (c is ToolStrip && !(c is MenuStrip) && c.Visible)
+                    foreach (ToolStripItem i in ((ToolStrip)c).Items)
+                        if (i.Tag != null && string.Equals(i.Tag.ToString(), tag, StringComparison.OrdinalIgnoreCase))
+                            return i;
+                ToolStripItem found = FindTool(c, tag);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
         private static ToolStripMenuItem Find(ToolStripItemCollection items, string tag)
         {
             foreach (ToolStripItem i in items)

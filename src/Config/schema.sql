@@ -59,3 +59,41 @@ CREATE TABLE am_scrap_jour (data_id INTEGER PRIMARY KEY, asset_id INTEGER, ANLN1
   disposal_result TEXT, customer TEXT, revenue NUMERIC, fee NUMERIC, revenue_doc_no TEXT, fee_doc_no TEXT, disposal_date TEXT,
   transact_init TEXT, disposal_package TEXT, hq_scrap_doc_no TEXT, hq_scrap_date TEXT, hq_scrap_archives_no TEXT,
   hq_scrap_archives_name TEXT, hq_scrap_approve_archives_no TEXT, hq_scrap_approve_archives_name TEXT);
+
+-- Donations and clear-ups (FrmAmDonateDoc, FrmAmDonateJour, FrmAmClearupDoc).
+CREATE TABLE AmDonateDoc (OID INTEGER PRIMARY KEY, No TEXT, note TEXT, [bukrs_id-OID] INTEGER, [bukrs_id-No] TEXT, [bukrs_id-Name] TEXT,
+  [app_dept-OID] INTEGER, [app_dept-No] TEXT, [app_dept-Name] TEXT, [creation_init-OID] INTEGER, [creation_init-No] TEXT,
+  [creation_init-Name] TEXT, creation_date TEXT, [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT,
+  status INTEGER);
+CREATE TABLE AmDonateDocItem (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, asset_OID INTEGER, asset_No TEXT, asset_No2 TEXT, asset_Name TEXT,
+  asset_cost_center_No TEXT, asset_cost_center_Name TEXT, asset_TXA50 TEXT, asset_HERST TEXT, asset_AKTIV TEXT, asset_NDJAR TEXT,
+  ysynx NUMERIC, zcyz NUMERIC, zcljzj NUMERIC, zcjz NUMERIC, ytjzzb NUMERIC, zmje NUMERIC, zcyzj NUMERIC, [asset_USEDEPT_OID-OID] INTEGER,
+  [asset_USEDEPT_OID-No] TEXT, [asset_USEDEPT_OID-Name] TEXT, sl NUMERIC, jzyy TEXT, jour_id INTEGER);
+-- Donation ledger: one row per donated asset, fed by the approval of donation applications; data_status 1 = open,
+-- status 100 = approved (101 = approved in part), finished 1 = donation carried out. [asset-OID] mirrors asset_id.
+-- The ledgers have no rowid, so that an [OID] in a filter's subquery over them names the outer pick-list row.
+CREATE TABLE am_donate_jour (data_id INTEGER PRIMARY KEY, asset_id INTEGER, [asset-OID] INTEGER GENERATED ALWAYS AS (asset_id),
+  [asset-No] TEXT, [asset-ANLN2] TEXT, [asset-Name] TEXT, asset_cost_center_No TEXT, asset_cost_center_Name TEXT, asset_TXA50 TEXT,
+  asset_HERST TEXT, asset_AKTIV TEXT, asset_NDJAR TEXT, ysynx NUMERIC, zcyz NUMERIC, zcljzj NUMERIC, zcjz NUMERIC, ytjzzb NUMERIC,
+  zmje NUMERIC, zcyzj NUMERIC, sl NUMERIC, [asset_USEDEPT_OID-OID] INTEGER, [asset_USEDEPT_OID-No] TEXT, [asset_USEDEPT_OID-Name] TEXT,
+  jzyy TEXT, donee TEXT, donate_doc_no TEXT, data_status INTEGER, status INTEGER, finished INTEGER) WITHOUT ROWID;
+CREATE TABLE AmClearupDoc (OID INTEGER PRIMARY KEY, No TEXT, note TEXT, [bukrs_id-OID] INTEGER, [bukrs_id-No] TEXT, [bukrs_id-Name] TEXT,
+  [dept-OID] INTEGER, [dept-No] TEXT, [dept-Name] TEXT, [applicant-OID] INTEGER, [applicant-No] TEXT, [applicant-Name] TEXT, app_date TEXT,
+  [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT, creation_date TEXT, [modi_init-OID] INTEGER,
+  [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+CREATE TABLE AmClearupDocItem (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, [asset-OID] INTEGER, asset_No TEXT, asset_No2 TEXT, asset_Name TEXT,
+  asset_TXA50 TEXT, sl NUMERIC, [mu-OID] INTEGER, [mu-No] TEXT, [mu-Name] TEXT, asset_HERST TEXT, [asset_type-OID] INTEGER,
+  [asset_type-No] TEXT, [asset_type-Name] TEXT, asset_class TEXT, use_start_date TEXT, use_end_date TEXT, place TEXT, zcyz NUMERIC,
+  zcjz NUMERIC, [asset_USEDEPT_OID-OID] INTEGER, [asset_USEDEPT_OID-No] TEXT, [asset_USEDEPT_OID-Name] TEXT, AKTIV TEXT, NDJAR INTEGER,
+  used_years NUMERIC, jzzb NUMERIC, clearup_charge NUMERIC, withholding NUMERIC, mark TEXT, suggest_price NUMERIC, evaluate_price NUMERIC,
+  dispose_price NUMERIC, customer TEXT, dispose_mark TEXT, evaluate_date TEXT, evaluate_org TEXT, evaluated TEXT, evaluate_desc TEXT,
+  asset_attr TEXT, completed TEXT, jour_id INTEGER);
+-- Clear-up ledger: one row per asset being cleared up (data_status 1 = open, status 100 = approved, 101 = approved in
+-- part, finished 1 = cleared up), with the clear-up's charges, valuation and sale.
+CREATE TABLE am_clearup_jour (data_id INTEGER PRIMARY KEY, asset_id INTEGER, asset_No TEXT, asset_No2 TEXT, asset_Name TEXT,
+  asset_TXA50 TEXT, sl NUMERIC, [mu-OID] INTEGER, [mu-No] TEXT, [mu-Name] TEXT, asset_HERST TEXT, [asset_type-OID] INTEGER,
+  [asset_type-No] TEXT, [asset_type-Name] TEXT, asset_class TEXT, use_start_date TEXT, use_end_date TEXT, place TEXT, zcyz NUMERIC,
+  zcjz NUMERIC, [asset_USEDEPT_OID-OID] INTEGER, [asset_USEDEPT_OID-No] TEXT, [asset_USEDEPT_OID-Name] TEXT, AKTIV TEXT, NDJAR INTEGER,
+  used_years NUMERIC, jzzb NUMERIC, clearup_charge NUMERIC, withholding NUMERIC, mark TEXT, suggest_price NUMERIC, evaluate_price NUMERIC,
+  dispose_price NUMERIC, customer TEXT, dispose_mark TEXT, evaluate_date TEXT, evaluate_org TEXT, evaluated TEXT, evaluate_desc TEXT,
+  asset_attr TEXT, completed TEXT, data_status INTEGER, status INTEGER, finished INTEGER) WITHOUT ROWID;

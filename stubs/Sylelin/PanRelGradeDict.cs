@@ -261,7 +261,10 @@ namespace Sylelin.UI.Controls
             AppServer.InTransaction(delegate
             {
                 string state = row["RowState"].ToString();
-                if (PanDataGridViewBase.IsInserted(state) || PanDataGridViewBase.IsModified(state) || panDictCard.CardState == State.Add)
+                // A list switched to HandleMode.MODIFY is edited in place: every changed row of it is written.
+                if (panGridlRelGradeDict.HandleMode == HandleMode.MODIFY)
+                    panGridlRelGradeDict.SaveRows(null);
+                else if (PanDataGridViewBase.IsInserted(state) || PanDataGridViewBase.IsModified(state) || panDictCard.CardState == State.Add)
                 {
                     Dictionary<string, object> values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
                     foreach (DataColumn c in row.Table.Columns)
