@@ -14,6 +14,7 @@ namespace BeldaNia.UI.Disposal
             this.RegisterSubmitMenu(this.menuItem_ImpData);
             this.RegisterSubmitMenu(this.menuItem_SelectAsset);
             this.RegisterSubmitToolBar(this.toolBarButton_SelectAsset);
+            this.SelfToolBar = this.toolBar_DisposalDoc;
             this.CreateMenuTemplate(this.mainMenu_DisposalDoc);
         }
 

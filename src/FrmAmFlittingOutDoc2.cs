@@ -139,6 +139,7 @@ namespace BeldaNia.UI.Disposal
             // taken off here, so its "SelectAsset" tag is never raised through ItemClicked from
             // this strip.
             this.toolBar_DisposalDoc.Items.Remove(this.toolBarButton_SelectAsset);
+            this.SelfToolBar = this.toolBar_DisposalDoc;
         }
         private void FrmAmFlittingOutDoc_load(object sender, EventArgs e)
         {

@@ -78,3 +78,60 @@ INSERT INTO AmFileType (obj_type, Name, file_filter) VALUES
   ('asset', '资产照片', '图片文件(*.jpg;*.jpeg;*.png;*.bmp)|*.jpg;*.jpeg;*.png;*.bmp'),
   ('doc', '审批文件', '文档(*.pdf;*.doc;*.docx;*.xls;*.xlsx)|*.pdf;*.doc;*.docx;*.xls;*.xlsx'),
   ('appraisal', '鉴定报告', '文档(*.pdf;*.doc;*.docx)|*.pdf;*.doc;*.docx|图片文件(*.jpg;*.png)|*.jpg;*.png');
+
+-- Transfers and transfers out (FrmAmFlittingDoc, FrmAmFlittingDoc2, FrmAmFlittingOutDoc, FrmAmFlittingOutDoc2).
+CREATE TABLE AmFlittingDoc (OID INTEGER PRIMARY KEY, No TEXT, reason TEXT, note TEXT, [app_dept-OID] INTEGER, [app_dept-No] TEXT,
+  [app_dept-Name] TEXT, applicant TEXT, app_date TEXT, [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT,
+  creation_date TEXT, [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+CREATE TABLE AmFlittingDocItem (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, asset_OID INTEGER, asset_No TEXT, asset_No2 TEXT, asset_Name TEXT,
+  asset_cost_center_No TEXT, asset_cost_center_Name TEXT, asset_TXA50 TEXT, asset_HERST TEXT, asset_AKTIV TEXT, asset_NDJAR TEXT,
+  ysynx NUMERIC, zcyz NUMERIC, zcljzj NUMERIC, zcjz NUMERIC, ytjzzb NUMERIC, zmje NUMERIC, zcyzj NUMERIC, asset_USEDEPT_OID INTEGER,
+  asset_GSBER_OID INTEGER, sl NUMERIC, jour_id INTEGER, db_jour_id INTEGER, bfyy TEXT);
+-- One asset per transfer: sending (1) and receiving (2) department, usage unit (ANLUE), cost and profit centre,
+-- receiving management department (KOSTLV2) and target account (zmzm2); attachments in AmFlittingDoc2Attach.
+CREATE TABLE AmFlittingDoc2 (OID INTEGER PRIMARY KEY, asset_OID INTEGER, asset_No TEXT, asset_No2 TEXT, asset_Name TEXT,
+  asset_cost_center_No TEXT, asset_cost_center_Name TEXT, asset_TXA50 TEXT, asset_HERST TEXT, asset_AKTIV TEXT, asset_NDJAR TEXT,
+  ysynx NUMERIC, zcyz NUMERIC, zcljzj NUMERIC, zcjz NUMERIC, ytjzzb NUMERIC, zmje NUMERIC, zcyzj NUMERIC, asset_USEDEPT_OID INTEGER,
+  asset_GSBER_OID INTEGER, sl NUMERIC, jour_id INTEGER, db_jour_id INTEGER, bfyy TEXT, [asset_cate-OID] INTEGER, [asset_cate-No] TEXT,
+  [asset_cate-Name] TEXT, [dept1-OID] INTEGER, [dept1-No] TEXT, [dept1-Name] TEXT, [dept2-OID] INTEGER, [dept2-No] TEXT, [dept2-Name] TEXT,
+  [ANLUE1-OID] INTEGER, [ANLUE1-No] TEXT, [ANLUE1-Name] TEXT, [ANLUE2-OID] INTEGER, [ANLUE2-No] TEXT, [ANLUE2-Name] TEXT,
+  [cost_center1-OID] INTEGER, [cost_center1-No] TEXT, [cost_center1-Name] TEXT, [cost_center2-OID] INTEGER, [cost_center2-No] TEXT,
+  [cost_center2-Name] TEXT, [profit_center1-No] TEXT, [profit_center2-No] TEXT, [KOSTLV2-OID] INTEGER, [KOSTLV2-No] TEXT, [KOSTLV2-Name] TEXT,
+  [zmzm2-OID] INTEGER, [zmzm2-No] TEXT, [zmzm2-Name] TEXT, [app_dept-OID] INTEGER, [app_dept-No] TEXT, [app_dept-Name] TEXT,
+  [applicant-OID] INTEGER, [applicant-No] TEXT, [applicant-Name] TEXT, app_date TEXT, [creation_init-OID] INTEGER, [creation_init-No] TEXT,
+  [creation_init-Name] TEXT, creation_date TEXT, [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+CREATE TABLE AmFlittingDoc2Attach (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, obj_type TEXT, attach_file TEXT, note TEXT, attach_type TEXT,
+  history TEXT, is_delete TEXT);
+CREATE TABLE AmFlittingOutDoc (OID INTEGER PRIMARY KEY, No TEXT, reason TEXT, [bukrs_id-OID] INTEGER, [bukrs_id-No] TEXT, [bukrs_id-Name] TEXT,
+  [dept-OID] INTEGER, [dept-No] TEXT, [dept-Name] TEXT, [applicant-OID] INTEGER, [applicant-No] TEXT, [applicant-Name] TEXT, app_date TEXT,
+  [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT, creation_date TEXT,
+  [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+CREATE TABLE AmFlittingOutDocItem (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, asset_OID INTEGER, asset_No TEXT, asset_No2 TEXT, asset_Name TEXT,
+  asset_cost_center_No TEXT, asset_cost_center_Name TEXT, asset_TXA50 TEXT, sl NUMERIC, [mu-OID] INTEGER, [mu-No] TEXT, [mu-Name] TEXT,
+  asset_HERST TEXT, asset_NDJAR TEXT, asset_AKTIV TEXT, asset_GSBER_OID INTEGER, [asset_USEDEPT_OID-OID] INTEGER, [asset_USEDEPT_OID-No] TEXT,
+  [asset_USEDEPT_OID-Name] TEXT, ysynx NUMERIC, zcyz NUMERIC, zcjz NUMERIC, zcljzj NUMERIC, ytjzzb NUMERIC, zmje NUMERIC, zcyzj NUMERIC,
+  evaluate_value NUMERIC, evaluate_org TEXT, evaluate_date TEXT, dispose_earn NUMERIC, dispose_charge NUMERIC, jour_id INTEGER);
+CREATE TABLE AmFlittingOutDoc2 (OID INTEGER PRIMARY KEY, No TEXT, [bukrs-OID] INTEGER, [bukrs-No] TEXT, [bukrs-Name] TEXT,
+  [dept1-OID] INTEGER, [dept1-No] TEXT, [dept1-Name] TEXT, asset_OID INTEGER, asset_No TEXT, asset_No2 TEXT, asset_Name TEXT,
+  asset_cost_center_No TEXT, asset_cost_center_Name TEXT, asset_TXA50 TEXT, sl NUMERIC, [mu-OID] INTEGER, [mu-No] TEXT, [mu-Name] TEXT,
+  asset_HERST TEXT, asset_NDJAR TEXT, asset_AKTIV TEXT, asset_GSBER_OID INTEGER, ysynx NUMERIC, zcyz NUMERIC, zcjz NUMERIC, zcljzj NUMERIC,
+  ytjzzb NUMERIC, zmje NUMERIC, zcyzj NUMERIC, evaluate_value NUMERIC, evaluate_org TEXT, evaluate_date TEXT, dispose_earn NUMERIC,
+  dispose_charge NUMERIC, jour_id INTEGER, [app_dept-OID] INTEGER, [app_dept-No] TEXT, [app_dept-Name] TEXT, [applicant-OID] INTEGER,
+  [applicant-No] TEXT, [applicant-Name] TEXT, app_date TEXT, [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT,
+  creation_date TEXT, [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+-- Transfer ledger and transfer-out ledger: one row per asset; data_status 1 = active, status 100 = approved,
+-- finished 1 = closed. WITHOUT ROWID: no implicit oid column, so an [OID] in a pick list's filter
+-- "not exists (select .. from am_x_jour where asset_id = [OID])" is the outer row's.
+CREATE TABLE am_flitting_jour (data_id INTEGER PRIMARY KEY, asset_id INTEGER, ANLN1 TEXT, ANLN2 TEXT, TXT50 TEXT, TXA50 TEXT,
+  [kostl-No] TEXT, [kostl-Name] TEXT, HERST TEXT, AKTIV TEXT, NDJAR INTEGER, ysynx NUMERIC, zcyz NUMERIC, zcljzj NUMERIC, jz NUMERIC,
+  zcjz NUMERIC, zcje NUMERIC, zcyzj NUMERIC, sl NUMERIC, [USEDEPT-OID] INTEGER, [GSBER-OID] INTEGER, bfyy TEXT, flitting_doc_no TEXT,
+  data_status INTEGER, status INTEGER, finished INTEGER) WITHOUT ROWID;
+CREATE TABLE am_flitting_out_jour (data_id INTEGER PRIMARY KEY, asset_id INTEGER, asset_No TEXT, asset_No2 TEXT, asset_Name TEXT,
+  asset_cost_center_No TEXT, asset_cost_center_Name TEXT, asset_TXA50 TEXT, sl NUMERIC, [mu-OID] INTEGER, [mu-No] TEXT, [mu-Name] TEXT,
+  asset_HERST TEXT, asset_NDJAR TEXT, asset_AKTIV TEXT, asset_GSBER_OID INTEGER, [asset_USEDEPT_OID-OID] INTEGER, [asset_USEDEPT_OID-No] TEXT,
+  [asset_USEDEPT_OID-Name] TEXT, ysynx NUMERIC, zcyz NUMERIC, zcjz NUMERIC, zcljzj NUMERIC, ytjzzb NUMERIC, zmje NUMERIC, zcyzj NUMERIC,
+  evaluate_value NUMERIC, evaluate_org TEXT, evaluate_date TEXT, dispose_earn NUMERIC, dispose_charge NUMERIC, flitting_out_doc_no TEXT,
+  data_status INTEGER, status INTEGER, finished INTEGER) WITHOUT ROWID;
+-- Simple code lists by category (Category-OID): 98 maps a department segment to a company code, 7 names the
+-- company codes (the target account of a transfer).
+CREATE TABLE SimpleNumber (OID INTEGER PRIMARY KEY, [Category-OID] INTEGER, No TEXT, Name TEXT);

@@ -152,7 +152,7 @@ namespace Sylelin.UI.Controls
                 g.Value.BindData();
             }
             SetEditable(false);
-            if (SelectRowChanged != null)
+            if (SelectRowChanged != null && view != null)
                 SelectRowChanged();
             OnStateChanged();
         }

@@ -94,3 +94,31 @@ INSERT INTO AmDataCollectItem ([collect-OID], [equi-OID], [equi-No], [equi-Name]
   (1, NULL, NULL, NULL, 17, '100000000017', '空调机组', '0000', 'AM2002001', '财务科成本中心', 'RF-28W', '格力', '2009-07-01', '10', 17.4, 45000, 42750, 2250, 0, 2250, 2250, 3, 2, 2),
   (3, 101, '200000101', '1#主变本体', 11, '100000000011', '主变压器', '0000', 'AM1001001', '设备科成本中心', 'SFZ10-50000', '特变电工', '2005-06-30', '20', 19.5, 120000, 110000, 10000, 0, 10000, 6000, 1, 1, 1),
   (2, NULL, NULL, NULL, 14, '100000000014', '办公电脑', '0000', 'AM1001001', '设备科成本中心', 'ThinkCentre M720', '联想', '2016-09-01', '5', 7.2, 6000, 5700, 300, 0, 300, 300, 1, 1, 3);
+-- Transfers and transfers out (FrmAmFlittingDoc, FrmAmFlittingDoc2, FrmAmFlittingOutDoc, FrmAmFlittingOutDoc2):
+-- a building (asset class 0102) for the target account, a usage unit fed by hand (not SAP), SAP cost centres
+-- (K + usage unit), the ledgers and the code lists 98 and 7.
+INSERT INTO AMSAP_ANLA (OID, No, ANLN2, Name, TXA50, HERST, AKTIV, NDJAR, used_years, ZCYZ, ZCLJZJ, JZ, ZCJZ, ZCJE, ZCYZJ, MENGE,
+  [MEINS-OID], [MEINS-No], [MEINS-Name], [KOSTL-OID], [KOSTL-No], [KOSTL-Name], [USEDEPT-OID], [USEDEPT-No], [USEDEPT-Name],
+  [GSBER-OID], [GSBER-No], [GSBER-Name], [PRCTR-No], manage_status, data_source, ANLKL) VALUES
+  (19, '100000000019', '0000', '检修仓库', '砖混600平方米', '本公司', '2011-10-01', 40, 14.2, 900000, 320000, 580000, 0, 580000, 45000, 1,
+   3, 'ZUO', '座', 2, 'AM1001002', '运行科成本中心', 2, '10010002', '运行科', 1, 'B01', '第一业务范围', 'P1001', '5101', 'sap', '0102');
+INSERT INTO PUBSAP_T087V (OID, No, Name, data_source, [KOSTL-No], [PRCTR-No]) VALUES (4, '10010009', '临时使用单位', 'AM', 'AM1001001', 'P1001');
+INSERT INTO PUBSAP_CSKT (OID, No, Name, KOSTL, PRCTR) VALUES
+  (5, 'K10010001', '设备科生产成本中心', 'K10010001', 'P1001'),
+  (6, 'K20020001', '财务科生产成本中心', 'K20020001', 'P2002');
+INSERT INTO am_flitting_jour (data_id, asset_id, ANLN1, ANLN2, TXT50, TXA50, [kostl-No], [kostl-Name], HERST, AKTIV, NDJAR, ysynx, zcyz,
+  zcljzj, jz, zcjz, zcje, zcyzj, sl, [USEDEPT-OID], [GSBER-OID], bfyy, flitting_doc_no, data_status, status, finished) VALUES
+  (1, 12, '100000000012', '0000', '断路器', 'ZN63-12', 'AM1001001', '设备科成本中心', '西门子', '2008-03-31', 15, 15.8, 30000, 28500, 1500,
+   0, 1500, 900, 1, 1, 1, '设备调剂', 'DB-2026-001', 1, 100, 0);
+INSERT INTO am_flitting_out_jour (data_id, asset_id, asset_No, asset_No2, asset_Name, asset_cost_center_No, asset_cost_center_Name,
+  asset_TXA50, sl, [mu-OID], [mu-No], [mu-Name], asset_HERST, asset_NDJAR, asset_AKTIV, asset_GSBER_OID, [asset_USEDEPT_OID-OID],
+  [asset_USEDEPT_OID-No], [asset_USEDEPT_OID-Name], ysynx, zcyz, zcjz, zcljzj, ytjzzb, zmje, zcyzj, evaluate_value, evaluate_org,
+  evaluate_date, dispose_earn, dispose_charge, flitting_out_doc_no, data_status, status, finished) VALUES
+  (1, 17, '100000000017', '0000', '空调机组', 'AM2002001', '财务科成本中心', 'RF-28W', 2, 1, 'TAI', '台', '格力', '10', '2009-07-01', 2,
+   3, '20020001', '财务科', 17.4, 45000, 2250, 42750, 0, 2250, 2250, 3000, '信达资产评估公司', '2026-05-20', 2800, 200, 'DC-2026-001', 1, 100, 0),
+  (2, 13, '100000000013', '0000', '巡检车', 'AM1001002', '运行科成本中心', '江铃JX1030', 1, 1, 'LIANG', '辆', '江铃汽车', '8', '2012-01-15', 1,
+   2, '10010002', '运行科', 11, 80000, 4000, 76000, 0, 4000, 4000, 5000, '信达资产评估公司', '2026-06-02', 4800, 300, 'DC-2026-002', 1, 101, 0),
+  (3, 15, '100000000015', '0000', '电缆线路', 'AM1001002', '运行科成本中心', 'YJV22-3x240', 1, 2, 'KM', '千米', '远东电缆', '30', '2010-05-20', 1,
+   2, '10010002', '运行科', 14.6, 200000, 105000, 95000, 5000, 100000, 10000, 98000, '信达资产评估公司', '2025-12-10', 96000, 1500, 'DC-2025-009', 1, 100, 1);
+INSERT INTO SimpleNumber (OID, [Category-OID], No, Name) VALUES
+  (1, 98, '1001', '1000'), (2, 98, '2002', '2000'), (3, 7, '1000', '第一分公司固定资产账'), (4, 7, '2000', '第二分公司固定资产账');

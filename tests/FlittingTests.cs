@@ -1,0 +1,427 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using BeldaNia.UI.Disposal;
+using Sylelin.UI;
+using Sylelin.UI.Base;
+using Sylelin.UI.Controls;
+using Xunit;
+
+namespace Disposal.Tests
+{
+    /// <summary>Transfers (FrmAmFlittingDoc, FrmAmFlittingDoc2) and transfers out (FrmAmFlittingOutDoc, FrmAmFlittingOutDoc2).</summary>
+    public class FlittingTests
+    {
+        private static DataTable Rows(string sql, params object[] args)
+        {
+            return AppServer.Query(sql, args);
+        }
+
+        /// <summary>Clicks a shown toolbar button of the form by its Tag, as a user's click does.</summary>
+        private static void Tool(Control parent, string tag)
+        {
+            ToolStripItem item = FindTool(parent, tag);
+            Assert.True(item != null && item.Enabled, "tool " + tag + " not available");
+            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
+        }
+
+        private static ToolStripItem FindTool(Control parent, string tag)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is ToolStrip && c.Visible)
+                    foreach (ToolStripItem i in ((ToolStrip)c).Items)
+                        if (tag.Equals(i.Tag) && i.Available)
+                            return i;
+                ToolStripItem found = FindTool(c, tag);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static void Help(DictBase form, string field)
+        {
+            ((Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, "Help" + field)).PerformClick();
+        }
+
+        private static void GridButton(DictBase form, string grid, int index)
+        {
+            ((Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, grid + "_ButtonPanel").Controls[index]).PerformClick();
+        }
+
+        private static string Item(DictBase form, int row, string column)
+        {
+            return ((DataRowView)form.ItemGrid.Rows[row].DataBoundItem)[column].ToString();
+        }
+
+        /// <summary>Reads and closes the check report.</summary>
+        private static Func<Form, bool> Report(List<string> reports)
+        {
+            return delegate (Form f)
+            {
+                if (f.Text != "校验报告")
+                    return false;
+                foreach (Control c in f.Controls)
+                    if (c is TextBox)
+                        reports.Add(c.Text);
+                f.DialogResult = DialogResult.Cancel;
+                return true;
+            };
+        }
+
+        [Fact]
+        public void TransferStartsWithTheUsersDefaultsAndSavesOnlyDistinctAssets()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingDoc form = (FrmAmFlittingDoc)Ui.OpenFunction("资产调拨申请");
+                PanRelGradeDict p = form.panRelGradeDict1;
+                form.DoCommand("new");
+                Assert.Equal("G10010001", p.GetValueByName("app_dept-No"));
+                Assert.Equal("张三", p.GetValueByName("applicant"));
+                Assert.Equal(AppGlobalVariable.g_CurrentDate.ToString("yyyy-MM-dd"), p.GetValueByName("app_date"));
+                Assert.Equal("1", p.GetValueByName("status"));
+                Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
+                Assert.Equal("至少要选择一个资产！", Modal.Messages[0]);
+
+                Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.Pick("OID", "11"));
+                GridButton(form, "grid_1", 2);
+                Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
+                Assert.Equal("单据行中存在重复的资产[主变压器]!", Modal.Messages[0]);
+                Assert.Empty(Rows("select * from AmFlittingDoc").Rows);
+
+                GridButton(form, "grid_1", 1);
+                form.DoCommand("save");
+                DataTable doc = Rows("select * from AmFlittingDoc");
+                Assert.Equal("张三", doc.Rows[0]["creation_init-Name"]);
+                Assert.Equal(doc.Rows[0]["OID"], Rows("select [doc-OID] from AmFlittingDocItem where asset_OID = 11").Rows[0][0]);
+                Assert.Single(Rows("select * from AmFlittingDocItem").Rows);
+            });
+        }
+
+        [Fact]
+        public void TransferSelectsAssetsNotInAnOpenTransferOnce()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingDoc form = (FrmAmFlittingDoc)Ui.OpenFunction("资产调拨申请");
+                List<string> shown = new List<string>();
+                Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.PickFrom(shown, "OID", "11", "15"));
+                Assert.DoesNotContain("12", shown);
+                Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.Pick("OID", "11"));
+                Assert.Equal(2, form.ItemGrid.Rows.Count);
+                Assert.Equal("电缆线路", Item(form, 1, "asset_Name"));
+                Assert.Equal("105000", Item(form, 1, "zcjz"));
+                Assert.Equal("2", Item(form, 1, "asset_USEDEPT_OID"));
+            });
+        }
+
+        private static Func<Form, bool> Import(Action<FrmAssetDisposalImport> choose)
+        {
+            return delegate (Form f)
+            {
+                FrmAssetDisposalImport import = f as FrmAssetDisposalImport;
+                if (import == null)
+                    return false;
+                choose(import);
+                return true;
+            };
+        }
+
+        [Fact]
+        public void TransferImportsTransferStockTakeResultsAndCollectedData()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingDoc form = (FrmAmFlittingDoc)Ui.OpenFunction("资产调拨申请");
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Import(delegate (FrmAssetDisposalImport import)
+                {
+                    Assert.Equal(2, import.gridCheckResult.Rows.Count);
+                    import.gridCheckResult.Rows[0].Cells["选择"].Value = true;
+                    import.ImportCheckResults();
+                }));
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Import(delegate (FrmAssetDisposalImport import)
+                {
+                    Assert.Equal(1, import.gridCollect.Rows.Count);
+                    import.gridCollect.CurrentCell = import.gridCollect.Rows[0].Cells["No"];
+                    import.ImportCollectedData();
+                }));
+                Assert.Equal(2, form.ItemGrid.Rows.Count);
+                Assert.Equal("巡检车", Item(form, 0, "asset_Name"));
+                Assert.Equal("4", Item(form, 0, "jour_id"));
+                Assert.Equal("办公电脑", Item(form, 1, "asset_Name"));
+            });
+        }
+
+        /// <summary>A transfer of the building 19 (class 0102) from 第一分公司设备科 (G10010001) to another department.</summary>
+        private static FrmAmFlittingDoc2 NewSingleTransfer()
+        {
+            FrmAmFlittingDoc2 form = (FrmAmFlittingDoc2)Ui.OpenFunction("单项资产调拨");
+            form.DoCommand("new");
+            Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
+            Modal.Run(delegate { Help(form, "asset_No2"); }, Modal.Pick("OID", "19"));
+            return form;
+        }
+
+        [Fact]
+        public void SingleTransferLooksUpTheUsageUnitsAndTheTargetAccountOfTheDepartments()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingDoc2 form = NewSingleTransfer();
+                PanRelGradeDict p = form.panRelGradeDict1;
+                Assert.Equal("G10010001", p.GetValueByName("dept2-No"));
+                Assert.Equal("10010001", p.GetValueByName("ANLUE1-No"));
+                Assert.Equal("设备科", p.GetValueByName("ANLUE1-Name"));
+                Assert.Equal("100000000019", p.GetValueByName("asset_No"));
+                Assert.Equal("0102", p.GetValueByName("asset_cate-No"));
+                Assert.Equal("", p.GetValueByName("zmzm2-No"));
+
+                Modal.Run(delegate { Help(form, "dept2-No"); }, Modal.Pick("No", "G20020001"));
+                Assert.Equal("20020001", p.GetValueByName("ANLUE2-No"));
+                Assert.Equal("2000", p.GetValueByName("zmzm2-No"));
+                Assert.Equal("第二分公司固定资产账", p.GetValueByName("zmzm2-Name"));
+
+                p.SetValueByName("dept1-No", "G10010009");
+                Assert.Equal("10010001", p.GetValueByName("ANLUE1-No"));
+                p.SetValueByName("asset_No", "10000000001");
+                Assert.Equal("", p.GetValueByName("zmzm2-No"));
+                Assert.Equal("", p.GetValueByName("asset_No2"));
+            });
+        }
+
+        [Fact]
+        public void SingleTransferOffersTheSubNumbersOfTheSendingDepartmentOnly()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingDoc2 form = (FrmAmFlittingDoc2)Ui.OpenFunction("单项资产调拨");
+                form.DoCommand("new");
+                List<string> shown = new List<string>();
+                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G1001"));
+                Modal.Run(delegate { Help(form, "asset_No2"); }, Modal.PickFrom(shown, "OID", "11"));
+                Assert.Equal(new[] { "11", "14" }, shown);
+                shown.Clear();
+                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
+                Modal.Run(delegate { Help(form, "asset_No2"); }, Modal.PickFrom(shown, "OID", "16"));
+                Assert.Equal(new[] { "15", "16", "19" }, shown);
+                Assert.Equal("0001", form.panRelGradeDict1.GetValueByName("asset_No2"));
+            });
+        }
+
+        [Theory]
+        [InlineData("G10010001", "G10010001", "", "", "", "", "", "", "", "调入单位与调出单位重复,请重新选择！")]
+        [InlineData("", "", "", "", "", "", "", "", "", "调入单位与调出单位重复,请重新选择！")]
+        [InlineData("G10010001", "G20020001", "10010001", "K10010001", "100", "100", "P1001", "P1001", "", "")]
+        [InlineData("G10010001", "G20020001", "10010001", "AM1001001", "100", "K100", "", "", "", "调出成本中心[AM1001001]与调出使用单位[10010001]不匹配!|调入成本中心[K100]与调入使用单位[100]不匹配!")]
+        [InlineData("G10010001", "G20020001", "10010001", "", "", "K20020001", "P1001", "P2002", "", "跨利润中心调拨时调入管理部门必填!")]
+        [InlineData("G10010001", "G20020001", "10010001", "K10010001", "20020001", "K20020001", "P1001", "P2002", "K20020001", "")]
+        [InlineData("G20020001", "G20020001", "20020001", "K10010001", "", "", "P1001", "", "", "调入单位与调出单位重复,请重新选择！|调出成本中心[K10010001]与调出使用单位[20020001]不匹配!|跨利润中心调拨时调入管理部门必填!")]
+        public void SingleTransferSaveRefusesItsDepartmentRulesInOneMessage(string dept1, string dept2, string unit1, string costCentre1,
+            string unit2, string costCentre2, string profitCentre1, string profitCentre2, string managingCentre, string refusal)
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingDoc2 form = (FrmAmFlittingDoc2)Ui.OpenFunction("单项资产调拨");
+                PanRelGradeDict p = form.panRelGradeDict1;
+                form.DoCommand("new");
+                p.SetValueByName("dept1-No", dept1);
+                p.SetValueByName("dept2-No", dept2);
+                string[] fields = { "ANLUE1-No", "cost_center1-No", "ANLUE2-No", "cost_center2-No", "profit_center1-No", "profit_center2-No", "KOSTLV2-No" };
+                string[] values = { unit1, costCentre1, unit2, costCentre2, profitCentre1, profitCentre2, managingCentre };
+                for (int i = 0; i < fields.Length; i++)
+                    p.SetValueByName(fields[i], values[i]);
+                if (refusal == "")
+                {
+                    form.DoCommand("save");
+                    Assert.Single(Rows("select * from AmFlittingDoc2").Rows);
+                    return;
+                }
+                Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
+                Assert.Equal(refusal.Replace("|", Environment.NewLine) + Environment.NewLine, Modal.Messages[0]);
+                Assert.Empty(Rows("select * from AmFlittingDoc2").Rows);
+            });
+        }
+
+        [Fact]
+        public void SingleTransferCheckReportsTheSubmitItemsOfItsCheckList()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingDoc2 form = NewSingleTransfer();
+                List<string> reports = new List<string>();
+                Modal.Run(delegate { Tool(form, "Check"); }, Report(reports));
+                Assert.DoesNotContain("[DB01]", reports[0]);
+                Assert.Contains("[DB02] 调入成本中心不能为空!", reports[0]);
+                Assert.Contains("[DB03] 提交前须填写调拨原因!", reports[0]);
+            });
+        }
+
+        [Fact]
+        public void SingleTransferSubmitAndPassRunTheCheckListsByNodeType()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingDoc2 form = NewSingleTransfer();
+                PanRelGradeDict p = form.panRelGradeDict1;
+                Modal.Run(delegate { Help(form, "dept2-No"); }, Modal.Pick("No", "G20020001"));
+                Modal.Run(delegate { Help(form, "cost_center2-No"); }, Modal.Pick("No", "K20020001"));
+                Modal.Run(delegate { Help(form, "KOSTLV2-No"); }, Modal.Pick("No", "K20020001"));
+                Modal.Run(delegate { form.DoCommand("submit"); }, Modal.Answer(DialogResult.No));
+                Assert.Equal("数据校验未通过，无法进行提交操作，是否查看校验报告？", Modal.Messages[0]);
+                string status = "select status from AmFlittingDoc2";
+                Assert.Equal("1", Rows(status).Rows[0][0]);
+                form.DoCommand("edit");
+                p.SetValueByName("bfyy", "设备调剂");
+                form.DoCommand("submit");
+                Assert.Equal("2", Rows(status).Rows[0][0]);
+                form.Close();
+
+                List<string> reports = new List<string>();
+                form = (FrmAmFlittingDoc2)Ui.OpenFunction("单项资产调拨审批");
+                form.DoCommand("edit");
+                form.panRelGradeDict1.SetValueByName("cost_center2-No", "");
+                Modal.Run(delegate { form.DoCommand("pass"); }, Modal.Answer(DialogResult.Yes), Report(reports));
+                Assert.Contains("[DB02]", reports[0]);
+                Assert.Equal("2", Rows(status).Rows[0][0]);
+                form.Close();
+
+                form = (FrmAmFlittingDoc2)Ui.OpenFunction("单项资产调拨审核");
+                Modal.Run(delegate { form.DoCommand("pass"); }, Modal.Answer(DialogResult.No), Modal.Answer(DialogResult.Yes));
+                Assert.Equal("是否继续审批通过？", Modal.Messages[1]);
+                Assert.Equal("100", Rows(status).Rows[0][0]);
+            });
+        }
+
+        [Fact]
+        public void SingleTransferAttachmentsTakeTheFileTypeAndFolderOfTheirKind()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingDoc2 form = NewSingleTransfer();
+                Modal.Run(delegate { Help(form, "dept2-No"); }, Modal.Pick("No", "G20020001"));
+                PanEntityDataGridView grid = form.ItemGrids["grid_attach"];
+                GridButton(form, "grid_attach", 0);
+                Assert.Equal(AssetFilter, PanLinkControl.Filter);
+                Assert.Equal("1001_asset", PanLinkControl.Prefix);
+                grid.Rows[0].Cells["grid_attach_obj_type"].Value = "doc";
+                Assert.Equal("1001_doc", PanLinkControl.Prefix);
+                Assert.StartsWith("文档(*.pdf", PanLinkControl.Filter);
+                string file = Path.Combine(Path.GetTempPath(), "flitting-approval.pdf");
+                File.WriteAllText(file, "pdf");
+                ((PanLinkControl)grid.Columns["grid_attach_attach_file"]).Attach(grid, 0, file);
+                form.DoCommand("save");
+                DataRow saved = Rows("select * from AmFlittingDoc2Attach").Rows[0];
+                Assert.Equal("Flit2", saved["attach_type"]);
+                Assert.Equal("doc", saved["obj_type"]);
+                Assert.Equal("0", saved["history"]);
+                Assert.StartsWith(DateTime.Now.ToString("yyyyMM") + "/1001_doc_", saved["attach_file"].ToString());
+                string stored = Path.Combine(Path.Combine(AppServer.BaseDir, "attachments"), saved["attach_file"].ToString());
+                Assert.True(File.Exists(stored));
+                File.Delete(stored);
+            });
+        }
+
+        private const string AssetFilter = "图片文件(*.jpg;*.jpeg;*.png;*.bmp)|*.jpg;*.jpeg;*.png;*.bmp";
+
+        [Fact]
+        public void TransferOutSelectsAssetsAndLedgerRowsOnceForItsDepartment()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingOutDoc form = (FrmAmFlittingOutDoc)Ui.OpenFunction("资产调出申请");
+                List<string> shown = new List<string>(), jours = new List<string>();
+                Modal.Run(delegate { Tool(form, "SelectAsset"); }, Modal.PickFrom(shown, "OID", "11"));
+                Assert.Equal(new[] { "11", "12", "14", "16", "18", "19" }, shown);
+                Modal.Run(delegate { Tool(form, "SelectFlittingOutJour"); }, Modal.PickFrom(jours, "OID", "1", "2"));
+                Assert.Equal(new[] { "1", "2" }, jours);
+                Modal.Run(delegate { Tool(form, "SelectAsset"); }, Modal.Pick("OID", "11"));
+                Modal.Run(delegate { Tool(form, "SelectFlittingOutJour"); }, Modal.Pick("OID", "1"));
+                Assert.Equal(3, form.ItemGrid.Rows.Count);
+                Assert.Equal("空调机组", Item(form, 1, "asset_Name"));
+                Assert.Equal("3000", Item(form, 1, "evaluate_value"));
+                Assert.Equal("1", Item(form, 1, "jour_id"));
+
+                form.panRelGradeDict1.SetValueByName("dept-No", "");
+                Modal.Run(delegate { Tool(form, "SelectAsset"); }, Modal.Ok);
+                Assert.Equal("请指定申请单位!", Modal.Messages[0]);
+            });
+        }
+
+        [Fact]
+        public void TransferOutStartsWithTheUsersDefaultsAndSavesOnlyDistinctAssets()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingOutDoc form = (FrmAmFlittingOutDoc)Ui.OpenFunction("资产调出申请");
+                PanRelGradeDict p = form.panRelGradeDict1;
+                form.DoCommand("new");
+                Assert.Equal("示范公司", p.GetValueByName("bukrs_id-Name"));
+                Assert.Equal("G10010001", p.GetValueByName("dept-No"));
+                Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
+                Assert.Equal("至少要选择一个资产！", Modal.Messages[0]);
+                Modal.Run(delegate { Tool(form, "SelectAsset"); }, Modal.Pick("OID", "14"));
+                GridButton(form, "grid_1", 2);
+                Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
+                Assert.Equal("单据行中存在重复的资产[办公电脑]!", Modal.Messages[0]);
+                GridButton(form, "grid_1", 1);
+                form.DoCommand("save");
+                DataTable doc = Rows("select * from AmFlittingOutDoc");
+                Assert.Equal("张三", doc.Rows[0]["applicant-Name"]);
+                Assert.Equal("台", Rows("select [mu-Name] from AmFlittingOutDocItem").Rows[0][0]);
+            });
+        }
+
+        [Fact]
+        public void SingleTransferOutTakesAnApprovedLedgerRowOntoTheCardWithItsDefaults()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingOutDoc2 form = (FrmAmFlittingOutDoc2)Ui.OpenFunction("单项资产调出");
+                PanRelGradeDict p = form.panRelGradeDict1;
+                List<string> jours = new List<string>();
+                Modal.Run(delegate { Tool(form, "SelectFlittingOutJour"); }, Modal.PickFrom(jours, "OID", "1"));
+                Assert.Equal(new[] { "1" }, jours);
+                Assert.Equal("100000000017", p.GetValueByName("asset_No"));
+                Assert.Equal("信达资产评估公司", p.GetValueByName("evaluate_org"));
+                Assert.Equal("1", p.GetValueByName("jour_id"));
+                Assert.Equal("1000", p.GetValueByName("bukrs-No"));
+                Assert.Equal("G10010001", p.GetValueByName("app_dept-No"));
+                Assert.Equal("张三", p.GetValueByName("applicant-Name"));
+                form.DoCommand("save");
+                Assert.Equal("17", Rows("select asset_OID from AmFlittingOutDoc2").Rows[0][0]);
+            });
+            Ui.Run(delegate
+            {
+                FrmAmFlittingOutDoc2 form = (FrmAmFlittingOutDoc2)Ui.OpenFunction("单项资产调出");
+                Modal.Run(delegate { Tool(form, "SelectFlittingOutJour"); }, Modal.Ok);
+                Assert.Equal("请指定申请单位!", Modal.Messages[0]);
+            }, "admin");
+        }
+
+        [Fact]
+        public void SingleTransferOutOffersTheAssetsOfTheSendingDepartmentOnly()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingOutDoc2 form = (FrmAmFlittingOutDoc2)Ui.OpenFunction("单项资产调出");
+                form.DoCommand("new");
+                List<string> shown = new List<string>();
+                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G1001"));
+                Modal.Run(delegate { Help(form, "asset_No"); }, Modal.PickFrom(shown, "OID", "11"));
+                Assert.Equal(new[] { "11", "12", "14" }, shown);
+                shown.Clear();
+                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
+                Modal.Run(delegate { Help(form, "asset_No"); }, Modal.PickFrom(shown, "OID", "16"));
+                Assert.Equal(new[] { "16", "19" }, shown);
+                Assert.Equal("0001", form.panRelGradeDict1.GetValueByName("asset_No2"));
+                Assert.Equal("千米", form.panRelGradeDict1.GetValueByName("mu-Name"));
+            });
+        }
+    }
+}
