@@ -158,13 +158,13 @@ namespace Disposal.Tests
             });
         }
 
-        /// <summary>A transfer of the building 19 (class 0102) from 第一分公司设备科 (G10010001) to another department.</summary>
+        /// <summary>A transfer of the cable line 15 (category 0103) from 第一分公司设备科 (G10010001) to another department.</summary>
         private static FrmAmFlittingDoc2 NewSingleTransfer()
         {
             FrmAmFlittingDoc2 form = (FrmAmFlittingDoc2)Ui.OpenFunction("单项资产调拨");
             form.DoCommand("new");
             Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
-            Modal.Run(delegate { Help(form, "asset_No2"); }, Modal.Pick("OID", "19"));
+            Modal.Run(delegate { Help(form, "asset_No2"); }, Modal.Pick("OID", "15"));
             return form;
         }
 
@@ -178,8 +178,8 @@ namespace Disposal.Tests
                 Assert.Equal("G10010001", p.GetValueByName("dept2-No"));
                 Assert.Equal("10010001", p.GetValueByName("ANLUE1-No"));
                 Assert.Equal("设备科", p.GetValueByName("ANLUE1-Name"));
-                Assert.Equal("100000000019", p.GetValueByName("asset_No"));
-                Assert.Equal("0102", p.GetValueByName("asset_cate-No"));
+                Assert.Equal("100000000015", p.GetValueByName("asset_No"));
+                Assert.Equal("0103", p.GetValueByName("asset_cate-No"));
                 Assert.Equal("", p.GetValueByName("zmzm2-No"));
 
                 Modal.Run(delegate { Help(form, "dept2-No"); }, Modal.Pick("No", "G20020001"));
@@ -209,7 +209,7 @@ namespace Disposal.Tests
                 shown.Clear();
                 Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
                 Modal.Run(delegate { Help(form, "asset_No2"); }, Modal.PickFrom(shown, "OID", "16"));
-                Assert.Equal(new[] { "15", "16", "19" }, shown);
+                Assert.Equal(new[] { "15", "16" }, shown);
                 Assert.Equal("0001", form.panRelGradeDict1.GetValueByName("asset_No2"));
             });
         }
@@ -337,7 +337,7 @@ namespace Disposal.Tests
                 FrmAmFlittingOutDoc form = (FrmAmFlittingOutDoc)Ui.OpenFunction("资产调出申请");
                 List<string> shown = new List<string>(), jours = new List<string>();
                 Modal.Run(delegate { Tool(form, "SelectAsset"); }, Modal.PickFrom(shown, "OID", "11"));
-                Assert.Equal(new[] { "11", "12", "14", "16", "18", "19" }, shown);
+                Assert.Equal(new[] { "11", "12", "14", "16", "18" }, shown);
                 Modal.Run(delegate { Tool(form, "SelectFlittingOutJour"); }, Modal.PickFrom(jours, "OID", "1", "2"));
                 Assert.Equal(new[] { "1", "2" }, jours);
                 Modal.Run(delegate { Tool(form, "SelectAsset"); }, Modal.Pick("OID", "11"));
@@ -418,7 +418,7 @@ namespace Disposal.Tests
                 shown.Clear();
                 Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
                 Modal.Run(delegate { Help(form, "asset_No"); }, Modal.PickFrom(shown, "OID", "16"));
-                Assert.Equal(new[] { "16", "19" }, shown);
+                Assert.Equal(new[] { "16" }, shown);
                 Assert.Equal("0001", form.panRelGradeDict1.GetValueByName("asset_No2"));
                 Assert.Equal("千米", form.panRelGradeDict1.GetValueByName("mu-Name"));
             });

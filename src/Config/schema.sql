@@ -167,4 +167,8 @@ CREATE TABLE am_flitting_out_jour (data_id INTEGER PRIMARY KEY, asset_id INTEGER
   data_status INTEGER, status INTEGER, finished INTEGER) WITHOUT ROWID;
 -- Simple code lists by category (Category-OID): 98 maps a department segment to a company code, 7 names the
 -- company codes (the target account of a transfer).
+-- The asset's category (a code of 4 digits or more; 0101-0105 are land, buildings and structures).
+ALTER TABLE AMSAP_ANLA ADD COLUMN [CATE-OID] INTEGER;
+ALTER TABLE AMSAP_ANLA ADD COLUMN [CATE-No] TEXT;
+ALTER TABLE AMSAP_ANLA ADD COLUMN [CATE-Name] TEXT;
 CREATE TABLE SimpleNumber (OID INTEGER PRIMARY KEY, [Category-OID] INTEGER, No TEXT, Name TEXT);

@@ -95,13 +95,9 @@ INSERT INTO AmDataCollectItem ([collect-OID], [equi-OID], [equi-No], [equi-Name]
   (3, 101, '200000101', '1#主变本体', 11, '100000000011', '主变压器', '0000', 'AM1001001', '设备科成本中心', 'SFZ10-50000', '特变电工', '2005-06-30', '20', 19.5, 120000, 110000, 10000, 0, 10000, 6000, 1, 1, 1),
   (2, NULL, NULL, NULL, 14, '100000000014', '办公电脑', '0000', 'AM1001001', '设备科成本中心', 'ThinkCentre M720', '联想', '2016-09-01', '5', 7.2, 6000, 5700, 300, 0, 300, 300, 1, 1, 3);
 -- Transfers and transfers out (FrmAmFlittingDoc, FrmAmFlittingDoc2, FrmAmFlittingOutDoc, FrmAmFlittingOutDoc2):
--- a building (asset class 0102) for the target account, a usage unit fed by hand (not SAP), SAP cost centres
+-- the asset category of the cable line (0103, for the target account), a usage unit fed by hand (not SAP), SAP cost centres
 -- (K + usage unit), the ledgers and the code lists 98 and 7.
-INSERT INTO AMSAP_ANLA (OID, No, ANLN2, Name, TXA50, HERST, AKTIV, NDJAR, used_years, ZCYZ, ZCLJZJ, JZ, ZCJZ, ZCJE, ZCYZJ, MENGE,
-  [MEINS-OID], [MEINS-No], [MEINS-Name], [KOSTL-OID], [KOSTL-No], [KOSTL-Name], [USEDEPT-OID], [USEDEPT-No], [USEDEPT-Name],
-  [GSBER-OID], [GSBER-No], [GSBER-Name], [PRCTR-No], manage_status, data_source, ANLKL) VALUES
-  (19, '100000000019', '0000', '检修仓库', '砖混600平方米', '本公司', '2011-10-01', 40, 14.2, 900000, 320000, 580000, 0, 580000, 45000, 1,
-   3, 'ZUO', '座', 2, 'AM1001002', '运行科成本中心', 2, '10010002', '运行科', 1, 'B01', '第一业务范围', 'P1001', '5101', 'sap', '0102');
+UPDATE AMSAP_ANLA SET [CATE-OID] = 3, [CATE-No] = '0103', [CATE-Name] = '构筑物' WHERE OID IN (15, 16);
 INSERT INTO PUBSAP_T087V (OID, No, Name, data_source, [KOSTL-No], [PRCTR-No]) VALUES (4, '10010009', '临时使用单位', 'AM', 'AM1001001', 'P1001');
 INSERT INTO PUBSAP_CSKT (OID, No, Name, KOSTL, PRCTR) VALUES
   (5, 'K10010001', '设备科生产成本中心', 'K10010001', 'P1001'),
