@@ -158,6 +158,38 @@ namespace Disposal.Tests
             });
         }
 
+        [Fact]
+        public void TransferImportsEquipmentThroughTheLinkDialogAndSavesTheLinksWithTheDocument()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingDoc form = (FrmAmFlittingDoc)Ui.OpenFunction("资产调拨申请");
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Import(delegate (FrmAssetDisposalImport import)
+                {
+                    import.gridCheckResult.Rows[1].Cells["选择"].Value = true;
+                    import.ImportCheckResults();
+                }), delegate (Form f)
+                {
+                    FrmLinkEqui link = f as FrmLinkEqui;
+                    if (link == null)
+                        return false;
+                    Assert.Equal(2, link.gridAsset.Rows.Count);
+                    Assert.False(link.gridAsset.Columns["asset_bfjz"].Visible);
+                    link.DialogResult = DialogResult.OK;
+                    return true;
+                });
+                Assert.Equal(2, form.ItemGrid.Rows.Count);
+                Assert.Equal("电缆线路(改造)", Item(form, 1, "asset_Name"));
+                Assert.Equal("30000", Item(form, 1, "zcjz"));
+                form.DoCommand("save");
+                string doc = Rows("select OID from AmFlittingDoc").Rows[0][0].ToString();
+                DataTable links = Rows("select doc_id, [equi-OID], [asset-OID] from AmScrapDocLinkEqui order by [asset-OID]");
+                Assert.Equal(2, links.Rows.Count);
+                Assert.Equal(new object[] { doc, "103", "16" }, links.Rows[1].ItemArray);
+                Assert.Equal(2, Rows("select * from AmFlittingDocItem").Rows.Count);
+            });
+        }
+
         /// <summary>A transfer of the cable line 15 (category 0103) from 第一分公司设备科 (G10010001) to another department.</summary>
         private static FrmAmFlittingDoc2 NewSingleTransfer()
         {
