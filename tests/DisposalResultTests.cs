@@ -30,24 +30,6 @@ namespace Disposal.Tests
             return values;
         }
 
-        /// <summary>Clicks a cell as the user does: it becomes current, then CellClick.</summary>
-        private static void ClickCell(DataGridView grid, int row, string column)
-        {
-            grid.CurrentCell = grid.Rows[row].Cells[column];
-            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns[column].Index, row) });
-        }
-
-        /// <summary>Clicks a button of the form's own toolbar: the toolbar's ItemClicked runs.</summary>
-        private static void Tool(Form form, string strip, string tag)
-        {
-            ToolStrip bar = (ToolStrip)PubClass.FindControl(form, strip);
-            foreach (ToolStripItem item in bar.Items)
-                if (tag.Equals(item.Tag) && item.Available && item.Enabled)
-                    typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Invoke(bar, new object[] { new ToolStripItemClickedEventArgs(item) });
-        }
-
         private static Button GridButton(DictBase form, string grid, int index)
         {
             return (Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, grid + "_ButtonPanel").Controls[index];
@@ -185,7 +167,7 @@ namespace Disposal.Tests
             {
                 FrmAmScrapDisposalResult form = (FrmAmScrapDisposalResult)Ui.OpenFunction("报废处置结果录入");
                 List<string> shown = new List<string>();
-                Modal.Run(delegate { ClickCell(form.panRelGradeDict1.panGridlRelGradeDict, 3, "appraisal_book_No"); }, Book(shown));
+                Modal.Run(delegate { Ui.ClickCell(form.panRelGradeDict1.panGridlRelGradeDict, "appraisal_book_No", 3); }, Book(shown));
                 Assert.Equal(new[] { "技术鉴定书 JD-2025-001 办公电脑" }, shown);
             });
         }
@@ -217,7 +199,7 @@ namespace Disposal.Tests
                 Assert.Equal("2", Rows("select count(*) from AmScrapDisposalResultDocItem where [doc-OID] = 1").Rows[0][0]);
 
                 List<string> books = new List<string>();
-                Modal.Run(delegate { ClickCell(form.ItemGrid, 1, "grid_1_appraisal_book_No"); }, Book(books));
+                Modal.Run(delegate { Ui.ClickCell(form.ItemGrid, "grid_1_appraisal_book_No", 1); }, Book(books));
                 Assert.Equal(new[] { "技术鉴定书 JD-2025-002 电缆线路(改造)" }, books);
             });
         }
@@ -379,7 +361,7 @@ namespace Disposal.Tests
             {
                 FrmAmDisposeDoc form = NewDisposal("");
                 List<string> report = new List<string>();
-                Modal.Run(delegate { Tool(form, "toolStrip_Dict", "Check"); }, Report(report));
+                Modal.Run(delegate { Ui.Tool(form, "Check"); }, Report(report));
                 Assert.Equal("数据校验未通过：\n[DP02] 处置原因不能为空\n", report[0].Replace("\r", ""));
             });
         }

@@ -71,6 +71,31 @@ namespace Disposal.Tests
             item.PerformClick();
         }
 
+        /// <summary>Clicks the button whose Tag is the command on the form's own toolbars.</summary>
+        public static void Tool(Control control, string tag)
+        {
+            ToolStripItem item = FindTool(control, tag);
+            Assert.True(item != null && item.Available && item.Enabled, "tool " + tag + " not available");
+            // As a mouse click does: the toolbar's ItemClicked (which Mono's PerformClick leaves out), then Click.
+            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
+            item.PerformClick();
+        }
+
+        private static ToolStripItem FindTool(Control control, string tag)
+        {
+            foreach (Control c in control.Controls)
+            {
+                if (c is ToolStrip && !(c is MenuStrip) && c.Visible)
+                    foreach (ToolStripItem i in ((ToolStrip)c).Items)
+                        if (i.Tag != null && string.Equals(i.Tag.ToString(), tag, StringComparison.OrdinalIgnoreCase))
+                            return i;
+                ToolStripItem found = FindTool(c, tag);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
         private static ToolStripMenuItem Find(ToolStripItemCollection items, string tag)
         {
             foreach (ToolStripItem i in items)
@@ -85,6 +110,14 @@ namespace Disposal.Tests
                     return found;
             }
             return null;
+        }
+
+        /// <summary>Clicks a grid cell: makes it current and raises CellClick.</summary>
+        public static void ClickCell(DataGridView grid, string column, int row)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns[column].Index, row) });
         }
 
         /// <summary>Creates a form with its Tag, as the shell does, and shows it.</summary>

@@ -182,15 +182,16 @@ namespace Sylelin.UI
                 Execute("update [" + table + "] set " + sets + " where [" + key + "]=@p" + names.Count, args.ToArray());
                 return id;
             }
-            string cols = "", pars = "";
+            id = Convert.ToInt64(Scalar("select ifnull(max([" + key + "]), 0) + 1 from [" + table + "]"));
+            string cols = "[" + key + "]", pars = "@p" + names.Count;
             for (int i = 0; i < names.Count; i++)
             {
-                cols += (i > 0 ? ", " : "") + "[" + names[i] + "]";
-                pars += (i > 0 ? ", " : "") + "@p" + i;
+                cols += ", [" + names[i] + "]";
+                pars += ", @p" + i;
             }
-            Execute(names.Count == 0 ? "insert into [" + table + "] default values"
-                : "insert into [" + table + "] (" + cols + ") values (" + pars + ")", args.ToArray());
-            return Convert.ToInt64(Scalar("select last_insert_rowid()"));
+            args.Add(id);
+            Execute("insert into [" + table + "] (" + cols + ") values (" + pars + ")", args.ToArray());
+            return id;
         }
 
         public static void DeleteRow(string table, object id)

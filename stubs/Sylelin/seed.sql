@@ -97,6 +97,52 @@ INSERT INTO AmDataCollectItem ([collect-OID], [equi-OID], [equi-No], [equi-Name]
 -- Roles and functions (FrmAmAddEmployee).
 INSERT INTO SysRole (OID, No, Name) VALUES (1, 'R01', '系统管理员'), (2, 'R02', '资产管理员'), (3, 'R03', '查询用户');
 INSERT INTO SysFunction (OID, No, Name) VALUES (1, 'AM01', '部门新增申请'), (2, 'AM02', '员工新增申请'), (3, 'AM10', '报废申请'), (4, 'AM20', '资产调拨申请');
+-- Donations and clear-ups (FrmAmDonateDoc, FrmAmDonateJour, FrmAmClearupDoc): the donation and clear-up ledgers.
+INSERT INTO am_donate_jour (data_id, asset_id, [asset-No], [asset-ANLN2], [asset-Name], asset_cost_center_No, asset_cost_center_Name,
+  asset_TXA50, asset_HERST, asset_AKTIV, asset_NDJAR, ysynx, zcyz, zcljzj, zcjz, ytjzzb, zmje, zcyzj, sl, [asset_USEDEPT_OID-OID],
+  [asset_USEDEPT_OID-No], [asset_USEDEPT_OID-Name], jzyy, donee, donate_doc_no, data_status, status, finished) VALUES
+  (1, 14, '100000000014', '0000', '办公电脑', 'AM1001001', '设备科成本中心', 'ThinkCentre M720', '联想', '2016-09-01', 5, 7.2, 6000, 5700, 300, 0, 300, 300, 3,
+   1, '10010001', '设备科', '支援希望小学', '希望小学', 'JZ-2026-001', 1, 100, 0),
+  (2, 15, '100000000015', '0000', '电缆线路', 'AM1001002', '运行科成本中心', 'YJV22-3x240', '远东电缆', '2010-05-20', 30, 14.6, 200000, 95000, 105000, 5000, 100000, 10000, 1,
+   2, '10010002', '运行科', '对口帮扶', '帮扶村委会', 'JZ-2026-002', 1, 101, 0),
+  (3, 12, '100000000012', '0000', '断路器', 'AM1001001', '设备科成本中心', 'ZN63-12', '西门子', '2008-03-31', 15, 15.8, 30000, 28500, 1500, 0, 1500, 900, 1,
+   1, '10010001', '设备科', '支援职业学校实训', '职业技术学院', 'JZ-2025-009', 1, 100, 1),
+  (4, 11, '100000000011', '0000', '主变压器', 'AM1001001', '设备科成本中心', 'SFZ10-50000', '特变电工', '2005-06-30', 20, 19.5, 120000, 110000, 10000, 0, 10000, 6000, 1,
+   1, '10010001', '设备科', '对口帮扶', '帮扶村委会', 'JZ-2026-003', 1, 2, 0),
+  (5, 16, '100000000015', '0001', '电缆线路(改造)', 'AM1001002', '运行科成本中心', 'YJV22-3x240', '远东电缆', '2015-05-20', 25, 9.6, 50000, 20000, 30000, 0, 30000, 2500, 1,
+   2, '10010002', '运行科', '对口帮扶', '帮扶村委会', 'JZ-2025-004', 0, 100, 1),
+  (6, 17, '100000000017', '0000', '空调机组', 'AM2002001', '财务科成本中心', 'RF-28W', '格力', '2009-07-01', 10, 17.4, 45000, 42750, 2250, 0, 2250, 2250, 2,
+   3, '20020001', '财务科', '支援社区服务中心', '社区服务中心', 'JZ-2025-012', 1, 100, 1);
+INSERT INTO am_clearup_jour (data_id, asset_id, asset_No, asset_No2, asset_Name, asset_TXA50, sl, zcyz, zcjz, clearup_charge, evaluate_price,
+  dispose_price, customer, evaluate_date, evaluate_org, data_status, status, finished) VALUES
+  (1, 14, '100000000014', '0000', '办公电脑', 'ThinkCentre M720', 3, 6000, 300, 200, 180, 200, '再生资源公司', '2026-01-10', '华信评估', 1, 100, 0),
+  (2, 12, '100000000012', '0000', '断路器', 'ZN63-12', 1, 30000, 1500, 300, 1200, 1300, '电力物资公司', '2025-12-20', '华信评估', 0, 100, 0),
+  (3, 18, '100000000018', '0000', '旧变压器', 'S7-800', 1, 60000, 3000, 800, 2500, 2600, '电力物资公司', '2026-02-05', '华信评估', 1, 101, 1),
+  (4, 13, '100000000013', '0000', '巡检车', '江铃JX1030', 1, 80000, 4000, 500, 3500, 3800, '二手车市场', '2026-02-18', '华信评估', 1, 100, 1);
+-- Transfers and transfers out (FrmAmFlittingDoc, FrmAmFlittingDoc2, FrmAmFlittingOutDoc, FrmAmFlittingOutDoc2):
+-- the asset category of the cable line (0103, for the target account), a usage unit fed by hand (not SAP), SAP cost centres
+-- (K + usage unit), the ledgers and the code lists 98 and 7.
+UPDATE AMSAP_ANLA SET [CATE-OID] = 3, [CATE-No] = '0103', [CATE-Name] = '构筑物' WHERE OID IN (15, 16);
+INSERT INTO PUBSAP_T087V (OID, No, Name, data_source, [KOSTL-No], [PRCTR-No]) VALUES (4, '10010009', '临时使用单位', 'AM', 'AM1001001', 'P1001');
+INSERT INTO PUBSAP_CSKT (OID, No, Name, KOSTL, PRCTR) VALUES
+  (5, 'K10010001', '设备科生产成本中心', 'K10010001', 'P1001'),
+  (6, 'K20020001', '财务科生产成本中心', 'K20020001', 'P2002');
+INSERT INTO am_flitting_jour (data_id, asset_id, ANLN1, ANLN2, TXT50, TXA50, [kostl-No], [kostl-Name], HERST, AKTIV, NDJAR, ysynx, zcyz,
+  zcljzj, jz, zcjz, zcje, zcyzj, sl, [USEDEPT-OID], [GSBER-OID], bfyy, flitting_doc_no, data_status, status, finished) VALUES
+  (1, 12, '100000000012', '0000', '断路器', 'ZN63-12', 'AM1001001', '设备科成本中心', '西门子', '2008-03-31', 15, 15.8, 30000, 28500, 1500,
+   0, 1500, 900, 1, 1, 1, '设备调剂', 'DB-2026-001', 1, 100, 0);
+INSERT INTO am_flitting_out_jour (data_id, asset_id, asset_No, asset_No2, asset_Name, asset_cost_center_No, asset_cost_center_Name,
+  asset_TXA50, sl, [mu-OID], [mu-No], [mu-Name], asset_HERST, asset_NDJAR, asset_AKTIV, asset_GSBER_OID, [asset_USEDEPT_OID-OID],
+  [asset_USEDEPT_OID-No], [asset_USEDEPT_OID-Name], ysynx, zcyz, zcjz, zcljzj, ytjzzb, zmje, zcyzj, evaluate_value, evaluate_org,
+  evaluate_date, dispose_earn, dispose_charge, flitting_out_doc_no, data_status, status, finished) VALUES
+  (1, 17, '100000000017', '0000', '空调机组', 'AM2002001', '财务科成本中心', 'RF-28W', 2, 1, 'TAI', '台', '格力', '10', '2009-07-01', 2,
+   3, '20020001', '财务科', 17.4, 45000, 2250, 42750, 0, 2250, 2250, 3000, '信达资产评估公司', '2026-05-20', 2800, 200, 'DC-2026-001', 1, 100, 0),
+  (2, 13, '100000000013', '0000', '巡检车', 'AM1001002', '运行科成本中心', '江铃JX1030', 1, 1, 'LIANG', '辆', '江铃汽车', '8', '2012-01-15', 1,
+   2, '10010002', '运行科', 11, 80000, 4000, 76000, 0, 4000, 4000, 5000, '信达资产评估公司', '2026-06-02', 4800, 300, 'DC-2026-002', 1, 101, 0),
+  (3, 15, '100000000015', '0000', '电缆线路', 'AM1001002', '运行科成本中心', 'YJV22-3x240', 1, 2, 'KM', '千米', '远东电缆', '30', '2010-05-20', 1,
+   2, '10010002', '运行科', 14.6, 200000, 105000, 95000, 5000, 100000, 10000, 98000, '信达资产评估公司', '2025-12-10', 96000, 1500, 'DC-2025-009', 1, 100, 1);
+INSERT INTO SimpleNumber (OID, [Category-OID], No, Name) VALUES
+  (1, 98, '1001', '1000'), (2, 98, '2002', '2000'), (3, 7, '1000', '第一分公司固定资产账'), (4, 7, '2000', '第二分公司固定资产账');
 -- Appraisal books of the disposed ledger rows, equipment on file, disposal types (FrmAmAppraisalBook,
 -- FrmAmScrapDisposalResult, FrmAmScrapDisposalResultDoc, FrmAmDisposeDoc).
 INSERT INTO AssetAppraisalBook (OID, No, asset_name, ggxh, zjnx, bfyy, zcyz, zcjz, [app_dept-OID], [app_dept-No], [app_dept-Name], app_date,
