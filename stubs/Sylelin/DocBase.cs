@@ -157,10 +157,17 @@ namespace Sylelin.UI.Base
             template.AllowMerge = false;
         }
 
+        /// <summary>Dictionaries are edited in their list (columns by their ReadOnly), documents in their card.</summary>
+        protected virtual bool EditsInList
+        {
+            get { return true; }
+        }
+
         public virtual void RefreshDocByFuncCate(FuncCate cate)
         {
             commands = commandTable[cate];
             bool edit = (commands & Commands.Edit) != 0, submit = (commands & Commands.Submit) != 0, approve = (commands & Commands.Approve) != 0;
+            panRelGradeDict1.panGridlRelGradeDict.ReadOnly = !(edit && EditsInList);
             menuItem_New.Visible = toolBarButton_New.Visible = menuItem_Edit.Visible = toolBarButton_Edit.Visible = edit;
             menuItem_Save.Visible = toolBarButton_Save.Visible = menuItem_Cancel.Visible = toolBarButton_Cancel.Visible = edit;
             menuItem_Delete.Visible = toolBarButton_Delete.Visible = edit;
@@ -263,5 +270,9 @@ namespace Sylelin.UI.Base
     /// <summary>A document form: a dictionary form whose header rows move through submit, pass and return.</summary>
     public class DocBase : DictBase
     {
+        protected override bool EditsInList
+        {
+            get { return false; }
+        }
     }
 }

@@ -97,6 +97,7 @@ namespace Sylelin.UI.Controls
                 grid.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
                 grid.BuildStyle();
                 grid.ReadOnly = true;
+                grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
                 panDictCard.Controls.Add(buttons);
                 panDictCard.Controls.Add(grid);
                 ItemGrids[name] = grid;
@@ -152,7 +153,7 @@ namespace Sylelin.UI.Controls
                 g.Value.BindData();
             }
             SetEditable(false);
-            if (SelectRowChanged != null)
+            if (SelectRowChanged != null && view != null)
                 SelectRowChanged();
             OnStateChanged();
         }
@@ -261,7 +262,10 @@ namespace Sylelin.UI.Controls
             AppServer.InTransaction(delegate
             {
                 string state = row["RowState"].ToString();
-                if (PanDataGridViewBase.IsInserted(state) || PanDataGridViewBase.IsModified(state) || panDictCard.CardState == State.Add)
+                // A list switched to HandleMode.MODIFY is edited in place: every changed row of it is written.
+                if (panGridlRelGradeDict.HandleMode == HandleMode.MODIFY)
+                    panGridlRelGradeDict.SaveRows(null);
+                else if (PanDataGridViewBase.IsInserted(state) || PanDataGridViewBase.IsModified(state) || panDictCard.CardState == State.Add)
                 {
                     Dictionary<string, object> values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
                     foreach (DataColumn c in row.Table.Columns)
@@ -283,11 +287,11 @@ namespace Sylelin.UI.Controls
             if (AfterSave != null)
                 AfterSave();
             foreach (KeyValuePair<string, PanEntityDataGridView> g in ItemGrids)
+            {
+                g.Value.Condition = "<" + links[g.Key] + ">" + row[key] + "</" + links[g.Key] + ">";
                 if (g.Value.RetrieveAfterSave)
-                {
-                    g.Value.Condition = "<" + links[g.Key] + ">" + row[key] + "</" + links[g.Key] + ">";
                     g.Value.BindData();
-                }
+            }
             OnStateChanged();
             return true;
         }
