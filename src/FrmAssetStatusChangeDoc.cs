@@ -76,6 +76,7 @@ namespace BeldaNia.UI.Disposal
             {
                 ComboBox cmb_docType = (System.Windows.Forms.ComboBox)((PanCardBase)panRelGradeDict1.panDictCard).FindControlByName("doc_type");
                 cmb_docType.SelectedIndexChanged += new EventHandler(cmb_docType_SelectedValueChanged);
+                SetColumnHelp();
 
                 this.ItemGridView.CellValueChanged += new DataGridViewCellEventHandler(ItemGridView_CellValueChanged);
             }
@@ -132,8 +133,9 @@ namespace BeldaNia.UI.Disposal
         private void cmb_docType_SelectedValueChanged(object sender, EventArgs e)
         {
             // The chosen field set is cleared on every document type change, so a later append
-            // does not reuse fields chosen for the other type.
+            // does not reuse fields chosen for the other type; the rows' lookups follow the type.
             htField = null;
+            SetColumnHelp();
             // A new card is not cleared or prompted. The prompt is shown only for saved documents
             // that already have rows.
             if (((PanCardBase)this.panRelGradeDict1.panDictCard).CardState == State.New) return;
@@ -172,9 +174,9 @@ namespace BeldaNia.UI.Disposal
             {
                 string grid_Name = "grid_1_";
                 string entity = "AMSAP_ANLA";
-                // The current value is looked up only in browse state and only when data_no or
-                // field_name changed, because those two cells identify which value to read.
-                if (this.ItemGrid.GridState == State.Browser && this.ItemGrid.RowCount > 0 && (this.ItemGrid.CurrentCell.OwningColumn.Name == grid_Name + "data_no" || this.ItemGrid.CurrentCell.OwningColumn.Name == grid_Name + "field_name"))
+                // The current value is looked up only when data_no or field_name changed, because
+                // those two cells identify which value to read.
+                if (this.ItemGrid.RowCount > 0 && (this.ItemGrid.CurrentCell.OwningColumn.Name == grid_Name + "data_no" || this.ItemGrid.CurrentCell.OwningColumn.Name == grid_Name + "field_name"))
                 {
                     // Both data_id and field_no must be set before the lookup, otherwise the row
                     // is left unchanged.
@@ -196,6 +198,8 @@ namespace BeldaNia.UI.Disposal
                     if (xNode.ChildNodes.Count > 0)
                     {
                         string data_value = xNode.ChildNodes[0].SelectSingleNode(field_no).InnerText;
+                        // Writing the cell raises this handler again; an unchanged value ends it.
+                        if (this.ItemGrid.CurrentRow.Cells[grid_Name + "field_value"].Value.ToString() == data_value) return;
                         this.ItemGrid.CurrentRow.Cells[grid_Name + "field_value"].Value = data_value;
                         // When the source value is refreshed, any new value already typed for the
                         // old field is cleared, because it no longer belongs to this row.
@@ -445,7 +449,8 @@ namespace BeldaNia.UI.Disposal
                 XmlNode mapInfoNode = null;
                 // The XPath contains() only narrows the candidates. The loop below keeps the first
                 // item whose Name matches exactly, so a field name that is a substring of another
-                // is not confused with it. If nothing matches, mapInfoNode stays null.
+                // is not confused with it. A row whose field is not mapped (none chosen, as in the
+                // status mode) has nothing to check.
                 XmlNodeList itemList = mapInfo.SelectNodes("//Item[contains(Name,'" + name + "')]");
                 foreach (XmlNode node in itemList)
                 {
@@ -455,6 +460,7 @@ namespace BeldaNia.UI.Disposal
                         break;
                     }
                 }
+                if (mapInfoNode == null) continue;
                 if (errorMsg == null) valid = false;
                 // An empty new value for an int or decimal field is written back as 0 before the
                 // required check runs.

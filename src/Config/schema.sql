@@ -78,3 +78,41 @@ INSERT INTO AmFileType (obj_type, Name, file_filter) VALUES
   ('asset', '资产照片', '图片文件(*.jpg;*.jpeg;*.png;*.bmp)|*.jpg;*.jpeg;*.png;*.bmp'),
   ('doc', '审批文件', '文档(*.pdf;*.doc;*.docx;*.xls;*.xlsx)|*.pdf;*.doc;*.docx;*.xls;*.xlsx'),
   ('appraisal', '鉴定报告', '文档(*.pdf;*.doc;*.docx)|*.pdf;*.doc;*.docx|图片文件(*.jpg;*.png)|*.jpg;*.png');
+
+-- Asset status and information changes, label print requests (FrmAssetStatusChangeDoc, FrmAssetLabelPrintDoc,
+-- FrmAssetLabelPrintDoc2). The asset master gains its asset class as a reference (ANLKL-*) and the stock-take flag XINVM (X / blank).
+ALTER TABLE AMSAP_ANLA ADD COLUMN [ANLKL-OID] INTEGER;
+ALTER TABLE AMSAP_ANLA ADD COLUMN [ANLKL-No] TEXT;
+ALTER TABLE AMSAP_ANLA ADD COLUMN [ANLKL-Name] TEXT;
+ALTER TABLE AMSAP_ANLA ADD COLUMN XINVM TEXT;
+-- Small dictionaries of the masters' reference fields: dict ANLKL asset classes, ORD43 asset states.
+CREATE TABLE AmDict (OID INTEGER PRIMARY KEY, dict TEXT, No TEXT, Name TEXT);
+CREATE TABLE AssetStatusChangeDoc (OID INTEGER PRIMARY KEY, No TEXT, Name TEXT, doc_type TEXT, [dept-OID] INTEGER, [dept-No] TEXT,
+  [dept-Name] TEXT, [bukrs-OID] INTEGER, [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT,
+  creation_date TEXT, [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+CREATE TABLE AssetStatusChangeDocItem (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, [asset-OID] INTEGER, [asset-No] TEXT,
+  [asset-ANLN2] TEXT, OLD_NAME TEXT, [OLD_STATUS-OID] INTEGER, [OLD_STATUS-No] TEXT, [OLD_STATUS-Name] TEXT, [NEW_STATUS-OID] INTEGER,
+  [NEW_STATUS-No] TEXT, [NEW_STATUS-Name] TEXT, OLD_TXA50 TEXT, OLD_ANLHTXT TEXT, OLD_MENGE NUMERIC, [OLD_MEINS-OID] INTEGER,
+  [OLD_MEINS-Name] TEXT, [OLD_GDLGRP-OID] INTEGER, [OLD_GDLGRP-No] TEXT, [OLD_GDLGRP-Name] TEXT, [OLD_ORD41-OID] INTEGER,
+  [OLD_ORD41-No] TEXT, [OLD_ORD41-Name] TEXT, [OLD_USEDEPT-OID] INTEGER, [OLD_USEDEPT-No] TEXT, [OLD_USEDEPT-Name] TEXT,
+  OLD_KFZKZ TEXT, [OLD_KOSTL-OID] INTEGER, [OLD_KOSTL-No] TEXT, [OLD_KOSTL-Name] TEXT);
+-- Information changes: doc_type a = assets, e = equipment; one item per record and field (codes of XiMapABMToXi).
+CREATE TABLE AssetInfoChangeDoc (OID INTEGER PRIMARY KEY, No TEXT, Name TEXT, doc_type TEXT, [dept-OID] INTEGER, [dept-No] TEXT,
+  [dept-Name] TEXT, [bukrs-OID] INTEGER, [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT,
+  creation_date TEXT, [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+CREATE TABLE AssetInfoChangeDocItem (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, data_id INTEGER, data_no TEXT, data_no2 TEXT,
+  data_name TEXT, field_name TEXT, field_no TEXT, isobj TEXT, field_value TEXT, new_field_value TEXT, note TEXT);
+-- Barcodes of assets and their equipment; CHECKBARCODE '0' = no stock-take barcode yet.
+CREATE TABLE AmBarcode (OID INTEGER PRIMARY KEY, CHECKBARCODE TEXT, BARCODE TEXT, [asset-OID] INTEGER, [equi-OID] INTEGER,
+  EQUI_BARCODE TEXT);
+CREATE TABLE AssetLabelPrintDoc (OID INTEGER PRIMARY KEY, No TEXT, doc_type TEXT, reason TEXT, [dept-OID] INTEGER, [dept-No] TEXT,
+  [dept-Name] TEXT, app_date TEXT, [bukrs-OID] INTEGER, [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT,
+  creation_date TEXT, [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);
+CREATE TABLE AssetLabelPrintDocItem (OID INTEGER PRIMARY KEY, [doc-OID] INTEGER, checkbarcode TEXT, [asset-OID] INTEGER,
+  [asset-No] TEXT, [asset-ANLN2] TEXT, [asset-Name] TEXT, asset_barcode TEXT, [equi-OID] INTEGER, [equi-No] TEXT, [equi-Name] TEXT,
+  equi_barcode TEXT, [kostl-OID] INTEGER, [kostl-No] TEXT, [kostl-Name] TEXT, [dept-OID] INTEGER, [dept-No] TEXT, [dept-Name] TEXT);
+CREATE TABLE AssetLabelPrintDoc2 (OID INTEGER PRIMARY KEY, No TEXT, reason TEXT, checkbarcode TEXT, [asset-OID] INTEGER, [asset-No] TEXT,
+  [asset-ANLN2] TEXT, [asset-Name] TEXT, asset_barcode TEXT, [equi-OID] INTEGER, [equi-No] TEXT, [equi-Name] TEXT, equi_barcode TEXT,
+  [kostl-OID] INTEGER, [kostl-No] TEXT, [kostl-Name] TEXT, [app_dept-OID] INTEGER, [app_dept-No] TEXT, [app_dept-Name] TEXT,
+  app_date TEXT, [bukrs-OID] INTEGER, [creation_init-OID] INTEGER, [creation_init-No] TEXT, [creation_init-Name] TEXT,
+  creation_date TEXT, [modi_init-OID] INTEGER, [modi_init-No] TEXT, [modi_init-Name] TEXT, modi_date TEXT, status INTEGER);

@@ -94,3 +94,35 @@ INSERT INTO AmDataCollectItem ([collect-OID], [equi-OID], [equi-No], [equi-Name]
   (1, NULL, NULL, NULL, 17, '100000000017', '空调机组', '0000', 'AM2002001', '财务科成本中心', 'RF-28W', '格力', '2009-07-01', '10', 17.4, 45000, 42750, 2250, 0, 2250, 2250, 3, 2, 2),
   (3, 101, '200000101', '1#主变本体', 11, '100000000011', '主变压器', '0000', 'AM1001001', '设备科成本中心', 'SFZ10-50000', '特变电工', '2005-06-30', '20', 19.5, 120000, 110000, 10000, 0, 10000, 6000, 1, 1, 1),
   (2, NULL, NULL, NULL, 14, '100000000014', '办公电脑', '0000', 'AM1001001', '设备科成本中心', 'ThinkCentre M720', '联想', '2016-09-01', '5', 7.2, 6000, 5700, 300, 0, 300, 300, 1, 1, 3);
+-- Asset status and information changes, label print requests (FrmAssetStatusChangeDoc, FrmAssetLabelPrintDoc, FrmAssetLabelPrintDoc2).
+INSERT INTO AmDict (OID, dict, No, Name) VALUES
+  (1, 'ORD43', '1', '完好'), (2, 'ORD43', '2', '带病运行'), (3, 'ORD43', '3', '待报废'),
+  (11, 'ANLKL', '11010101', '电力电缆'), (12, 'ANLKL', '12010101', '油浸变压器'), (13, 'ANLKL', '12010102', '干式变压器'),
+  (14, 'ANLKL', '12010201', '断路器'), (15, 'ANLKL', '12020101', '互感器'), (16, 'ANLKL', '14010101', '生产车辆'),
+  (17, 'ANLKL', '15010101', '计算机'), (18, 'ANLKL', '15020101', '空调');
+UPDATE AMSAP_ANLA SET [ANLKL-OID] = 12, [ANLKL-No] = '12010101', [ANLKL-Name] = '油浸变压器', XINVM = 'X' WHERE OID IN (11, 18);
+UPDATE AMSAP_ANLA SET [ANLKL-OID] = 14, [ANLKL-No] = '12010201', [ANLKL-Name] = '断路器', XINVM = 'X' WHERE OID = 12;
+UPDATE AMSAP_ANLA SET [ANLKL-OID] = 16, [ANLKL-No] = '14010101', [ANLKL-Name] = '生产车辆' WHERE OID = 13;
+UPDATE AMSAP_ANLA SET [ANLKL-OID] = 17, [ANLKL-No] = '15010101', [ANLKL-Name] = '计算机' WHERE OID = 14;
+UPDATE AMSAP_ANLA SET [ANLKL-OID] = 11, [ANLKL-No] = '11010101', [ANLKL-Name] = '电力电缆' WHERE OID IN (15, 16);
+UPDATE AMSAP_ANLA SET [ANLKL-OID] = 18, [ANLKL-No] = '15020101', [ANLKL-Name] = '空调' WHERE OID = 17;
+-- Fields an information change may set: type, lookup (helper selection, filter), required, length in bytes.
+INSERT INTO XiMapABMToXi (entity, Name, No, isobj, type, helper, filter, xiTemp_fieldNotNull, xiTemp_fieldLength, is_used, visible) VALUES
+  ('AMSAP_ANLA', '名称', 'Name', '0', 'text', '', '', '1', 50, '1', '1'),
+  ('AMSAP_ANLA', '制造厂家', 'HERST', '0', 'text', '', '', '0', 30, '1', '1'),
+  ('AMSAP_ANLA', '资本化日期', 'AKTIV', '0', 'date', '', '', '0', 8, '1', '1'),
+  ('AMSAP_ANLA', '使用年限', 'NDJAR', '0', 'int', '', '', '0', 3, '1', '1'),
+  ('AMSAP_ANLA', '数量', 'MENGE', '0', 'decimal', '', '', '0', 13, '1', '1'),
+  ('AMSAP_ANLA', '盘点标识', 'XINVM', '0', 'bool', '', '', '0', 1, '1', '1'),
+  ('AMSAP_ANLA', '资产类别', 'ANLKL', '1', 'text', '资产类别', '', '1', 8, '1', '1'),
+  ('AMSAP_ANLA', '成本中心', 'KOSTL', '1', 'text', '成本中心', 'KOSTL like ''AM%''', '1', 10, '1', '1'),
+  ('AMSAP_ANLA', '使用部门', 'USEDEPT', '1', 'text', '使用部门', '', '0', 12, '1', '1'),
+  ('PMSAP_EQUI', '名称', 'Name', '0', 'text', '', '', '1', 40, '1', '1'),
+  ('PMSAP_EQUI', '制造厂家', 'HERST', '0', 'text', '', '', '0', 30, '1', '1'),
+  ('PMSAP_EQUI', '使用部门', 'USEDEPT', '1', 'text', '使用部门', '', '0', 12, '1', '1');
+INSERT INTO AmBarcode (OID, CHECKBARCODE, BARCODE, [asset-OID], [equi-OID], EQUI_BARCODE) VALUES
+  (1, '0', '', 14, NULL, NULL),
+  (2, '30000011', 'ZC100000000011', 11, 101, 'SB200000101'),
+  (3, '30000012', 'ZC100000000012', 12, 104, 'SB200000104'),
+  (4, '30000013', 'ZC100000000013', 13, NULL, NULL),
+  (5, '30000015', 'ZC100000000015', 15, 103, 'SB200000103');
