@@ -55,7 +55,7 @@ namespace BeldaNia.UI.Disposal
             foreach (DataSelectionResult col1 in (ArrayList)cols)
             {
                 DataRowView dataRow = (DataRowView)col1.Tag;
-                if (!this.AllowInsertAsset(dataRow["OID"].ToString())) continue;
+                if (!this.AllowInsertAsset(dataRow["CHECKBARCODE"].ToString())) continue;
 
                 DataRow newDataRiw = this.ItemGrid.InsertRow();
                 newDataRiw["doc-OID"] = refID;
