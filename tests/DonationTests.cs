@@ -92,7 +92,7 @@ namespace Disposal.Tests
                 List<string> shown = new List<string>();
                 Button help = (Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, "Helpapp_dept-No");
                 Modal.Run(help.PerformClick, Modal.PickFrom(shown, "No", "G10010001"));
-                Assert.Equal(new[] { "G10010001", "G20020001" }, shown);
+                Assert.Equal(new[] { "G10010001", "G10010002", "G20020001" }, shown);
                 Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.Pick("OID", "13"));
                 Assert.Equal(1, form.ItemGrid.Rows.Count);
             }, "admin");

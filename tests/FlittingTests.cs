@@ -190,12 +190,12 @@ namespace Disposal.Tests
             });
         }
 
-        /// <summary>A transfer of the cable line 15 (category 0103) from 第一分公司设备科 (G10010001) to another department.</summary>
+        /// <summary>A transfer of the cable line 15 (category 0103) from 第一分公司运行科 (G10010002) to another department.</summary>
         private static FrmAmFlittingDoc2 NewSingleTransfer()
         {
             FrmAmFlittingDoc2 form = (FrmAmFlittingDoc2)Ui.OpenFunction("单项资产调拨");
             form.DoCommand("new");
-            Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
+            Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010002"));
             Modal.Run(delegate { Help(form, "asset_No2"); }, Modal.Pick("OID", "15"));
             return form;
         }
@@ -208,7 +208,7 @@ namespace Disposal.Tests
                 FrmAmFlittingDoc2 form = NewSingleTransfer();
                 PanRelGradeDict p = form.panRelGradeDict1;
                 Assert.Equal("G10010001", p.GetValueByName("dept2-No"));
-                Assert.Equal("10010001", p.GetValueByName("ANLUE1-No"));
+                Assert.Equal("10010002", p.GetValueByName("ANLUE1-No"));
                 Assert.Equal("0103", p.GetValueByName("asset_cate-No"));
                 Assert.Equal("", p.GetValueByName("zmzm2-No"));
 
@@ -218,7 +218,7 @@ namespace Disposal.Tests
                 Assert.Equal("第二分公司固定资产账", p.GetValueByName("zmzm2-Name"));
 
                 p.SetValueByName("dept1-No", "G10010009");
-                Assert.Equal("10010001", p.GetValueByName("ANLUE1-No"));
+                Assert.Equal("10010002", p.GetValueByName("ANLUE1-No"));
                 p.SetValueByName("asset_No", "10000000001");
                 Assert.Equal("", p.GetValueByName("zmzm2-No"));
                 Assert.Equal("", p.GetValueByName("asset_No2"));
@@ -233,11 +233,11 @@ namespace Disposal.Tests
                 FrmAmFlittingDoc2 form = (FrmAmFlittingDoc2)Ui.OpenFunction("单项资产调拨");
                 form.DoCommand("new");
                 List<string> shown = new List<string>();
-                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G1001"));
+                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
                 Modal.Run(delegate { Help(form, "asset_No2"); }, Modal.PickFrom(shown, "OID", "11"));
                 Assert.Equal(new[] { "11", "14" }, shown);
                 shown.Clear();
-                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
+                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010002"));
                 Modal.Run(delegate { Help(form, "asset_No2"); }, Modal.PickFrom(shown, "OID", "16"));
                 Assert.Equal(new[] { "15", "16" }, shown);
                 Assert.Equal("0001", form.panRelGradeDict1.GetValueByName("asset_No2"));
@@ -439,11 +439,11 @@ namespace Disposal.Tests
                 FrmAmFlittingOutDoc2 form = (FrmAmFlittingOutDoc2)Ui.OpenFunction("单项资产调出");
                 form.DoCommand("new");
                 List<string> shown = new List<string>();
-                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G1001"));
+                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
                 Modal.Run(delegate { Help(form, "asset_No"); }, Modal.PickFrom(shown, "OID", "11"));
                 Assert.Equal(new[] { "11", "12", "14" }, shown);
                 shown.Clear();
-                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
+                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010002"));
                 Modal.Run(delegate { Help(form, "asset_No"); }, Modal.PickFrom(shown, "OID", "16"));
                 Assert.Equal(new[] { "16" }, shown);
                 Assert.Equal("千米", form.panRelGradeDict1.GetValueByName("mu-Name"));

@@ -1,15 +1,18 @@
 -- Seed rows of the application server stand-in: what outside systems (the user, department,
 -- asset, equipment and cost-centre masters, the ledgers) would feed.
+-- Departments: a detail department's number is 'G' + the number of its usage unit (PUBSAP_T087V), and both have
+-- the same OID, which the assets' USEDEPT-OID refers to.
 INSERT INTO SysDept (OID, No, Name, is_detail) VALUES
-  (1, 'G1001', '第一分公司', 0),
-  (2, 'G10010001', '第一分公司设备科', 1),
+  (10, 'G1001', '第一分公司', 0),
+  (1, 'G10010001', '第一分公司设备科', 1),
+  (2, 'G10010002', '第一分公司运行科', 1),
   (3, 'G20020001', '第二分公司财务科', 1);
 INSERT INTO SysUser (OID, No, Name, [dept-OID], [dept-No], [dept-Name], [corp-OID], [corp-No], [corp-Name], SAPNo, [userrole-No], isused) VALUES
-  (1, 'admin', '系统管理员', 1, 'G1001', '第一分公司', 1, '1000', '示范公司', '', 'R01', '1'),
-  (2, 'zhangsan', '张三', 2, 'G10010001', '第一分公司设备科', 1, '1000', '示范公司', 'S0002', 'R02', '1'),
+  (1, 'admin', '系统管理员', 10, 'G1001', '第一分公司', 1, '1000', '示范公司', '', 'R01', '1'),
+  (2, 'zhangsan', '张三', 1, 'G10010001', '第一分公司设备科', 1, '1000', '示范公司', 'S0002', 'R02', '1'),
   (3, 'lisi', '李四', 3, 'G20020001', '第二分公司财务科', 1, '1000', '示范公司', 'S0003', 'R02', '1');
 INSERT INTO DeptExtInfo (DEPT, [biz_scope-OID], [biz_scope-No], [biz_scope-Name]) VALUES
-  (1, 1, 'B01', '第一业务范围'), (2, 1, 'B01', '第一业务范围'), (3, 2, 'B02', '第二业务范围');
+  (10, 1, 'B01', '第一业务范围'), (1, 1, 'B01', '第一业务范围'), (2, 1, 'B01', '第一业务范围'), (3, 2, 'B02', '第二业务范围');
 INSERT INTO PUBSAP_T087V (OID, No, Name, data_source, [KOSTL-No], [PRCTR-No]) VALUES
   (1, '10010001', '设备科', 'SAP', 'AM1001001', 'P1001'),
   (2, '10010002', '运行科', 'SAP', 'AM1001002', 'P1001'),
@@ -147,8 +150,8 @@ INSERT INTO SimpleNumber (OID, [Category-OID], No, Name) VALUES
 -- FrmAmScrapDisposalResult, FrmAmScrapDisposalResultDoc, FrmAmDisposeDoc).
 INSERT INTO AssetAppraisalBook (OID, No, asset_name, ggxh, zjnx, bfyy, zcyz, zcjz, [app_dept-OID], [app_dept-No], [app_dept-Name], app_date,
   [bukrs-OID], [bukrs-No], [bukrs-Name], status) VALUES
-  (1, 'JD-2025-001', '办公电脑', 'ThinkCentre M720', '5', '超过使用年限', 6000, 300, 2, 'G10010001', '第一分公司设备科', '2025-08-20', 1, '1000', '示范公司', 1),
-  (2, 'JD-2025-002', '电缆线路(改造)', 'YJV22-3x240', '25', '线路改造', 50000, 30000, 2, 'G10010001', '第一分公司设备科', '2025-09-05', 1, '1000', '示范公司', 1);
+  (1, 'JD-2025-001', '办公电脑', 'ThinkCentre M720', '5', '超过使用年限', 6000, 300, 1, 'G10010001', '第一分公司设备科', '2025-08-20', 1, '1000', '示范公司', 1),
+  (2, 'JD-2025-002', '电缆线路(改造)', 'YJV22-3x240', '25', '线路改造', 50000, 30000, 1, 'G10010001', '第一分公司设备科', '2025-09-05', 1, '1000', '示范公司', 1);
 INSERT INTO AssetAppraisalBookItem ([book-OID], asset_OID, asset_No, asset_No2, asset_Name, asset_TXA50, asset_NDJAR, zcyz, zcjz, bfyy, sl, bf_item_id) VALUES
   (1, 14, '100000000014', '0000', '办公电脑', 'ThinkCentre M720', '5', 6000, 300, '超过使用年限', 3, 5),
   (2, 16, '100000000015', '0001', '电缆线路(改造)', 'YJV22-3x240', '25', 50000, 30000, '线路改造', 1, 6);
