@@ -21,7 +21,7 @@ namespace Disposal.Tests
         }
 
         [Fact]
-        public void EveryFunctionCreatesItsForm()
+        public void EveryFunctionOpensItsFormUnderItsCategory()
         {
             Ui.Run(delegate
             {
@@ -29,7 +29,8 @@ namespace Disposal.Tests
                     using (System.Windows.Forms.Form form = f.CreateForm())
                     {
                         Assert.Equal(f.Class, form.GetType().Name);
-                        Assert.Contains("<function_cate>" + f.Cate + "</function_cate>", (string)form.Tag);
+                        form.Show();
+                        Assert.Equal(f.Cate, ((Sylelin.UI.Base.DictBase)form).FunctionCate.ToString());
                     }
             });
         }
