@@ -259,27 +259,35 @@ namespace Sylelin.UI.Controls
             if (BeforeSave != null && !BeforeSave())
                 return false;
             string entity = panGridlRelGradeDict.Entity, key = panGridlRelGradeDict.KeyColumn;
-            AppServer.InTransaction(delegate
+            selecting = true;
+            try
             {
-                string state = row["RowState"].ToString();
-                // A list switched to HandleMode.MODIFY is edited in place: every changed row of it is written.
-                if (panGridlRelGradeDict.HandleMode == HandleMode.MODIFY)
-                    panGridlRelGradeDict.SaveRows(null);
-                else if (PanDataGridViewBase.IsInserted(state) || PanDataGridViewBase.IsModified(state) || panDictCard.CardState == State.Add)
+                AppServer.InTransaction(delegate
                 {
-                    Dictionary<string, object> values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-                    foreach (DataColumn c in row.Table.Columns)
-                        values[c.ColumnName] = row[c];
-                    if (PanDataGridViewBase.IsInserted(state))
-                        values[key] = null;
-                    row[key] = AppServer.SaveRow(entity, values).ToString();
-                }
-                foreach (KeyValuePair<string, PanEntityDataGridView> g in ItemGrids)
-                {
-                    string link = links[g.Key];
-                    g.Value.SaveRows(delegate (DataRow item) { item[link] = row[key]; });
-                }
-            });
+                    string state = row["RowState"].ToString();
+                    // A list edited in place (editable, or switched to HandleMode.MODIFY): every changed row of it is written.
+                    if (!panGridlRelGradeDict.ReadOnly || panGridlRelGradeDict.HandleMode == HandleMode.MODIFY)
+                        panGridlRelGradeDict.SaveRows(null);
+                    else if (PanDataGridViewBase.IsInserted(state) || PanDataGridViewBase.IsModified(state) || panDictCard.CardState == State.Add)
+                    {
+                        Dictionary<string, object> values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+                        foreach (DataColumn c in row.Table.Columns)
+                            values[c.ColumnName] = row[c];
+                        if (PanDataGridViewBase.IsInserted(state))
+                            values[key] = null;
+                        row[key] = AppServer.SaveRow(entity, values).ToString();
+                    }
+                    foreach (KeyValuePair<string, PanEntityDataGridView> g in ItemGrids)
+                    {
+                        string link = links[g.Key];
+                        g.Value.SaveRows(delegate (DataRow item) { item[link] = row[key]; });
+                    }
+                });
+            }
+            finally
+            {
+                selecting = false;
+            }
             row["RowState"] = DBNull.Value;
             row.AcceptChanges();
             panDictCard.CardState = State.Browse;
