@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Reflection;
 using System.Windows.Forms;
 using BeldaNia.UI.Disposal;
 using Sylelin.UI;
@@ -12,22 +11,6 @@ namespace Disposal.Tests
 {
     public class AssetChangeTests
     {
-        private static List<string> Values(DataGridView grid, string field)
-        {
-            List<string> values = new List<string>();
-            foreach (DataGridViewRow r in grid.Rows)
-                values.Add(((DataRowView)r.DataBoundItem)[field].ToString());
-            return values;
-        }
-
-        /// <summary>Makes the cell current and raises the grid's click (or double-click) on it.</summary>
-        private static void Click(DataGridView grid, string column, int row, string handler = "OnCellClick")
-        {
-            grid.CurrentCell = grid.Rows[row].Cells[column];
-            typeof(DataGridView).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns[column].Index, row) });
-        }
-
         private static FrmAssetStatusChangeDoc NewInfoDoc()
         {
             FrmAssetStatusChangeDoc form = (FrmAssetStatusChangeDoc)Ui.OpenFunction("资产信息变更");
@@ -38,37 +21,26 @@ namespace Disposal.Tests
         /// <summary>"Select field": picks the asset in FrmSelectField and ticks the fields.</summary>
         private static void ChooseFields(FrmAssetStatusChangeDoc form, string asset, params string[] fields)
         {
-            Modal.Run(delegate { Ui.Command(form, "selectField"); }, delegate (Form f)
+            Modal.Run(delegate { Ui.Command(form, "selectField"); }, Modal.Dialog(delegate (FrmSelectField select)
             {
-                FrmSelectField select = f as FrmSelectField;
-                if (select == null)
-                    return false;
-                select.BeginInvoke((Action)delegate
-                {
-                    select.PickRecords();
-                    foreach (string field in fields)
-                        select.listFields.SetItemChecked(select.listFields.Items.IndexOf(field), true);
-                    foreach (Control c in select.Controls[2].Controls)
-                        if (c.Text == "确定(&O)")
-                            ((Button)c).PerformClick();
-                });
-                return true;
-            }, Modal.Pick("OID", asset));
+                select.PickRecords();
+                foreach (string field in fields)
+                    select.listFields.SetItemChecked(select.listFields.Items.IndexOf(field), true);
+                foreach (Control c in select.Controls[2].Controls)
+                    if (c.Text == "确定(&O)")
+                        ((Button)c).PerformClick();
+            }), Modal.Pick("OID", asset));
         }
 
         private static Func<Form, bool> Enter(string value)
         {
-            return delegate (Form f)
+            return Modal.Dialog(delegate (FormDataHelper entry)
             {
-                FormDataHelper entry = f as FormDataHelper;
-                if (entry == null)
-                    return false;
                 foreach (Control c in entry.Controls)
                     if (c is TextBox)
                         c.Text = value;
                 entry.Accept();
-                return true;
-            };
+            });
         }
 
         [Fact]
@@ -101,7 +73,7 @@ namespace Disposal.Tests
                 form.DoCommand("new");
                 form.DoCommand("save");
                 Modal.Run(delegate { Ui.Command(form, "selectdata"); }, Modal.Pick("OID", "13"));
-                ((Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, "grid_1_ButtonPanel").Controls[2]).PerformClick();
+                Ui.GridButton(form, "grid_1", 2).PerformClick();
                 form.DoCommand("save");
                 Assert.Equal(2, form.ItemGrid.Rows.Count);
                 Assert.Empty(AppServer.Query("select * from AssetStatusChangeDoc").Rows);
@@ -115,15 +87,15 @@ namespace Disposal.Tests
             {
                 FrmAssetStatusChangeDoc form = NewInfoDoc();
                 Modal.Run(delegate { Ui.Command(form, "selectdata"); }, Modal.Pick("OID", "11", "12"));
-                Assert.Equal(new[] { "0000", "0000" }, Values(form.ItemGrid, "data_no2"));
-                ComboBox kind = (ComboBox)form.panRelGradeDict1.panDictCard.FindControlByName("doc_type");
+                Assert.Equal(new[] { "0000", "0000" }, Ui.Column(form.ItemGrid, "data_no2"));
+                ComboBox kind = (ComboBox)Ui.Card(form, "doc_type");
                 Modal.Run(delegate { kind.SelectedValue = "e"; }, Modal.Answer(DialogResult.Yes));
                 Assert.Equal("单据类型发生改变,是否清空单据行?", Modal.Messages[0]);
                 Assert.Equal(0, form.ItemGrid.Rows.Count);
                 List<string> shown = new List<string>();
                 Modal.Run(delegate { Ui.Command(form, "selectdata"); }, Modal.PickFrom(shown, "No", "200000103"));
                 Assert.Equal(new[] { "200000101", "200000102", "200000103", "200000104" }, shown);
-                Assert.Equal(new[] { "二号线电缆" }, Values(form.ItemGrid, "data_name"));
+                Assert.Equal(new[] { "二号线电缆" }, Ui.Column(form.ItemGrid, "data_name"));
                 form.DoCommand("save");
                 Assert.Equal("103", AppServer.Query("select group_concat(data_id) from AssetInfoChangeDocItem").Rows[0][0]);
             });
@@ -136,10 +108,10 @@ namespace Disposal.Tests
             {
                 FrmAssetStatusChangeDoc form = NewInfoDoc();
                 ChooseFields(form, "11", "名称", "资产类别", "成本中心");
-                Assert.Equal(new[] { "名称", "资产类别", "成本中心" }, Values(form.ItemGrid, "field_name"));
-                Assert.Equal(new[] { "Name", "ANLKL", "KOSTL" }, Values(form.ItemGrid, "field_no"));
-                Assert.Equal(new[] { "主变压器", "12010101", "AM1001001" }, Values(form.ItemGrid, "field_value"));
-                Assert.Equal(new[] { "100000000011", "100000000011", "100000000011" }, Values(form.ItemGrid, "data_no"));
+                Assert.Equal(new[] { "名称", "资产类别", "成本中心" }, Ui.Column(form.ItemGrid, "field_name"));
+                Assert.Equal(new[] { "Name", "ANLKL", "KOSTL" }, Ui.Column(form.ItemGrid, "field_no"));
+                Assert.Equal(new[] { "主变压器", "12010101", "AM1001001" }, Ui.Column(form.ItemGrid, "field_value"));
+                Assert.Equal(new[] { "100000000011", "100000000011", "100000000011" }, Ui.Column(form.ItemGrid, "data_no"));
             });
         }
 
@@ -150,8 +122,8 @@ namespace Disposal.Tests
             {
                 FrmAssetStatusChangeDoc form = NewInfoDoc();
                 ChooseFields(form, "11", "名称", "成本中心");
-                Modal.Run(delegate { Click(form.ItemGrid, "选择", 0); }, Enter("一号主变压器"));
-                Modal.Run(delegate { Click(form.ItemGrid, "选择", 1); }, Modal.Pick("No", "AM1001002"));
+                Modal.Run(delegate { Ui.ClickCell(form.ItemGrid, "选择", 0); }, Enter("一号主变压器"));
+                Modal.Run(delegate { Ui.ClickCell(form.ItemGrid, "选择", 1); }, Modal.Pick("No", "AM1001002"));
                 form.DoCommand("save");
                 Assert.Equal("一号主变压器,AM1001002",
                     AppServer.Query("select group_concat(new_field_value) from (select new_field_value from AssetInfoChangeDocItem order by OID)").Rows[0][0]);
@@ -164,11 +136,11 @@ namespace Disposal.Tests
             Ui.Run(delegate
             {
                 FrmAssetStatusChangeDoc form = NewInfoDoc();
-                ((ComboBox)form.panRelGradeDict1.panDictCard.FindControlByName("doc_type")).SelectedValue = "e";
-                ((Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, "grid_1_ButtonPanel").Controls[0]).PerformClick();
+                ((ComboBox)Ui.Card(form, "doc_type")).SelectedValue = "e";
+                Ui.GridButton(form, "grid_1", 0).PerformClick();
                 List<string> fields = new List<string>();
-                Modal.Run(delegate { Click(form.ItemGrid, "grid_1_data_no", 0, "OnCellDoubleClick"); }, Modal.Pick("No", "200000101"));
-                Modal.Run(delegate { Click(form.ItemGrid, "grid_1_field_name", 0, "OnCellDoubleClick"); }, Modal.PickFrom(fields, "Name", "制造厂家"));
+                Modal.Run(delegate { Ui.ClickCell(form.ItemGrid, "grid_1_data_no", 0, "OnCellDoubleClick"); }, Modal.Pick("No", "200000101"));
+                Modal.Run(delegate { Ui.ClickCell(form.ItemGrid, "grid_1_field_name", 0, "OnCellDoubleClick"); }, Modal.PickFrom(fields, "Name", "制造厂家"));
                 Assert.Equal(new[] { "名称", "制造厂家", "使用部门" }, fields);
                 DataRowView row = (DataRowView)form.ItemGrid.Rows[0].DataBoundItem;
                 Assert.Equal(new object[] { "101", "1#主变本体", "HERST", "特变电工" }, new[] { row["data_id"], row["data_name"], row["field_no"], row["field_value"] });

@@ -1,14 +1,11 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using BeldaNia.UI.Dict;
 using BeldaNia.UI.Disposal;
 using Sylelin.UI;
-using Sylelin.UI.Base;
 using Sylelin.UI.Controls;
 using Xunit;
 
@@ -17,58 +14,14 @@ namespace Disposal.Tests
     /// <summary>Disposal summary, disposal results (entry and document) and the disposal application.</summary>
     public class DisposalResultTests
     {
-        private static DataTable Rows(string sql, params object[] args)
-        {
-            return AppServer.Query(sql, args);
-        }
-
-        private static List<string> Column(DataGridView grid, string column)
-        {
-            List<string> values = new List<string>();
-            foreach (DataGridViewRow r in grid.Rows)
-                values.Add(((DataRowView)r.DataBoundItem)[column].ToString());
-            return values;
-        }
-
-        private static Button GridButton(DictBase form, string grid, int index)
-        {
-            return (Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, grid + "_ButtonPanel").Controls[index];
-        }
-
-        /// <summary>IsHQ of settings.xml as the forms read it (PubClass.GetConfig).</summary>
-        private static void SetIsHq(string value)
-        {
-            PubClass.GetConfig("IsHQ");
-            ((Hashtable)typeof(PubClass).GetField("settings", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))["IsHQ"] = value;
-        }
-
         /// <summary>Records the shown appraisal book card (title, number, asset name) and closes it.</summary>
         private static Func<Form, bool> Book(List<string> shown)
         {
-            return delegate (Form f)
+            return Modal.Dialog(delegate (FormNormalCard card)
             {
-                FormNormalCard card = f as FormNormalCard;
-                if (card == null)
-                    return false;
                 shown.Add(card.Text + " " + card.Card.GetValueByName("No") + " " + card.Card.GetValueByName("asset_name"));
                 card.DialogResult = DialogResult.Cancel;
-                return true;
-            };
-        }
-
-        /// <summary>Records the text of the check report and closes it.</summary>
-        private static Func<Form, bool> Report(List<string> texts)
-        {
-            return delegate (Form f)
-            {
-                if (f.Text != "校验报告")
-                    return false;
-                foreach (Control c in f.Controls)
-                    if (c is TextBox)
-                        texts.Add(c.Text);
-                f.DialogResult = DialogResult.Cancel;
-                return true;
-            };
+            });
         }
 
         [Fact]
@@ -82,9 +35,9 @@ namespace Disposal.Tests
                 Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.PickFrom(shown, "OID", "1", "3"));
                 Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.Pick("OID", "3", "4"));
                 Assert.Equal(new[] { "1", "3", "4" }, shown);
-                Assert.Equal(new[] { "1", "3", "4" }, Column(form.ItemGrid, "bf_item_id"));
-                Assert.Equal(new[] { "4000", "3000", "1500" }, Column(form.ItemGrid, "zcjz"));
-                Assert.Equal(new[] { "0", "0", "0" }, Column(form.ItemGrid, "ytjzzb"));
+                Assert.Equal(new[] { "1", "3", "4" }, Ui.Column(form.ItemGrid, "bf_item_id"));
+                Assert.Equal(new[] { "4000", "3000", "1500" }, Ui.Column(form.ItemGrid, "zcjz"));
+                Assert.Equal(new[] { "0", "0", "0" }, Ui.Column(form.ItemGrid, "ytjzzb"));
             });
         }
 
@@ -105,10 +58,10 @@ namespace Disposal.Tests
                 Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.Pick("OID", "1", "4"));
                 form.DoCommand("save");
 
-                DataTable books = Rows("select asset_name, ggxh, bfyy, zjnx, zcyz, zcjz from AssetAppraisalBook where OID > 2 order by OID");
+                DataTable books = Ui.Rows("select asset_name, ggxh, bfyy, zjnx, zcyz, zcjz from AssetAppraisalBook where OID > 2 order by OID");
                 Assert.Equal(new object[] { "旧变压器", "S7-800", "鉴定报废", "20", "60000", "3000" }, books.Rows[0].ItemArray);
                 Assert.Equal(new object[] { DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, "110000", "5500" }, books.Rows[1].ItemArray);
-                Assert.Equal("3", Rows("select count(*) from AssetAppraisalBookItem where [book-OID] > 2").Rows[0][0]);
+                Assert.Equal("3", Ui.Rows("select count(*) from AssetAppraisalBookItem where [book-OID] > 2").Rows[0][0]);
             });
         }
 
@@ -124,24 +77,22 @@ namespace Disposal.Tests
                 AppServer.Execute("update am_scrap_jour set zcyz = @p0 where data_id = 6", zcyz6);
                 FrmAmScrapDisposalResult form = (FrmAmScrapDisposalResult)Ui.OpenFunction("报废处置结果录入");
                 DataGridView grid = form.panRelGradeDict1.panGridlRelGradeDict;
-                Assert.Equal(new[] { "1", "3", "4", "5", "6" }, Column(grid, "data_id"));
+                Assert.Equal(new[] { "1", "3", "4", "5", "6" }, Ui.Column(grid, "data_id"));
                 grid.ClearSelection();
                 grid.Rows[2].Selected = grid.Rows[4].Selected = true;
-                Modal.Run(delegate { Ui.Command(form, "Result"); }, delegate (Form f)
+                Modal.Run(delegate { Ui.Command(form, "Result"); }, Modal.Dialog(delegate (FrmAmScrapDisposalResultDlg dlg)
                 {
-                    FrmAmScrapDisposalResultDlg dlg = f as FrmAmScrapDisposalResultDlg;
                     string[] values = { "customer", "物资回收公司", "revenue", "8000", "fee", "800", "revenue_doc_no", "SR-01",
                         "fee_doc_no", "FY-01", "disposal_date", "2026-05-01", "transact_init", "张三", "disposal_package", "P1" };
                     for (int i = 0; i < values.Length; i += 2)
                         dlg.panCard1.FindControlByName(values[i]).Text = values[i + 1];
                     dlg.DialogResult = DialogResult.OK;
-                    return true;
-                });
-                DataTable rows = Rows("select customer, revenue_doc_no, fee_doc_no, disposal_date, transact_init, disposal_package, revenue, fee from am_scrap_jour where data_id in (4, 6) order by data_id");
+                }));
+                DataTable rows = Ui.Rows("select customer, revenue_doc_no, fee_doc_no, disposal_date, transact_init, disposal_package, revenue, fee from am_scrap_jour where data_id in (4, 6) order by data_id");
                 foreach (DataRow r in rows.Rows)
                     Assert.Equal(new object[] { "物资回收公司", "SR-01", "FY-01", "2026-05-01", "张三", "P1" }, new object[] { r[0], r[1], r[2], r[3], r[4], r[5] });
                 Assert.Equal(new[] { revenue4, revenue6, fee4, fee6 }, new[] { rows.Rows[0]["revenue"].ToString(), rows.Rows[1]["revenue"].ToString(), rows.Rows[0]["fee"].ToString(), rows.Rows[1]["fee"].ToString() });
-                Assert.Equal("再生资源公司", Rows("select customer from am_scrap_jour where data_id = 5").Rows[0][0]);
+                Assert.Equal("再生资源公司", Ui.Rows("select customer from am_scrap_jour where data_id = 5").Rows[0][0]);
             });
         }
 
@@ -156,7 +107,7 @@ namespace Disposal.Tests
                 Assert.Equal("1", ((DataRowView)grid.Rows[0].DataBoundItem)["is_disposal"]);
                 Modal.Run(delegate { Ui.Command(form, "SaveResult"); }, Modal.Ok);
                 Assert.Equal(new[] { "保存成功!" }, Modal.Messages);
-                Assert.Equal(new object[] { "1200", "1" }, Rows("select revenue, is_disposal from am_scrap_jour where data_id = 1").Rows[0].ItemArray);
+                Assert.Equal(new object[] { "1200", "1" }, Ui.Rows("select revenue, is_disposal from am_scrap_jour where data_id = 1").Rows[0].ItemArray);
             });
         }
 
@@ -193,10 +144,10 @@ namespace Disposal.Tests
                 Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.PickFrom(shown, "OID", "5"));
                 Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.Pick("OID", "5", "6"));
                 Assert.Equal(new[] { "5", "6" }, shown);
-                Assert.Equal(new[] { "5", "6" }, Column(form.ItemGrid, "jour_id"));
-                Assert.Equal(new[] { "500", "-18800" }, Column(form.ItemGrid, "pl"));
+                Assert.Equal(new[] { "5", "6" }, Ui.Column(form.ItemGrid, "jour_id"));
+                Assert.Equal(new[] { "500", "-18800" }, Ui.Column(form.ItemGrid, "pl"));
                 form.DoCommand("save");
-                Assert.Equal("2", Rows("select count(*) from AmScrapDisposalResultDocItem where [doc-OID] = 1").Rows[0][0]);
+                Assert.Equal("2", Ui.Rows("select count(*) from AmScrapDisposalResultDocItem where [doc-OID] = 1").Rows[0][0]);
 
                 List<string> books = new List<string>();
                 Modal.Run(delegate { Ui.ClickCell(form.ItemGrid, "grid_1_appraisal_book_No", 1); }, Book(books));
@@ -213,7 +164,7 @@ namespace Disposal.Tests
                 form.DoCommand("new");
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal(new[] { "至少要选择一个资产！" }, Modal.Messages);
-                Assert.Empty(Rows("select * from AmScrapDisposalResultDoc").Rows);
+                Assert.Empty(Ui.Rows("select * from AmScrapDisposalResultDoc").Rows);
             });
         }
 
@@ -224,17 +175,12 @@ namespace Disposal.Tests
         {
             Ui.Run(delegate
             {
-                SetIsHq(isHq);
-                try
+                Ui.WithSetting("IsHQ", isHq, delegate
                 {
                     FrmAmScrapDisposalResultDoc form = (FrmAmScrapDisposalResultDoc)Ui.OpenFunction("报废处置结果单审批");
                     Assert.Equal(returnShown, form.menuItem_Return.Available);
                     Assert.Equal(pass, form.menuItem_Pass.Text);
-                }
-                finally
-                {
-                    SetIsHq("0");
-                }
+                });
             });
         }
 
@@ -245,19 +191,18 @@ namespace Disposal.Tests
             {
                 FrmAmDisposeDoc form = (FrmAmDisposeDoc)Ui.OpenFunction("资产处置申请");
                 form.DoCommand("new");
-                PanRefGradeDictCard card = form.panRelGradeDict1.panDictCard;
-                card.FindControlByName("asset_No").Text = "100000000011";
-                card.FindControlByName("asset_No2").Text = "0000";
+                Ui.Card(form, "asset_No").Text = "100000000011";
+                Ui.Card(form, "asset_No2").Text = "0000";
                 PanEntityDataGridView equi = form.ItemGrids["grid_equi"];
-                Assert.Equal(new[] { "1#主变本体", "1#主变冷却器" }, Column(equi, "equiname"));
-                Assert.Equal(new[] { "1", "1" }, Column(equi, "history"));
+                Assert.Equal(new[] { "1#主变本体", "1#主变冷却器" }, Ui.Column(equi, "equiname"));
+                Assert.Equal(new[] { "1", "1" }, Ui.Column(equi, "history"));
 
                 equi.CurrentCell = equi.Rows[1].Cells["grid_equi_spec"];
-                Modal.Run(GridButton(form, "grid_equi", 1).PerformClick, Modal.Ok);
+                Modal.Run(Ui.GridButton(form, "grid_equi", 1).PerformClick, Modal.Ok);
                 Assert.Equal(new[] { "历史记录只能打删除标记，不能直接删除!" }, Modal.Messages);
                 Assert.Equal(2, equi.Rows.Count);
 
-                GridButton(form, "grid_equi", 0).PerformClick();
+                Ui.GridButton(form, "grid_equi", 0).PerformClick();
                 DataRowView added = equi.CurrentDataRow;
                 Assert.Equal(new object[] { "0", "0", "1" }, new[] { added["history"], added["is_delete"], added["qty"] });
             });
@@ -272,8 +217,8 @@ namespace Disposal.Tests
             {
                 AppServer.Execute("insert into AmDisposeDoc (asset_No, status) values ('100000000011', 2)");
                 FrmAmDisposeDoc form = (FrmAmDisposeDoc)Ui.OpenFunction(function);
-                Assert.Equal(equipment, GridButton(form, "grid_equi", 0).Visible);
-                Assert.Equal(attachment, GridButton(form, "grid_attach", 0).Visible);
+                Assert.Equal(equipment, Ui.GridButton(form, "grid_equi", 0).Visible);
+                Assert.Equal(attachment, Ui.GridButton(form, "grid_attach", 0).Visible);
             });
         }
 
@@ -285,7 +230,7 @@ namespace Disposal.Tests
                 FrmAmDisposeDoc form = (FrmAmDisposeDoc)Ui.OpenFunction("资产处置申请");
                 form.DoCommand("new");
                 PanEntityDataGridView attach = form.ItemGrids["grid_attach"];
-                GridButton(form, "grid_attach", 0).PerformClick();
+                Ui.GridButton(form, "grid_attach", 0).PerformClick();
                 DataRowView row = attach.CurrentDataRow;
                 Assert.Equal(new object[] { "0", "0", "Flit2", "asset" }, new[] { row["history"], row["is_delete"], row["attach_type"], row["obj_type"] });
                 Assert.Equal("图片文件(*.jpg;*.jpeg;*.png;*.bmp)|*.jpg;*.jpeg;*.png;*.bmp", PanLinkControl.Filter);
@@ -301,7 +246,7 @@ namespace Disposal.Tests
                 form.panRelGradeDict1.SetValueByName("asset-OID", "13");
                 form.panRelGradeDict1.SetValueByName("handeltype-OID", "9503");
                 form.DoCommand("save");
-                Assert.Equal(new object[] { "doc", "Flit2" }, Rows("select obj_type, attach_type from AmDisposeDocAttach").Rows[0].ItemArray);
+                Assert.Equal(new object[] { "doc", "Flit2" }, Ui.Rows("select obj_type, attach_type from AmDisposeDocAttach").Rows[0].ItemArray);
             });
         }
 
@@ -324,16 +269,16 @@ namespace Disposal.Tests
                 p.SetValueByName("asset-OID", asset);
                 p.SetValueByName("handeltype-OID", type);
                 p.SetValueByName("handeltype-Name", "报废");
-                p.panDictCard.FindControlByName("yjczsy").Text = "5000";
-                p.panDictCard.FindControlByName("yjczfy").Text = "1200";
+                Ui.Card(form, "yjczsy").Text = "5000";
+                Ui.Card(form, "yjczfy").Text = "1200";
                 List<string> report = new List<string>();
                 if (refusal == "")
                     Modal.Run(delegate { form.DoCommand("save"); });
                 else
-                    Modal.Run(delegate { form.DoCommand("save"); }, Report(report));
+                    Modal.Run(delegate { form.DoCommand("save"); }, Modal.Report(report));
                 Assert.Equal("3800", p.GetValueByName("jsy"));
                 Assert.Empty(Modal.Messages);
-                DataTable saved = Rows("select jsy from AmDisposeDoc");
+                DataTable saved = Ui.Rows("select jsy from AmDisposeDoc");
                 if (refusal == "")
                     Assert.Equal("3800", saved.Rows[0][0]);
                 else
@@ -361,7 +306,7 @@ namespace Disposal.Tests
             {
                 FrmAmDisposeDoc form = NewDisposal("");
                 List<string> report = new List<string>();
-                Modal.Run(delegate { Ui.Tool(form, "Check"); }, Report(report));
+                Modal.Run(delegate { Ui.Tool(form, "Check"); }, Modal.Report(report));
                 Assert.Equal("数据校验未通过：\n[DP02] 处置原因不能为空\n", report[0].Replace("\r", ""));
             });
         }
@@ -373,15 +318,15 @@ namespace Disposal.Tests
             {
                 FrmAmDisposeDoc form = NewDisposal("");
                 List<string> report = new List<string>();
-                Modal.Run(delegate { form.DoCommand("submit"); }, Modal.Answer(DialogResult.Yes), Report(report));
+                Modal.Run(delegate { form.DoCommand("submit"); }, Modal.Answer(DialogResult.Yes), Modal.Report(report));
                 Assert.Equal("数据校验未通过，无法进行提交操作，是否查看校验报告？", Modal.Messages[0]);
                 Assert.Contains("[DP02]", report[0]);
-                Assert.Equal("1", Rows("select status from AmDisposeDoc").Rows[0][0]);
+                Assert.Equal("1", Ui.Rows("select status from AmDisposeDoc").Rows[0][0]);
 
                 form.DoCommand("edit");
                 form.panRelGradeDict1.SetValueByName("reason", "闲置");
                 form.DoCommand("submit");
-                Assert.Equal("2", Rows("select status from AmDisposeDoc").Rows[0][0]);
+                Assert.Equal("2", Ui.Rows("select status from AmDisposeDoc").Rows[0][0]);
             });
         }
 
@@ -394,13 +339,13 @@ namespace Disposal.Tests
                 FrmAmDisposeDoc form = (FrmAmDisposeDoc)Ui.OpenFunction("资产处置申请审批");
                 Modal.Run(delegate { form.DoCommand("pass"); }, Modal.Answer(DialogResult.No));
                 Assert.Equal(new[] { "数据校验未通过，是否查看校验报告？" }, Modal.Messages);
-                Assert.Equal("2", Rows("select status from AmDisposeDoc").Rows[0][0]);
+                Assert.Equal("2", Ui.Rows("select status from AmDisposeDoc").Rows[0][0]);
                 form.Close();
 
                 form = (FrmAmDisposeDoc)Ui.OpenFunction("资产处置申请审核");
                 Modal.Run(delegate { form.DoCommand("pass"); }, Modal.Answer(DialogResult.No), Modal.Answer(DialogResult.Yes));
                 Assert.Equal("是否继续审批通过？", Modal.Messages[1]);
-                Assert.Equal("100", Rows("select status from AmDisposeDoc").Rows[0][0]);
+                Assert.Equal("100", Ui.Rows("select status from AmDisposeDoc").Rows[0][0]);
             });
         }
     }

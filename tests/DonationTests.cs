@@ -13,19 +13,9 @@ namespace Disposal.Tests
 {
     public class DonationTests
     {
-        private static DataTable Rows(string sql, params object[] args)
-        {
-            return AppServer.Query(sql, args);
-        }
-
         private static DataRowView Line(DictBase form, int index)
         {
             return (DataRowView)form.ItemGrid.Rows[index].DataBoundItem;
-        }
-
-        private static void Press(DictBase form, int button)
-        {
-            ((Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, "grid_1_ButtonPanel").Controls[button]).PerformClick();
         }
 
         [Fact]
@@ -56,11 +46,11 @@ namespace Disposal.Tests
                 Assert.Equal(new[] { "1", "2" }, shown);
                 Modal.Run(delegate { Ui.Command(form, "SelectDonateJour"); }, Modal.Pick("OID", "1", "2"));
                 form.DoCommand("save");
-                DataTable items = Rows("select asset_OID, jour_id, jzyy, [doc-OID] from AmDonateDocItem order by jour_id");
+                DataTable items = Ui.Rows("select asset_OID, jour_id, jzyy, [doc-OID] from AmDonateDocItem order by jour_id");
                 Assert.Equal(2, items.Rows.Count);
                 Assert.Equal("14", items.Rows[0]["asset_OID"]);
                 Assert.Equal("支援希望小学", items.Rows[0]["jzyy"]);
-                Assert.Equal(Rows("select OID from AmDonateDoc").Rows[0][0], items.Rows[1]["doc-OID"]);
+                Assert.Equal(Ui.Rows("select OID from AmDonateDoc").Rows[0][0], items.Rows[1]["doc-OID"]);
             });
         }
 
@@ -90,8 +80,7 @@ namespace Disposal.Tests
                 Assert.Equal("请指定申请单位!", Modal.Messages[0]);
                 Assert.Equal(0, form.ItemGrid.Rows.Count);
                 List<string> shown = new List<string>();
-                Button help = (Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, "Helpapp_dept-No");
-                Modal.Run(help.PerformClick, Modal.PickFrom(shown, "No", "G10010001"));
+                Modal.Run(delegate { Ui.Help(form, "app_dept-No"); }, Modal.PickFrom(shown, "No", "G10010001"));
                 Assert.Equal(new[] { "G10010001", "G10010002", "G20020001" }, shown);
                 Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.Pick("OID", "13"));
                 Assert.Equal(1, form.ItemGrid.Rows.Count);
@@ -108,13 +97,13 @@ namespace Disposal.Tests
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("至少要选择一个资产！", Modal.Messages[0]);
                 Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.Pick("OID", "13"));
-                Press(form, 2);
+                Ui.GridButton(form, "grid_1", 2).PerformClick();
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("单据行中存在重复的资产[巡检车]!", Modal.Messages[0]);
-                Assert.Empty(Rows("select * from AmDonateDoc").Rows);
-                Press(form, 1);
+                Assert.Empty(Ui.Rows("select * from AmDonateDoc").Rows);
+                Ui.GridButton(form, "grid_1", 1).PerformClick();
                 form.DoCommand("save");
-                Assert.Single(Rows("select * from AmDonateDocItem").Rows);
+                Assert.Single(Ui.Rows("select * from AmDonateDocItem").Rows);
             });
         }
 
@@ -153,11 +142,11 @@ namespace Disposal.Tests
                 Assert.Equal("所选数据尚在流程中，不允许关闭！", Modal.Messages[0]);
                 select(new[] { "3", "6" });
                 Modal.Run(delegate { Ui.Tool(form, "Finished"); }, Modal.Answer(DialogResult.Cancel));
-                Assert.Equal(5, Rows(open).Rows.Count);
+                Assert.Equal(5, Ui.Rows(open).Rows.Count);
                 Modal.Run(delegate { Ui.Tool(form, "Finished"); }, Modal.Ok);
-                Assert.Equal(3, Rows(open).Rows.Count);
+                Assert.Equal(3, Ui.Rows(open).Rows.Count);
                 Assert.Equal(3, grid.Rows.Count);
-                DataTable assets = Rows("select OID from AMSAP_ANLA where manage_status = '5199' order by OID");
+                DataTable assets = Ui.Rows("select OID from AMSAP_ANLA where manage_status = '5199' order by OID");
                 Assert.Equal(new[] { "12", "17", "18" }, new[] { assets.Rows[0][0], assets.Rows[1][0], assets.Rows[2][0] });
             });
         }
@@ -192,11 +181,11 @@ namespace Disposal.Tests
                 Assert.Equal(new[] { "1", "3" }, shown);
                 Modal.Run(delegate { Ui.Tool(form, "SelectClearupJour"); }, Modal.Pick("OID", "1", "3"));
                 form.DoCommand("save");
-                DataTable items = Rows("select [asset-OID], jour_id, customer, [doc-OID] from AmClearupDocItem order by jour_id");
+                DataTable items = Ui.Rows("select [asset-OID], jour_id, customer, [doc-OID] from AmClearupDocItem order by jour_id");
                 Assert.Equal(2, items.Rows.Count);
                 Assert.Equal("18", items.Rows[1]["asset-OID"]);
                 Assert.Equal("再生资源公司", items.Rows[0]["customer"]);
-                Assert.Equal(Rows("select OID from AmClearupDoc").Rows[0][0], items.Rows[0]["doc-OID"]);
+                Assert.Equal(Ui.Rows("select OID from AmClearupDoc").Rows[0][0], items.Rows[0]["doc-OID"]);
             });
         }
 
@@ -207,7 +196,7 @@ namespace Disposal.Tests
             {
                 FrmAmClearupDoc form = (FrmAmClearupDoc)Ui.OpenFunction("资产清理申请");
                 form.DoCommand("new");
-                form.panRelGradeDict1.panDictCard.FindControlByName("dept-No").Text = "";
+                Ui.Card(form, "dept-No").Text = "";
                 Modal.Run(delegate { Ui.Tool(form, "SelectAsset"); }, Modal.Ok);
                 Assert.Equal("请指定申请单位!", Modal.Messages[0]);
                 Assert.Equal(0, form.ItemGrid.Rows.Count);
@@ -224,10 +213,10 @@ namespace Disposal.Tests
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("至少要选择一个资产！", Modal.Messages[0]);
                 Modal.Run(delegate { Ui.Tool(form, "SelectClearupJour"); }, Modal.Pick("OID", "1"));
-                Press(form, 2);
+                Ui.GridButton(form, "grid_1", 2).PerformClick();
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("单据行中存在重复的资产[办公电脑]!", Modal.Messages[0]);
-                Assert.Empty(Rows("select * from AmClearupDoc").Rows);
+                Assert.Empty(Ui.Rows("select * from AmClearupDoc").Rows);
             });
         }
     }

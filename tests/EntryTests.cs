@@ -2,7 +2,6 @@ using System.Data;
 using System.Reflection;
 using System.Windows.Forms;
 using BeldaNia.UI.Disposal;
-using Sylelin.UI;
 using Sylelin.UI.Controls;
 using Xunit;
 
@@ -11,16 +10,6 @@ namespace Disposal.Tests
     /// <summary>Department / cost-centre entry (FrmAmAddDepartment) and employee entry (FrmAmAddEmployee).</summary>
     public class EntryTests
     {
-        private static DataTable Rows(string sql)
-        {
-            return AppServer.Query(sql);
-        }
-
-        private static Control Card(Form form, string field)
-        {
-            return ((Sylelin.UI.Base.DictBase)form).panRelGradeDict1.panDictCard.FindControlByName(field);
-        }
-
         [Fact]
         public void CostCentreEntryRefusesACostCentreOnFileAndSavesANewOne()
         {
@@ -35,7 +24,7 @@ namespace Disposal.Tests
                 Assert.Equal("已经存在编号为AM1001001的实物部门", Modal.Messages[0]);
                 p.SetValueByName("deptno", "AM1001077");
                 form.DoCommand("save");
-                Assert.Equal("AM1001077", Rows("select deptno from AmAddDepartment").Rows[0][0]);
+                Assert.Equal("AM1001077", Ui.Rows("select deptno from AmAddDepartment").Rows[0][0]);
             });
         }
 
@@ -58,7 +47,7 @@ namespace Disposal.Tests
                 else
                     Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal(refusal ?? "", Modal.Messages.Count > 0 ? Modal.Messages[0] : "");
-                Assert.Equal(refusal == null ? 1 : 0, Rows("select * from AmAddDepartment").Rows.Count);
+                Assert.Equal(refusal == null ? 1 : 0, Ui.Rows("select * from AmAddDepartment").Rows.Count);
             });
         }
 
@@ -69,22 +58,22 @@ namespace Disposal.Tests
             {
                 FrmAmAddDepartment form = (FrmAmAddDepartment)Ui.OpenFunction("部门新增申请");
                 PanRelGradeDict p = form.panRelGradeDict1;
-                TextBox name2 = (TextBox)Card(form, "deptname2");
+                TextBox name2 = (TextBox)Ui.Card(form, "deptname2");
                 form.DoCommand("new");
                 foreach (string state in new[] { "0", "2", "1" })
                 {
                     p.SetValueByName("isused", state);
                     Assert.Equal(state != "2", name2.ReadOnly);
                 }
-                Card(form, "deptname").Text = "检修科";
+                Ui.Card(form, "deptname").Text = "检修科";
                 form.DoCommand("save");
-                Assert.Equal("已停用", Rows("select deptname2 from AmAddDepartment").Rows[0][0]);
+                Assert.Equal("已停用", Ui.Rows("select deptname2 from AmAddDepartment").Rows[0][0]);
             });
         }
 
-        private static void LeaveEmployeeNumber(Form form, string number)
+        private static void LeaveEmployeeNumber(Sylelin.UI.Base.DictBase form, string number)
         {
-            TextBox box = (TextBox)Card(form, "empno");
+            TextBox box = (TextBox)Ui.Card(form, "empno");
             box.Text = number;
             typeof(Control).GetMethod("OnLostFocus", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { System.EventArgs.Empty });
         }
@@ -99,14 +88,14 @@ namespace Disposal.Tests
                 form.DoCommand("new");
                 LeaveEmployeeNumber(form, "admin");
                 Assert.Equal("0", p.GetValueByName("CREATE_SAPDATA"));
-                Assert.True(((TextBox)Card(form, "empname")).ReadOnly);
-                Assert.False(((TextBox)Card(form, "empno2")).ReadOnly);
+                Assert.True(((TextBox)Ui.Card(form, "empname")).ReadOnly);
+                Assert.False(((TextBox)Ui.Card(form, "empno2")).ReadOnly);
                 Assert.Equal("0", p.GetValueByName("isinitpass"));
-                Card(form, "empno2").Text = "E9101";
+                Ui.Card(form, "empno2").Text = "E9101";
                 LeaveEmployeeNumber(form, "E9100");
                 Assert.Equal("1", p.GetValueByName("CREATE_SAPDATA"));
-                Assert.False(((TextBox)Card(form, "empname")).ReadOnly);
-                Assert.True(((TextBox)Card(form, "empno2")).ReadOnly);
+                Assert.False(((TextBox)Ui.Card(form, "empname")).ReadOnly);
+                Assert.True(((TextBox)Ui.Card(form, "empno2")).ReadOnly);
                 Assert.Equal("", p.GetValueByName("empno2"));
                 Assert.Equal("1", p.GetValueByName("isinitpass"));
             });
@@ -135,20 +124,20 @@ namespace Disposal.Tests
                 p.SetValueByName("empno", "lisi");
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("已经存在编号为lisi的员工", Modal.Messages[0]);
-                ((CheckBox)Card(form, "CREATE_SAPDATA")).Checked = false;
+                ((CheckBox)Ui.Card(form, "CREATE_SAPDATA")).Checked = false;
                 p.SetValueByName("empno2", "zhangsan");
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("已经存在编号为zhangsan的员工", Modal.Messages[0]);
-                Assert.Empty(Rows("select * from AmAddEmployee").Rows);
+                Assert.Empty(Ui.Rows("select * from AmAddEmployee").Rows);
                 p.SetValueByName("empno2", "E9201");
                 form.DoCommand("save");
-                Assert.Equal("E9201", Rows("select empno2 from AmAddEmployee").Rows[0][0]);
+                Assert.Equal("E9201", Ui.Rows("select empno2 from AmAddEmployee").Rows[0][0]);
 
                 Assert.True(Shell.Program.SignIn("lisi"));
                 form.DoCommand("edit");
                 p.SetValueByName("reason", "调岗");
                 form.DoCommand("save");
-                DataRow saved = Rows("select * from AmAddEmployee").Rows[0];
+                DataRow saved = Ui.Rows("select * from AmAddEmployee").Rows[0];
                 Assert.Equal("调岗", saved["reason"]);
                 Assert.Equal("李四", saved["modi_init-Name"]);
             });
@@ -162,7 +151,7 @@ namespace Disposal.Tests
                 FrmAmAddEmployee form = (FrmAmAddEmployee)Ui.OpenFunction("员工新增申请");
                 form.DoCommand("new");
                 form.panRelGradeDict1.SetValueByName("empno", "E9301");
-                Button insert = (Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, "grid_1_ButtonPanel").Controls[0];
+                Button insert = Ui.GridButton(form, "grid_1", 0);
                 foreach (string[] function in new[] { new[] { "1", "AM01" }, new[] { "3", "AM10" } })
                 {
                     insert.PerformClick();
@@ -171,14 +160,14 @@ namespace Disposal.Tests
                     form.ItemGrid.CurrentDataRow["Authed"] = "True";
                 }
                 form.DoCommand("save");
-                string user = Rows("select OID from AmAddEmployee").Rows[0][0].ToString();
+                string user = Ui.Rows("select OID from AmAddEmployee").Rows[0][0].ToString();
                 string stored = "select FunctionNo from SysUserFunction where UserID = " + user + " order by FunctionNo";
-                Assert.Equal(2, Rows(stored).Rows.Count);
+                Assert.Equal(2, Ui.Rows(stored).Rows.Count);
 
                 form.DoCommand("edit");
                 form.ItemGrid.Rows[1].Cells["grid_1_Authed"].Value = "False";
                 form.DoCommand("save");
-                DataTable left = Rows(stored);
+                DataTable left = Ui.Rows(stored);
                 Assert.Single(left.Rows);
                 Assert.Equal("AM01", left.Rows[0][0]);
             });

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using BeldaNia.UI.Disposal;
 using Sylelin.UI;
@@ -15,63 +14,9 @@ namespace Disposal.Tests
     /// <summary>Transfers (FrmAmFlittingDoc, FrmAmFlittingDoc2) and transfers out (FrmAmFlittingOutDoc, FrmAmFlittingOutDoc2).</summary>
     public class FlittingTests
     {
-        private static DataTable Rows(string sql, params object[] args)
-        {
-            return AppServer.Query(sql, args);
-        }
-
-        /// <summary>Clicks a shown toolbar button of the form by its Tag, as a user's click does.</summary>
-        private static void Tool(Control parent, string tag)
-        {
-            ToolStripItem item = FindTool(parent, tag);
-            Assert.True(item != null && item.Enabled, "tool " + tag + " not available");
-            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
-        }
-
-        private static ToolStripItem FindTool(Control parent, string tag)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                if (c is ToolStrip && c.Visible)
-                    foreach (ToolStripItem i in ((ToolStrip)c).Items)
-                        if (tag.Equals(i.Tag) && i.Available)
-                            return i;
-                ToolStripItem found = FindTool(c, tag);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
-        private static void Help(DictBase form, string field)
-        {
-            ((Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, "Help" + field)).PerformClick();
-        }
-
-        private static void GridButton(DictBase form, string grid, int index)
-        {
-            ((Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, grid + "_ButtonPanel").Controls[index]).PerformClick();
-        }
-
         private static string Item(DictBase form, int row, string column)
         {
             return ((DataRowView)form.ItemGrid.Rows[row].DataBoundItem)[column].ToString();
-        }
-
-        /// <summary>Reads and closes the check report.</summary>
-        private static Func<Form, bool> Report(List<string> reports)
-        {
-            return delegate (Form f)
-            {
-                if (f.Text != "校验报告")
-                    return false;
-                foreach (Control c in f.Controls)
-                    if (c is TextBox)
-                        reports.Add(c.Text);
-                f.DialogResult = DialogResult.Cancel;
-                return true;
-            };
         }
 
         [Fact]
@@ -90,17 +35,17 @@ namespace Disposal.Tests
                 Assert.Equal("至少要选择一个资产！", Modal.Messages[0]);
 
                 Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.Pick("OID", "11"));
-                GridButton(form, "grid_1", 2);
+                Ui.GridButton(form, "grid_1", 2).PerformClick();
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("单据行中存在重复的资产[主变压器]!", Modal.Messages[0]);
-                Assert.Empty(Rows("select * from AmFlittingDoc").Rows);
+                Assert.Empty(Ui.Rows("select * from AmFlittingDoc").Rows);
 
-                GridButton(form, "grid_1", 1);
+                Ui.GridButton(form, "grid_1", 1).PerformClick();
                 form.DoCommand("save");
-                DataTable doc = Rows("select * from AmFlittingDoc");
+                DataTable doc = Ui.Rows("select * from AmFlittingDoc");
                 Assert.Equal("张三", doc.Rows[0]["creation_init-Name"]);
-                Assert.Equal(doc.Rows[0]["OID"], Rows("select [doc-OID] from AmFlittingDocItem where asset_OID = 11").Rows[0][0]);
-                Assert.Single(Rows("select * from AmFlittingDocItem").Rows);
+                Assert.Equal(doc.Rows[0]["OID"], Ui.Rows("select [doc-OID] from AmFlittingDocItem where asset_OID = 11").Rows[0][0]);
+                Assert.Single(Ui.Rows("select * from AmFlittingDocItem").Rows);
             });
         }
 
@@ -121,31 +66,19 @@ namespace Disposal.Tests
             });
         }
 
-        private static Func<Form, bool> Import(Action<FrmAssetDisposalImport> choose)
-        {
-            return delegate (Form f)
-            {
-                FrmAssetDisposalImport import = f as FrmAssetDisposalImport;
-                if (import == null)
-                    return false;
-                choose(import);
-                return true;
-            };
-        }
-
         [Fact]
         public void TransferImportsTransferStockTakeResultsAndCollectedData()
         {
             Ui.Run(delegate
             {
                 FrmAmFlittingDoc form = (FrmAmFlittingDoc)Ui.OpenFunction("资产调拨申请");
-                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Import(delegate (FrmAssetDisposalImport import)
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.Dialog(delegate (FrmAssetDisposalImport import)
                 {
                     Assert.Equal(2, import.gridCheckResult.Rows.Count);
                     import.gridCheckResult.Rows[0].Cells["选择"].Value = true;
                     import.ImportCheckResults();
                 }));
-                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Import(delegate (FrmAssetDisposalImport import)
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.Dialog(delegate (FrmAssetDisposalImport import)
                 {
                     Assert.Equal(1, import.gridCollect.Rows.Count);
                     import.gridCollect.CurrentCell = import.gridCollect.Rows[0].Cells["No"];
@@ -164,29 +97,25 @@ namespace Disposal.Tests
             Ui.Run(delegate
             {
                 FrmAmFlittingDoc form = (FrmAmFlittingDoc)Ui.OpenFunction("资产调拨申请");
-                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Import(delegate (FrmAssetDisposalImport import)
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.Dialog(delegate (FrmAssetDisposalImport import)
                 {
                     import.gridCheckResult.Rows[1].Cells["选择"].Value = true;
                     import.ImportCheckResults();
-                }), delegate (Form f)
+                }), Modal.Dialog(delegate (FrmLinkEqui link)
                 {
-                    FrmLinkEqui link = f as FrmLinkEqui;
-                    if (link == null)
-                        return false;
                     Assert.Equal(2, link.gridAsset.Rows.Count);
                     Assert.False(link.gridAsset.Columns["asset_bfjz"].Visible);
                     link.DialogResult = DialogResult.OK;
-                    return true;
-                });
+                }));
                 Assert.Equal(2, form.ItemGrid.Rows.Count);
                 Assert.Equal("电缆线路(改造)", Item(form, 1, "asset_Name"));
                 Assert.Equal("30000", Item(form, 1, "zcjz"));
                 form.DoCommand("save");
-                string doc = Rows("select OID from AmFlittingDoc").Rows[0][0].ToString();
-                DataTable links = Rows("select doc_id, [equi-OID], [asset-OID] from AmScrapDocLinkEqui order by [asset-OID]");
+                string doc = Ui.Rows("select OID from AmFlittingDoc").Rows[0][0].ToString();
+                DataTable links = Ui.Rows("select doc_id, [equi-OID], [asset-OID] from AmScrapDocLinkEqui order by [asset-OID]");
                 Assert.Equal(2, links.Rows.Count);
                 Assert.Equal(new object[] { doc, "103", "16" }, links.Rows[1].ItemArray);
-                Assert.Equal(2, Rows("select * from AmFlittingDocItem").Rows.Count);
+                Assert.Equal(2, Ui.Rows("select * from AmFlittingDocItem").Rows.Count);
             });
         }
 
@@ -195,8 +124,8 @@ namespace Disposal.Tests
         {
             FrmAmFlittingDoc2 form = (FrmAmFlittingDoc2)Ui.OpenFunction("单项资产调拨");
             form.DoCommand("new");
-            Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010002"));
-            Modal.Run(delegate { Help(form, "asset_No2"); }, Modal.Pick("OID", "15"));
+            Modal.Run(delegate { Ui.Help(form, "dept1-No"); }, Modal.Pick("No", "G10010002"));
+            Modal.Run(delegate { Ui.Help(form, "asset_No2"); }, Modal.Pick("OID", "15"));
             return form;
         }
 
@@ -212,7 +141,7 @@ namespace Disposal.Tests
                 Assert.Equal("0103", p.GetValueByName("asset_cate-No"));
                 Assert.Equal("", p.GetValueByName("zmzm2-No"));
 
-                Modal.Run(delegate { Help(form, "dept2-No"); }, Modal.Pick("No", "G20020001"));
+                Modal.Run(delegate { Ui.Help(form, "dept2-No"); }, Modal.Pick("No", "G20020001"));
                 Assert.Equal("20020001", p.GetValueByName("ANLUE2-No"));
                 Assert.Equal("2000", p.GetValueByName("zmzm2-No"));
                 Assert.Equal("第二分公司固定资产账", p.GetValueByName("zmzm2-Name"));
@@ -233,12 +162,12 @@ namespace Disposal.Tests
                 FrmAmFlittingDoc2 form = (FrmAmFlittingDoc2)Ui.OpenFunction("单项资产调拨");
                 form.DoCommand("new");
                 List<string> shown = new List<string>();
-                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
-                Modal.Run(delegate { Help(form, "asset_No2"); }, Modal.PickFrom(shown, "OID", "11"));
+                Modal.Run(delegate { Ui.Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
+                Modal.Run(delegate { Ui.Help(form, "asset_No2"); }, Modal.PickFrom(shown, "OID", "11"));
                 Assert.Equal(new[] { "11", "14" }, shown);
                 shown.Clear();
-                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010002"));
-                Modal.Run(delegate { Help(form, "asset_No2"); }, Modal.PickFrom(shown, "OID", "16"));
+                Modal.Run(delegate { Ui.Help(form, "dept1-No"); }, Modal.Pick("No", "G10010002"));
+                Modal.Run(delegate { Ui.Help(form, "asset_No2"); }, Modal.PickFrom(shown, "OID", "16"));
                 Assert.Equal(new[] { "15", "16" }, shown);
                 Assert.Equal("0001", form.panRelGradeDict1.GetValueByName("asset_No2"));
             });
@@ -269,12 +198,12 @@ namespace Disposal.Tests
                 if (refusal == "")
                 {
                     form.DoCommand("save");
-                    Assert.Single(Rows("select * from AmFlittingDoc2").Rows);
+                    Assert.Single(Ui.Rows("select * from AmFlittingDoc2").Rows);
                     return;
                 }
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal(refusal.Replace("|", Environment.NewLine) + Environment.NewLine, Modal.Messages[0]);
-                Assert.Empty(Rows("select * from AmFlittingDoc2").Rows);
+                Assert.Empty(Ui.Rows("select * from AmFlittingDoc2").Rows);
             });
         }
 
@@ -285,7 +214,7 @@ namespace Disposal.Tests
             {
                 FrmAmFlittingDoc2 form = NewSingleTransfer();
                 List<string> reports = new List<string>();
-                Modal.Run(delegate { Tool(form, "Check"); }, Report(reports));
+                Modal.Run(delegate { Ui.Tool(form, "Check"); }, Modal.Report(reports));
                 Assert.DoesNotContain("[DB01]", reports[0]);
                 Assert.Contains("[DB02] 调入成本中心不能为空!", reports[0]);
                 Assert.Contains("[DB03] 提交前须填写调拨原因!", reports[0]);
@@ -299,32 +228,32 @@ namespace Disposal.Tests
             {
                 FrmAmFlittingDoc2 form = NewSingleTransfer();
                 PanRelGradeDict p = form.panRelGradeDict1;
-                Modal.Run(delegate { Help(form, "dept2-No"); }, Modal.Pick("No", "G20020001"));
-                Modal.Run(delegate { Help(form, "cost_center2-No"); }, Modal.Pick("No", "K20020001"));
-                Modal.Run(delegate { Help(form, "KOSTLV2-No"); }, Modal.Pick("No", "K20020001"));
+                Modal.Run(delegate { Ui.Help(form, "dept2-No"); }, Modal.Pick("No", "G20020001"));
+                Modal.Run(delegate { Ui.Help(form, "cost_center2-No"); }, Modal.Pick("No", "K20020001"));
+                Modal.Run(delegate { Ui.Help(form, "KOSTLV2-No"); }, Modal.Pick("No", "K20020001"));
                 Modal.Run(delegate { form.DoCommand("submit"); }, Modal.Answer(DialogResult.No));
                 Assert.Equal("数据校验未通过，无法进行提交操作，是否查看校验报告？", Modal.Messages[0]);
                 string status = "select status from AmFlittingDoc2";
-                Assert.Equal("1", Rows(status).Rows[0][0]);
+                Assert.Equal("1", Ui.Rows(status).Rows[0][0]);
                 form.DoCommand("edit");
                 p.SetValueByName("bfyy", "设备调剂");
                 form.DoCommand("submit");
-                Assert.Equal("2", Rows(status).Rows[0][0]);
+                Assert.Equal("2", Ui.Rows(status).Rows[0][0]);
                 form.Close();
 
                 List<string> reports = new List<string>();
                 form = (FrmAmFlittingDoc2)Ui.OpenFunction("单项资产调拨审批");
                 form.DoCommand("edit");
                 form.panRelGradeDict1.SetValueByName("cost_center2-No", "");
-                Modal.Run(delegate { form.DoCommand("pass"); }, Modal.Answer(DialogResult.Yes), Report(reports));
+                Modal.Run(delegate { form.DoCommand("pass"); }, Modal.Answer(DialogResult.Yes), Modal.Report(reports));
                 Assert.Contains("[DB02]", reports[0]);
-                Assert.Equal("2", Rows(status).Rows[0][0]);
+                Assert.Equal("2", Ui.Rows(status).Rows[0][0]);
                 form.Close();
 
                 form = (FrmAmFlittingDoc2)Ui.OpenFunction("单项资产调拨审核");
                 Modal.Run(delegate { form.DoCommand("pass"); }, Modal.Answer(DialogResult.No), Modal.Answer(DialogResult.Yes));
                 Assert.Equal("是否继续审批通过？", Modal.Messages[1]);
-                Assert.Equal("100", Rows(status).Rows[0][0]);
+                Assert.Equal("100", Ui.Rows(status).Rows[0][0]);
             });
         }
 
@@ -334,9 +263,9 @@ namespace Disposal.Tests
             Ui.Run(delegate
             {
                 FrmAmFlittingDoc2 form = NewSingleTransfer();
-                Modal.Run(delegate { Help(form, "dept2-No"); }, Modal.Pick("No", "G20020001"));
+                Modal.Run(delegate { Ui.Help(form, "dept2-No"); }, Modal.Pick("No", "G20020001"));
                 PanEntityDataGridView grid = form.ItemGrids["grid_attach"];
-                GridButton(form, "grid_attach", 0);
+                Ui.GridButton(form, "grid_attach", 0).PerformClick();
                 Assert.StartsWith("图片文件", PanLinkControl.Filter);
                 Assert.Equal("1001_asset", PanLinkControl.Prefix);
                 grid.Rows[0].Cells["grid_attach_obj_type"].Value = "doc";
@@ -346,7 +275,7 @@ namespace Disposal.Tests
                 File.WriteAllText(file, "pdf");
                 ((PanLinkControl)grid.Columns["grid_attach_attach_file"]).Attach(grid, 0, file);
                 form.DoCommand("save");
-                DataRow saved = Rows("select * from AmFlittingDoc2Attach").Rows[0];
+                DataRow saved = Ui.Rows("select * from AmFlittingDoc2Attach").Rows[0];
                 Assert.Equal("Flit2", saved["attach_type"]);
                 Assert.Equal("doc", saved["obj_type"]);
                 Assert.Equal("0", saved["history"]);
@@ -364,19 +293,19 @@ namespace Disposal.Tests
             {
                 FrmAmFlittingOutDoc form = (FrmAmFlittingOutDoc)Ui.OpenFunction("资产调出申请");
                 List<string> shown = new List<string>(), jours = new List<string>();
-                Modal.Run(delegate { Tool(form, "SelectAsset"); }, Modal.PickFrom(shown, "OID", "11"));
+                Modal.Run(delegate { Ui.Tool(form, "SelectAsset"); }, Modal.PickFrom(shown, "OID", "11"));
                 Assert.Equal(new[] { "11", "12", "14", "16", "18" }, shown);
-                Modal.Run(delegate { Tool(form, "SelectFlittingOutJour"); }, Modal.PickFrom(jours, "OID", "1", "2"));
+                Modal.Run(delegate { Ui.Tool(form, "SelectFlittingOutJour"); }, Modal.PickFrom(jours, "OID", "1", "2"));
                 Assert.Equal(new[] { "1", "2" }, jours);
-                Modal.Run(delegate { Tool(form, "SelectAsset"); }, Modal.Pick("OID", "11"));
-                Modal.Run(delegate { Tool(form, "SelectFlittingOutJour"); }, Modal.Pick("OID", "1"));
+                Modal.Run(delegate { Ui.Tool(form, "SelectAsset"); }, Modal.Pick("OID", "11"));
+                Modal.Run(delegate { Ui.Tool(form, "SelectFlittingOutJour"); }, Modal.Pick("OID", "1"));
                 Assert.Equal(3, form.ItemGrid.Rows.Count);
                 Assert.Equal("空调机组", Item(form, 1, "asset_Name"));
                 Assert.Equal("3000", Item(form, 1, "evaluate_value"));
                 Assert.Equal("1", Item(form, 1, "jour_id"));
 
                 form.panRelGradeDict1.SetValueByName("dept-No", "");
-                Modal.Run(delegate { Tool(form, "SelectAsset"); }, Modal.Ok);
+                Modal.Run(delegate { Ui.Tool(form, "SelectAsset"); }, Modal.Ok);
                 Assert.Equal("请指定申请单位!", Modal.Messages[0]);
             });
         }
@@ -393,15 +322,15 @@ namespace Disposal.Tests
                 Assert.Equal("G10010001", p.GetValueByName("dept-No"));
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("至少要选择一个资产！", Modal.Messages[0]);
-                Modal.Run(delegate { Tool(form, "SelectAsset"); }, Modal.Pick("OID", "14"));
-                GridButton(form, "grid_1", 2);
+                Modal.Run(delegate { Ui.Tool(form, "SelectAsset"); }, Modal.Pick("OID", "14"));
+                Ui.GridButton(form, "grid_1", 2).PerformClick();
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("单据行中存在重复的资产[办公电脑]!", Modal.Messages[0]);
-                GridButton(form, "grid_1", 1);
+                Ui.GridButton(form, "grid_1", 1).PerformClick();
                 form.DoCommand("save");
-                DataTable doc = Rows("select * from AmFlittingOutDoc");
+                DataTable doc = Ui.Rows("select * from AmFlittingOutDoc");
                 Assert.Equal("张三", doc.Rows[0]["applicant-Name"]);
-                Assert.Equal("台", Rows("select [mu-Name] from AmFlittingOutDocItem").Rows[0][0]);
+                Assert.Equal("台", Ui.Rows("select [mu-Name] from AmFlittingOutDocItem").Rows[0][0]);
             });
         }
 
@@ -413,7 +342,7 @@ namespace Disposal.Tests
                 FrmAmFlittingOutDoc2 form = (FrmAmFlittingOutDoc2)Ui.OpenFunction("单项资产调出");
                 PanRelGradeDict p = form.panRelGradeDict1;
                 List<string> jours = new List<string>();
-                Modal.Run(delegate { Tool(form, "SelectFlittingOutJour"); }, Modal.PickFrom(jours, "OID", "1"));
+                Modal.Run(delegate { Ui.Tool(form, "SelectFlittingOutJour"); }, Modal.PickFrom(jours, "OID", "1"));
                 Assert.Equal(new[] { "1" }, jours);
                 Assert.Equal("信达资产评估公司", p.GetValueByName("evaluate_org"));
                 Assert.Equal("1", p.GetValueByName("jour_id"));
@@ -421,12 +350,12 @@ namespace Disposal.Tests
                 Assert.Equal("G10010001", p.GetValueByName("app_dept-No"));
                 Assert.Equal("张三", p.GetValueByName("applicant-Name"));
                 form.DoCommand("save");
-                Assert.Equal("17", Rows("select asset_OID from AmFlittingOutDoc2").Rows[0][0]);
+                Assert.Equal("17", Ui.Rows("select asset_OID from AmFlittingOutDoc2").Rows[0][0]);
             });
             Ui.Run(delegate
             {
                 FrmAmFlittingOutDoc2 form = (FrmAmFlittingOutDoc2)Ui.OpenFunction("单项资产调出");
-                Modal.Run(delegate { Tool(form, "SelectFlittingOutJour"); }, Modal.Ok);
+                Modal.Run(delegate { Ui.Tool(form, "SelectFlittingOutJour"); }, Modal.Ok);
                 Assert.Equal("请指定申请单位!", Modal.Messages[0]);
             }, "admin");
         }
@@ -439,12 +368,12 @@ namespace Disposal.Tests
                 FrmAmFlittingOutDoc2 form = (FrmAmFlittingOutDoc2)Ui.OpenFunction("单项资产调出");
                 form.DoCommand("new");
                 List<string> shown = new List<string>();
-                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
-                Modal.Run(delegate { Help(form, "asset_No"); }, Modal.PickFrom(shown, "OID", "11"));
+                Modal.Run(delegate { Ui.Help(form, "dept1-No"); }, Modal.Pick("No", "G10010001"));
+                Modal.Run(delegate { Ui.Help(form, "asset_No"); }, Modal.PickFrom(shown, "OID", "11"));
                 Assert.Equal(new[] { "11", "12", "14" }, shown);
                 shown.Clear();
-                Modal.Run(delegate { Help(form, "dept1-No"); }, Modal.Pick("No", "G10010002"));
-                Modal.Run(delegate { Help(form, "asset_No"); }, Modal.PickFrom(shown, "OID", "16"));
+                Modal.Run(delegate { Ui.Help(form, "dept1-No"); }, Modal.Pick("No", "G10010002"));
+                Modal.Run(delegate { Ui.Help(form, "asset_No"); }, Modal.PickFrom(shown, "OID", "16"));
                 Assert.Equal(new[] { "16" }, shown);
                 Assert.Equal("千米", form.panRelGradeDict1.GetValueByName("mu-Name"));
             });

@@ -1,5 +1,4 @@
 using System.Data;
-using System.Windows.Forms;
 using BeldaNia.UI.Disposal;
 using Sylelin.UI;
 using Sylelin.UI.Controls;
@@ -9,11 +8,6 @@ namespace Disposal.Tests
 {
     public class FrameworkTests
     {
-        private static DataTable Rows(string sql, params object[] args)
-        {
-            return AppServer.Query(sql, args);
-        }
-
         [Fact]
         public void DepartmentEntrySavesReopensEditsDeletesAndRefusesADuplicate()
         {
@@ -28,7 +22,7 @@ namespace Disposal.Tests
                 p.SetValueByName("deptno", "10010077");
                 p.SetValueByName("deptname", "检修科");
                 form.DoCommand("save");
-                DataTable saved = Rows("select * from AmAddDepartment");
+                DataTable saved = Ui.Rows("select * from AmAddDepartment");
                 Assert.Single(saved.Rows);
                 Assert.Equal("10010077", saved.Rows[0]["deptno"]);
                 Assert.Equal("张三", saved.Rows[0]["creation_init-Name"]);
@@ -43,12 +37,12 @@ namespace Disposal.Tests
                 p.SetValueByName("isused", "2");
                 p.SetValueByName("deptname", "设备检修科");
                 form.DoCommand("save");
-                saved = Rows("select * from AmAddDepartment");
+                saved = Ui.Rows("select * from AmAddDepartment");
                 Assert.Equal("设备检修科", saved.Rows[0]["deptname"]);
                 Assert.Equal("张三", saved.Rows[0]["modi_init-Name"]);
 
                 Modal.Run(delegate { form.DoCommand("delete"); }, Modal.Ok);
-                Assert.Empty(Rows("select * from AmAddDepartment").Rows);
+                Assert.Empty(Ui.Rows("select * from AmAddDepartment").Rows);
                 Assert.Equal(0, p.panGridlRelGradeDict.Rows.Count);
 
                 form.DoCommand("new");
@@ -56,7 +50,7 @@ namespace Disposal.Tests
                 p.SetValueByName("deptno", "10010001");
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("已经存在编号为10010001的单位", Modal.Messages[0]);
-                Assert.Empty(Rows("select * from AmAddDepartment").Rows);
+                Assert.Empty(Ui.Rows("select * from AmAddDepartment").Rows);
                 Assert.Equal(State.Add, p.panDictCard.CardState);
             });
         }
@@ -71,27 +65,27 @@ namespace Disposal.Tests
                 form.DoCommand("new");
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("至少要选择一个资产！", Modal.Messages[0]);
-                Assert.Empty(Rows("select * from AmScrapDoc").Rows);
+                Assert.Empty(Ui.Rows("select * from AmScrapDoc").Rows);
 
-                ((Button)PubClass.FindControl(p.panDictCard, "grid_1_ButtonPanel").Controls[0]).PerformClick();
+                Ui.GridButton(form, "grid_1", 0).PerformClick();
                 form.ItemGrid.CurrentDataRow["asset_OID"] = "11";
                 form.ItemGrid.CurrentDataRow["asset_Name"] = "变压器";
                 form.DoCommand("save");
-                DataTable doc = Rows("select * from AmScrapDoc");
+                DataTable doc = Ui.Rows("select * from AmScrapDoc");
                 Assert.Single(doc.Rows);
                 Assert.Equal("G10010001", doc.Rows[0]["app_dept-No"]);
                 Assert.Equal("张三", doc.Rows[0]["applicant"]);
                 Assert.Equal("1", doc.Rows[0]["status"]);
-                Assert.Equal(doc.Rows[0]["OID"], Rows("select [doc-OID] from AmScrapDocItem where asset_OID = 11").Rows[0][0]);
+                Assert.Equal(doc.Rows[0]["OID"], Ui.Rows("select [doc-OID] from AmScrapDocItem where asset_OID = 11").Rows[0][0]);
 
                 string status = "select status from AmScrapDoc";
                 form.DoCommand("submit");
-                Assert.Equal("2", Rows(status).Rows[0][0]);
+                Assert.Equal("2", Ui.Rows(status).Rows[0][0]);
                 form.DoCommand("return");
-                Assert.Equal("1", Rows(status).Rows[0][0]);
+                Assert.Equal("1", Ui.Rows(status).Rows[0][0]);
                 form.DoCommand("submit");
                 form.DoCommand("pass");
-                Assert.Equal("100", Rows(status).Rows[0][0]);
+                Assert.Equal("100", Ui.Rows(status).Rows[0][0]);
                 Assert.False(form.menuItem_Pass.Enabled);
             });
         }
@@ -104,11 +98,11 @@ namespace Disposal.Tests
                 FrmAmScrapDoc form = (FrmAmScrapDoc)Ui.OpenFunction("报废申请审核");
                 PanRelGradeDict p = form.panRelGradeDict1;
                 form.DoCommand("new");
-                ((Button)PubClass.FindControl(p.panDictCard, "grid_1_ButtonPanel").Controls[0]).PerformClick();
+                Ui.GridButton(form, "grid_1", 0).PerformClick();
                 form.DoCommand("save");
                 p.BeforeSubmit += delegate { return false; };
                 form.DoCommand("submit");
-                Assert.Equal("1", Rows("select status from AmScrapDoc").Rows[0][0]);
+                Assert.Equal("1", Ui.Rows("select status from AmScrapDoc").Rows[0][0]);
             });
         }
 
@@ -133,12 +127,12 @@ namespace Disposal.Tests
                     }
                     Assert.Equal(mode == HandleMode.MODIFY ? "Add" : "Insert", grid.Data.Rows[0]["RowState"]);
                     grid.SaveRow();
-                    Assert.Equal(3, Rows("select * from AmScrapDocItem").Rows.Count);
+                    Assert.Equal(3, Ui.Rows("select * from AmScrapDocItem").Rows.Count);
                     grid.Data.Rows[1]["asset_Name"] = "changed twice";
                     grid.Data.Rows[1]["RowState"] = mode == HandleMode.MODIFY ? "Update" : "Modify";
                     grid.Data.Rows[2]["RowState"] = mode == HandleMode.MODIFY ? "Delete" : "Deleted";
                     grid.SaveRow();
-                    DataTable left = Rows("select asset_Name from AmScrapDocItem order by OID");
+                    DataTable left = Ui.Rows("select asset_Name from AmScrapDocItem order by OID");
                     Assert.Equal(2, left.Rows.Count);
                     Assert.Equal("changed twice", left.Rows[1][0]);
                 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -112,12 +114,56 @@ namespace Disposal.Tests
             return null;
         }
 
-        /// <summary>Clicks a grid cell: makes it current and raises CellClick.</summary>
-        public static void ClickCell(DataGridView grid, string column, int row)
+        /// <summary>Clicks a grid cell: makes it current and raises CellClick (or the given handler, e.g. OnCellDoubleClick).</summary>
+        public static void ClickCell(DataGridView grid, string column, int row, string handler = "OnCellClick")
         {
             grid.CurrentCell = grid.Rows[row].Cells[column];
-            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
+            typeof(DataGridView).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns[column].Index, row) });
+        }
+
+        /// <summary>The rows of a query on the test database.</summary>
+        public static DataTable Rows(string sql, params object[] args)
+        {
+            return AppServer.Query(sql, args);
+        }
+
+        /// <summary>The values of a field in the grid's rows, in order.</summary>
+        public static string[] Column(DataGridView grid, string field)
+        {
+            List<string> values = new List<string>();
+            foreach (DataGridViewRow r in grid.Rows)
+                values.Add(((DataRowView)r.DataBoundItem)[field].ToString());
+            return values.ToArray();
+        }
+
+        /// <summary>The control of a field on the form's card.</summary>
+        public static Control Card(Sylelin.UI.Base.DictBase form, string field)
+        {
+            return form.panRelGradeDict1.panDictCard.FindControlByName(field);
+        }
+
+        /// <summary>Clicks the lookup button of a card field.</summary>
+        public static void Help(Sylelin.UI.Base.DictBase form, string field)
+        {
+            ((Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, "Help" + field)).PerformClick();
+        }
+
+        /// <summary>A button of an item grid's button panel on the card (0 insert, 1 delete, 2 copy).</summary>
+        public static Button GridButton(Sylelin.UI.Base.DictBase form, string grid, int index)
+        {
+            return (Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, grid + "_ButtonPanel").Controls[index];
+        }
+
+        /// <summary>Runs an action with a setting of settings.xml (as PubClass.GetConfig reads it) overridden, then puts it back.</summary>
+        public static void WithSetting(string key, string value, Action action)
+        {
+            PubClass.GetConfig(key);
+            Hashtable settings = (Hashtable)typeof(PubClass).GetField("settings", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            object old = settings[key];
+            settings[key] = value;
+            try { action(); }
+            finally { settings[key] = old; }
         }
 
         /// <summary>Creates a form with its Tag, as the shell does, and shows it.</summary>
@@ -137,6 +183,8 @@ namespace Disposal.Tests
         private static readonly Queue<Func<Form, bool>> handlers = new Queue<Func<Form, bool>>();
         private static readonly HashSet<Form> seen = new HashSet<Form>();
         private static System.Windows.Forms.Timer timer;
+        /// <summary>The first failure in a Dialog answer, thrown by Run.</summary>
+        private static Exception failure;
         /// <summary>The texts of the message boxes answered so far.</summary>
         public static readonly List<string> Messages = new List<string>();
 
@@ -230,14 +278,55 @@ namespace Disposal.Tests
             };
         }
 
+        /// <summary>Acts in a dialog of the given type from its own message loop (so that the dialogs it opens are
+        /// answered too); a failure closes the dialog and is thrown by Run.</summary>
+        public static Func<Form, bool> Dialog<T>(Action<T> act) where T : Form
+        {
+            return delegate (Form f)
+            {
+                if (!(f is T))
+                    return false;
+                f.BeginInvoke((MethodInvoker)delegate
+                {
+                    try { act((T)f); }
+                    catch (Exception e) { failure = failure ?? e; f.DialogResult = DialogResult.Cancel; }
+                });
+                return true;
+            };
+        }
+
+        /// <summary>Records the text of the check report and closes it.</summary>
+        public static Func<Form, bool> Report(List<string> texts)
+        {
+            return delegate (Form f)
+            {
+                if (f.Text != "校验报告")
+                    return false;
+                foreach (Control c in f.Controls)
+                    if (c is TextBox)
+                        texts.Add(c.Text);
+                f.DialogResult = DialogResult.Cancel;
+                return true;
+            };
+        }
+
         /// <summary>Runs an action while its modal windows are answered; every answer must have been used.</summary>
         public static void Run(Action action, params Func<Form, bool>[] answers)
         {
             Messages.Clear();
+            failure = null;
             Expect(answers);
-            action();
-            Application.DoEvents();
-            Assert.True(handlers.Count == 0, "modal windows not shown: " + handlers.Count + "; messages: " + string.Join(" | ", Messages.ToArray()));
+            try
+            {
+                action();
+                Application.DoEvents();
+                Assert.True(handlers.Count == 0, "modal windows not shown: " + handlers.Count + "; messages: " + string.Join(" | ", Messages.ToArray()));
+            }
+            finally
+            {
+                if (failure != null)
+                    throw new Exception("in a dialog", failure);
+            }
         }
     }
 }

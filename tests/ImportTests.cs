@@ -7,32 +7,20 @@ namespace Disposal.Tests
 {
     public class ImportTests
     {
-        private static System.Func<Form, bool> Import(System.Action<FrmAssetDisposalImport> choose)
-        {
-            return delegate (Form f)
-            {
-                FrmAssetDisposalImport import = f as FrmAssetDisposalImport;
-                if (import == null)
-                    return false;
-                choose(import);
-                return true;
-            };
-        }
-
         [Fact]
         public void ScrapApplicationImportsStockTakeResultsAndCollectedData()
         {
             Ui.Run(delegate
             {
                 FrmAmScrapDoc form = (FrmAmScrapDoc)Ui.OpenFunction("报废申请审核");
-                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Import(delegate (FrmAssetDisposalImport import)
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.Dialog(delegate (FrmAssetDisposalImport import)
                 {
                     Assert.Equal(3, import.gridCheckResult.Rows.Count);
                     foreach (DataGridViewRow r in import.gridCheckResult.Rows)
                         r.Cells["选择"].Value = r.Cells["equi_no"].Value.ToString() == "";
                     import.ImportCheckResults();
                 }));
-                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Import(delegate (FrmAssetDisposalImport import)
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.Dialog(delegate (FrmAssetDisposalImport import)
                 {
                     import.gridCollect.CurrentCell = import.gridCollect.Rows[0].Cells["No"];
                     import.ImportCollectedData();

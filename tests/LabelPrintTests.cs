@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Windows.Forms;
 using BeldaNia.UI.Disposal;
 using Sylelin.UI;
 using Xunit;
@@ -50,7 +49,7 @@ namespace Disposal.Tests
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("至少要选择一个条码！", Modal.Messages[0]);
                 Modal.Run(delegate { Ui.Command(form, "selectdata"); }, Modal.Pick("CHECKBARCODE", "30000012"));
-                ((Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, "grid_1_ButtonPanel").Controls[2]).PerformClick();
+                Ui.GridButton(form, "grid_1", 2).PerformClick();
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("单据行中盘点条码不允许重复!", Modal.Messages[0]);
                 Assert.Empty(AppServer.Query("select * from AssetLabelPrintDoc").Rows);

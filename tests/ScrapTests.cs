@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.Reflection;
 using System.Windows.Forms;
 using BeldaNia.UI.Dict;
 using BeldaNia.UI.Disposal;
@@ -15,11 +13,6 @@ namespace Disposal.Tests
 {
     public class ScrapTests
     {
-        private static DataTable Rows(string sql, params object[] args)
-        {
-            return AppServer.Query(sql, args);
-        }
-
         private static decimal Amount(DataRowView row, string column)
         {
             return decimal.Parse(row[column].ToString());
@@ -32,69 +25,20 @@ namespace Disposal.Tests
             grid.CurrentCell.Value = value;
         }
 
-        private static void ClickButton(Control parent, string name, int index)
-        {
-            ((Button)PubClass.FindControl(parent, name).Controls[index]).PerformClick();
-        }
-
-        private static Exception failure;
-
-        /// <summary>Acts in a dialog of the given type from its own message loop (so that the dialogs it opens are
-        /// answered too); a failure closes the dialog and is thrown by Run.</summary>
-        private static Func<Form, bool> Dialog<T>(Action<T> act) where T : Form
-        {
-            return delegate (Form f)
-            {
-                if (!(f is T))
-                    return false;
-                f.BeginInvoke((MethodInvoker)delegate
-                {
-                    try { act((T)f); }
-                    catch (Exception e) { failure = failure ?? e; f.DialogResult = DialogResult.Cancel; }
-                });
-                return true;
-            };
-        }
-
-        private static void Run(Action action, params Func<Form, bool>[] answers)
-        {
-            failure = null;
-            try { Modal.Run(action, answers); }
-            finally { if (failure != null) throw new Exception("in a dialog", failure); }
-        }
-
-        private static string[] Column(DataGridView grid, string field)
-        {
-            List<string> values = new List<string>();
-            foreach (DataGridViewRow r in grid.Rows)
-                values.Add(((DataRowView)r.DataBoundItem)[field].ToString());
-            return values.ToArray();
-        }
-
         private static decimal[] Amounts(DataGridView grid, string field)
         {
-            return Array.ConvertAll(Column(grid, field), delegate (string v) { return decimal.Parse(v); });
+            return Array.ConvertAll(Ui.Column(grid, field), delegate (string v) { return decimal.Parse(v); });
         }
 
         /// <summary>The import dialog ticks the stock-take rows whose equipment number is given ("" for none).</summary>
         private static Func<Form, bool> ImportStockTake(params string[] equipment)
         {
-            return Dialog(delegate (FrmAssetDisposalImport import)
+            return Modal.Dialog(delegate (FrmAssetDisposalImport import)
             {
                 foreach (DataGridViewRow r in import.gridCheckResult.Rows)
                     r.Cells["选择"].Value = Array.IndexOf(equipment, r.Cells["equi_no"].Value.ToString()) >= 0;
                 import.ImportCheckResults();
             });
-        }
-
-        private static void WithSetting(string key, string value, Action action)
-        {
-            PubClass.GetConfig(key);
-            Hashtable settings = (Hashtable)typeof(PubClass).GetField("settings", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            object old = settings[key];
-            settings[key] = value;
-            try { action(); }
-            finally { settings[key] = old; }
         }
 
         [Fact]
@@ -111,7 +55,7 @@ namespace Disposal.Tests
                 Assert.Equal("17", second["asset_OID"]);
                 Assert.Equal("能耗高", second["bfyy"]);
                 form.DoCommand("save");
-                Assert.Equal("1,2", Rows("select group_concat(bf_jour_id) from (select bf_jour_id from AmScrapDocItem order by bf_jour_id)").Rows[0][0]);
+                Assert.Equal("1,2", Ui.Rows("select group_concat(bf_jour_id) from (select bf_jour_id from AmScrapDocItem order by bf_jour_id)").Rows[0][0]);
             });
         }
 
@@ -125,7 +69,7 @@ namespace Disposal.Tests
                 Modal.Run(delegate { Ui.Command(form, "SelectScrapJour"); }, Modal.Pick("OID", "1"));
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("单据行中存在重复的资产[巡检车]!", Modal.Messages[0]);
-                Assert.Empty(Rows("select * from AmScrapDoc").Rows);
+                Assert.Empty(Ui.Rows("select * from AmScrapDoc").Rows);
             });
         }
 
@@ -144,7 +88,7 @@ namespace Disposal.Tests
                 form.DoCommand("edit");
                 TypeInCell(form.ItemGrid, 0, "grid_1_bfjz", "30000");
                 form.DoCommand("save");
-                Assert.Equal("2500", Rows("select bf_zmje from AmScrapDocItem").Rows[0][0]);
+                Assert.Equal("2500", Ui.Rows("select bf_zmje from AmScrapDocItem").Rows[0][0]);
             });
         }
 
@@ -161,11 +105,11 @@ namespace Disposal.Tests
                     form.panRelGradeDict1.GetValueByName("OID"));
                 form.DoCommand("edit");
                 form.ItemGrid.CurrentCell = form.ItemGrid.Rows[0].Cells["grid_1_asset_No"];
-                ClickButton(form.panRelGradeDict1.panDictCard, "grid_1_ButtonPanel", 1);
-                Assert.Equal(3, Rows("select * from AmScrapDocLinkEqui").Rows.Count);
+                Ui.GridButton(form, "grid_1", 1).PerformClick();
+                Assert.Equal(3, Ui.Rows("select * from AmScrapDocLinkEqui").Rows.Count);
                 form.DoCommand("save");
-                Assert.Equal("16", Rows("select group_concat([asset-OID]) from AmScrapDocLinkEqui").Rows[0][0]);
-                Assert.Equal("16", Rows("select group_concat(asset_OID) from AmScrapDocItem").Rows[0][0]);
+                Assert.Equal("16", Ui.Rows("select group_concat([asset-OID]) from AmScrapDocLinkEqui").Rows[0][0]);
+                Assert.Equal("16", Ui.Rows("select group_concat(asset_OID) from AmScrapDocItem").Rows[0][0]);
             });
         }
 
@@ -196,7 +140,7 @@ namespace Disposal.Tests
                     Modal.Run(delegate { form.DoCommand(command); }, Modal.Ok);
                     Assert.Equal(message, Modal.Messages[0]);
                 }
-                Assert.Equal(status, Rows("select status from AmScrapDoc where OID = @p0", form.panRelGradeDict1.GetValueByName("OID")).Rows[0][0]);
+                Assert.Equal(status, Ui.Rows("select status from AmScrapDoc where OID = @p0", form.panRelGradeDict1.GetValueByName("OID")).Rows[0][0]);
             });
         }
 
@@ -243,7 +187,7 @@ namespace Disposal.Tests
                 form.DoCommand("edit");
                 p.SetValueByName("bfyy", "线路老化");
                 form.DoCommand("save");
-                DataRow saved = Rows("select * from AmScrapDoc2").Rows[0];
+                DataRow saved = Ui.Rows("select * from AmScrapDoc2").Rows[0];
                 Assert.Equal(new object[] { "15", "5000", "1", "张三", "李四" }, new object[] { saved["asset_OID"], saved["ytjzzb"], saved["status"],
                     saved["creation_init-Name"], saved["modi_init-Name"] });
             });
@@ -257,7 +201,7 @@ namespace Disposal.Tests
                 FrmAmScrapDoc2 form = (FrmAmScrapDoc2)Ui.OpenFunction("单项资产报废");
                 Modal.Run(delegate { Ui.Command(form, "SelectScrapJour"); }, Modal.Pick("OID", "2"));
                 form.DoCommand("save");
-                DataRow saved = Rows("select * from AmScrapDoc2").Rows[0];
+                DataRow saved = Ui.Rows("select * from AmScrapDoc2").Rows[0];
                 Assert.Equal(new object[] { "17", "2", "能耗高", "财务科", "张三" }, new object[] { saved["asset_OID"], saved["bf_jour_id"], saved["bfyy"],
                     saved["dept-Name"], saved["applicant"] });
             });
@@ -275,9 +219,9 @@ namespace Disposal.Tests
                 Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.Pick("OID", "3", "4"));
                 Assert.Equal(new[] { "3", "4" }, shown);
                 form.DoCommand("save");
-                DataRow saved = Rows("select * from AmHqScrapDoc").Rows[0];
+                DataRow saved = Ui.Rows("select * from AmHqScrapDoc").Rows[0];
                 Assert.Equal(new object[] { "B01", "1000", "G10010001" }, new object[] { saved["GSBER-No"], saved["bukrs-No"], saved["app_dept-No"] });
-                Assert.Equal("3,4", Rows("select group_concat(jour_id) from AmHqScrapDocItem").Rows[0][0]);
+                Assert.Equal("3,4", Ui.Rows("select group_concat(jour_id) from AmHqScrapDocItem").Rows[0][0]);
             });
         }
 
@@ -287,20 +231,20 @@ namespace Disposal.Tests
             Ui.Run(delegate
             {
                 AppServer.Execute("insert into AmHqScrapDoc (OID, status) values (1, 2)");
-                WithSetting("IsHQ", "0", delegate
+                Ui.WithSetting("IsHQ", "0", delegate
                 {
                     FrmAmHqScrapDoc branch = (FrmAmHqScrapDoc)Ui.OpenFunction("总部报废批示");
                     Assert.True(branch.menuItem_Return.Available);
                     Assert.False(branch.menuItem_New.Available);
                 });
-                WithSetting("IsHQ", "1", delegate
+                Ui.WithSetting("IsHQ", "1", delegate
                 {
                     FrmAmHqScrapDoc form = (FrmAmHqScrapDoc)Ui.OpenFunction("总部报废批示");
                     Assert.False(form.menuItem_Return.Available);
                     Assert.Equal("批示", form.menuItem_Pass.Text);
                     Ui.Command(form, "pass");
                 });
-                Assert.Equal("100", Rows("select status from AmHqScrapDoc").Rows[0][0]);
+                Assert.Equal("100", Ui.Rows("select status from AmHqScrapDoc").Rows[0][0]);
             });
         }
     
@@ -311,33 +255,33 @@ namespace Disposal.Tests
             {
                 AppServer.Execute("update AmCheckResult set [IMPORTEDNOTEID-OID] = 9505 where OID = 5");
                 FrmAmScrapDoc form = (FrmAmScrapDoc)Ui.OpenFunction("报废申请审核");
-                Run(delegate { Ui.Command(form, "ImpData"); }, ImportStockTake("200000102", "200000103"), Dialog(delegate (FrmLinkEqui link)
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, ImportStockTake("200000102", "200000103"), Modal.Dialog(delegate (FrmLinkEqui link)
                 {
                     PanEntityDataGridView equi = (PanEntityDataGridView)PubClass.FindControl(link, "gridEqui"), assets = link.gridAsset;
-                    Assert.Equal(new[] { "200000102", "200000103" }, Column(equi, "equi-No"));
-                    Assert.Equal(new[] { "15", "16" }, Column(assets, "asset-OID"));
+                    Assert.Equal(new[] { "200000102", "200000103" }, Ui.Column(equi, "equi-No"));
+                    Assert.Equal(new[] { "15", "16" }, Ui.Column(assets, "asset-OID"));
                     assets.CurrentCell = assets.Rows[1].Cells["asset_No"];
                     ((Button)PubClass.FindControl(link, "btnDeleteAsset")).PerformClick();
-                    Assert.Equal(new[] { "15" }, Column(assets, "asset-OID"));
+                    Assert.Equal(new[] { "15" }, Ui.Column(assets, "asset-OID"));
                     ((Button)PubClass.FindControl(link, "btnAddAsset")).PerformClick();
-                    Assert.Equal(new[] { "15", "16" }, Column(assets, "asset-OID"));
+                    Assert.Equal(new[] { "15", "16" }, Ui.Column(assets, "asset-OID"));
                     Ui.ClickCell(equi, "equi_No", 0);
-                    Assert.Equal(new[] { "11" }, Column(assets, "asset-OID"));
+                    Assert.Equal(new[] { "11" }, Ui.Column(assets, "asset-OID"));
                     ((Button)PubClass.FindControl(link, "btnDeleteEqui")).PerformClick();
-                    Assert.Equal(new[] { "200000103" }, Column(equi, "equi-No"));
+                    Assert.Equal(new[] { "200000103" }, Ui.Column(equi, "equi-No"));
                     Ui.ClickCell(equi, "equi_bfjz", 0);
                     Assert.False(equi.CurrentCell.ReadOnly);
                     TypeInCell(equi, 0, "equi_bfjz", "100000");
                     Assert.Equal(new decimal[] { 80000, 20000 }, Amounts(assets, "asset_bfjz"));
                     ((Button)PubClass.FindControl(link, "btnOk")).PerformClick();
                 }), Modal.Pick("OID", "16"));
-                Assert.Equal(new[] { "15", "16" }, Column(form.ItemGrid, "asset_OID"));
+                Assert.Equal(new[] { "15", "16" }, Ui.Column(form.ItemGrid, "asset_OID"));
                 Assert.Equal(new decimal[] { 80000, 20000 }, Amounts(form.ItemGrid, "bfjz"));
                 Assert.Equal(new decimal[] { 38000, 8000 }, Amounts(form.ItemGrid, "bf_zcljzj"));
                 Assert.Equal(new decimal[] { 40000, 12000 }, Amounts(form.ItemGrid, "bf_zmje"));
                 form.DoCommand("save");
                 Assert.Equal(form.panRelGradeDict1.GetValueByName("OID") + ":103:15:80000," + form.panRelGradeDict1.GetValueByName("OID") + ":103:16:20000",
-                    Rows("select group_concat(doc_id || ':' || [equi-OID] || ':' || [asset-OID] || ':' || asset_bfjz) from AmScrapDocLinkEqui").Rows[0][0]);
+                    Ui.Rows("select group_concat(doc_id || ':' || [equi-OID] || ':' || [asset-OID] || ':' || asset_bfjz) from AmScrapDocLinkEqui").Rows[0][0]);
             });
         }
 
@@ -347,15 +291,15 @@ namespace Disposal.Tests
             Ui.Run(delegate
             {
                 FrmAmScrapDoc form = (FrmAmScrapDoc)Ui.OpenFunction("报废申请审核");
-                Run(delegate { Ui.Command(form, "ImpData"); }, Dialog(delegate (FrmAssetDisposalImport import)
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.Dialog(delegate (FrmAssetDisposalImport import)
                 {
                     import.gridCollect.CurrentCell = import.gridCollect.Rows[1].Cells["No"];
                     import.ImportCollectedData();
-                }), Dialog(delegate (FrmLinkEqui link)
+                }), Modal.Dialog(delegate (FrmLinkEqui link)
                 {
                     PanEntityDataGridView equi = (PanEntityDataGridView)PubClass.FindControl(link, "gridEqui");
-                    Assert.Equal(new[] { "200000101" }, Column(equi, "equi-No"));
-                    Assert.Equal(new[] { "11" }, Column(link.gridAsset, "asset-OID"));
+                    Assert.Equal(new[] { "200000101" }, Ui.Column(equi, "equi-No"));
+                    Assert.Equal(new[] { "11" }, Ui.Column(link.gridAsset, "asset-OID"));
                     Ui.ClickCell(equi, "equi_bfjz", 0);
                     TypeInCell(equi, 0, "equi_bfjz", "60000");
                     ((Button)PubClass.FindControl(link, "btnOk")).PerformClick();
@@ -377,15 +321,15 @@ namespace Disposal.Tests
                 Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.Pick("OID", "15"));
                 TypeInCell(form.ItemGrid, 0, "grid_1_bfjz", "5000");
                 Assert.Equal("100000", form.ItemGrid.CurrentDataRow["bf_zmje"]);
-                Run(delegate { Ui.Command(form, "ImpData"); }, ImportStockTake("200000103"), Dialog(delegate (FrmLinkEqui link)
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, ImportStockTake("200000103"), Modal.Dialog(delegate (FrmLinkEqui link)
                 {
                     PanEntityDataGridView equi = (PanEntityDataGridView)PubClass.FindControl(link, "gridEqui");
                     Ui.ClickCell(equi, "equi_bfjz", 0);
                     TypeInCell(equi, 0, "equi_bfjz", "100000");
-                    Assert.Equal(new[] { "", "" }, Column(link.gridAsset, "asset_bfjz"));
+                    Assert.Equal(new[] { "", "" }, Ui.Column(link.gridAsset, "asset_bfjz"));
                     ((Button)PubClass.FindControl(link, "btnOk")).PerformClick();
                 }));
-                Assert.Equal(new[] { "15" }, Column(form.ItemGrid, "asset_OID"));
+                Assert.Equal(new[] { "15" }, Ui.Column(form.ItemGrid, "asset_OID"));
                 Assert.Equal("5000", form.ItemGrid.CurrentDataRow["bfjz"]);
             });
         }
@@ -396,7 +340,7 @@ namespace Disposal.Tests
             Ui.Run(delegate
             {
                 FrmAmScrapDoc2 form = (FrmAmScrapDoc2)Ui.OpenFunction("单项资产报废");
-                Run(delegate { Ui.Command(form, "ImpData"); }, ImportStockTake(""));
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, ImportStockTake(""));
                 Assert.Equal("14", form.panRelGradeDict1.GetValueByName("asset_OID"));
                 Assert.Equal("1", form.panRelGradeDict1.GetValueByName("jour_id"));
             });

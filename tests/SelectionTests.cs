@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using System.Windows.Forms;
 using BeldaNia.UI.Disposal;
 using Sylelin.UI;
 using Sylelin.UI.Controls;
@@ -18,8 +17,7 @@ namespace Disposal.Tests
                 FrmAmAddDepartment form = (FrmAmAddDepartment)Ui.OpenFunction("成本中心新增申请");
                 form.DoCommand("new");
                 List<string> shown = new List<string>();
-                Button help = (Button)PubClass.FindControl(form.panRelGradeDict1.panDictCard, "Helpdeptno");
-                Modal.Run(help.PerformClick, Modal.PickFrom(shown, "KOSTL", "AM1001002"));
+                Modal.Run(delegate { Ui.Help(form, "deptno"); }, Modal.PickFrom(shown, "KOSTL", "AM1001002"));
                 Assert.Equal(new[] { "AM1001001", "AM1001002", "AM2002001" }, shown);
                 Assert.Equal("AM1001002", form.panRelGradeDict1.GetValueByName("deptno"));
                 Assert.Equal("2", form.panRelGradeDict1.GetValueByName("deptno-OID"));
