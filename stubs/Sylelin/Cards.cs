@@ -12,7 +12,6 @@ namespace Sylelin.UI.Controls
     {
         private const int CellWidth = 270, RowHeight = 28;
         protected readonly List<XmlElement> fields = new List<XmlElement>();
-        protected int FieldsBottom;
         private DataRow row;
 
         public PanCardBase()
@@ -23,6 +22,8 @@ namespace Sylelin.UI.Controls
         }
 
         public string CardControlNamePrefix { get; set; }
+        /// <summary>Where the field controls end (item grids go below).</summary>
+        public int FieldsBottom { get; private set; }
         public State CardState { get; set; }
         /// <summary>True while the card loads a row into its controls.</summary>
         public bool IsBinding { get; set; }
@@ -44,7 +45,7 @@ namespace Sylelin.UI.Controls
         {
             Controls.Clear();
             fields.Clear();
-            int index = 0, top = Controls.Count > 0 ? 0 : 8;
+            int index = 0, top = 8;
             foreach (XmlElement field in UiTypeConfig.Fields(uiType))
             {
                 fields.Add(field);

@@ -79,7 +79,7 @@ namespace Sylelin.UI.Controls
             panGridlRelGradeDict.SqlCondition = condition ?? "";
             panGridlRelGradeDict.BuildStyle();
             panDictCard.BuildFields(uiType);
-            int top = panDictCard.Controls.Count == 0 ? 8 : FieldsBottom();
+            int top = panDictCard.FieldsBottom;
             foreach (XmlElement g in type.SelectNodes("grid"))
             {
                 string name = g.GetAttribute("Name");
@@ -115,13 +115,6 @@ namespace Sylelin.UI.Controls
             ShowCurrentRow();
         }
 
-        private int FieldsBottom()
-        {
-            int bottom = 0;
-            foreach (Control c in panDictCard.Controls)
-                bottom = Math.Max(bottom, c.Bottom);
-            return bottom + 8;
-        }
 
         private void GridButton(PanEntityDataGridView grid, string command)
         {
