@@ -69,19 +69,32 @@ namespace BeldaNia.UI.Disposal
                 condition += "<CurrUseDept-OID>" + UseDept + "</CurrUseDept-OID>";
             if (!string.IsNullOrEmpty(GsberID))
                 condition += "<GSBER-OID>" + GsberID + "</GSBER-OID>";
-            XmlDocument conditionXml = new XmlDocument();
-            conditionXml.LoadXml("<Condition>" + condition + "</Condition>");
-            checkResults = AppServer.SelectEntity("AmCheckResult", conditionXml.DocumentElement, null);
+            checkResults = Records("AmCheckResult", condition);
             checkResults.Columns.Add("选择", typeof(bool)).SetOrdinal(0);
             foreach (DataRow r in checkResults.Rows)
                 r["选择"] = false;
             gridCheckResult.DataSource = checkResults.DefaultView;
             foreach (DataGridViewColumn c in gridCheckResult.Columns)
                 c.ReadOnly = c.Index != 0;
-            XmlDocument collectCondition = new XmlDocument();
-            collectCondition.LoadXml("<Condition><disposal_type>" + Sylelin.XmlUtil.FormatXmlText(DisposalID) + "</disposal_type></Condition>");
-            gridCollect.DataSource = AppServer.SelectEntity("AmDataCollect", collectCondition.DocumentElement, null).DefaultView;
+            gridCollect.DataSource = Records("AmDataCollect", "<disposal_type>" + Sylelin.XmlUtil.FormatXmlText(DisposalID) + "</disposal_type>").DefaultView;
             base.OnLoad(e);
+        }
+
+        /// <summary>The entity's records that meet the XML condition, as a table for a grid.</summary>
+        private static DataTable Records(string entity, string condition)
+        {
+            XmlNode records = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>" + entity + "</EntityID><Condition>" + condition + "</Condition>");
+            DataTable table = new DataTable();
+            if (records.FirstChild != null)
+                foreach (XmlNode c in records.FirstChild.ChildNodes)
+                    table.Columns.Add(XmlConvert.DecodeName(c.Name));
+            foreach (XmlNode item in records.ChildNodes)
+            {
+                DataRow row = table.Rows.Add();
+                foreach (XmlNode c in item.ChildNodes)
+                    row[XmlConvert.DecodeName(c.Name)] = c.InnerText;
+            }
+            return table;
         }
 
         /// <summary>The ticked stock-take rows go back to the caller.</summary>
@@ -115,9 +128,7 @@ namespace BeldaNia.UI.Disposal
             if (gridCollect.CurrentRow == null)
                 return;
             string batch = ((DataRowView)gridCollect.CurrentRow.DataBoundItem)["OID"].ToString();
-            XmlDocument condition = new XmlDocument();
-            condition.LoadXml("<Condition><collect-OID>" + batch + "</collect-OID></Condition>");
-            XmlNode records = AppServer.ToXml(AppServer.SelectEntity("AmDataCollectItem", condition.DocumentElement, null));
+            XmlNode records = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>AmDataCollectItem</EntityID><Condition><collect-OID>" + batch + "</collect-OID></Condition>");
             if (RefreshADData != null)
                 RefreshADData(records);
             DialogResult = DialogResult.OK;

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Xml;
 using Sylelin.UI;
 using Sylelin.UI.Controls;
 
@@ -59,8 +60,8 @@ namespace BeldaNia.UI.Disposal
 
         protected override void OnLoad(EventArgs e)
         {
-            foreach (DataRow field in AppServer.Query("select Name from XiMapABMToXi where entity = @p0 and is_used = '1' and visible = '1' order by OID", Entity).Rows)
-                listFields.Items.Add(field["Name"].ToString());
+            foreach (XmlNode field in PubClass.sendInfo("公用控件.取实体数据", "<EntityID>XiMapABMToXi</EntityID><Condition><entity>" + Entity + "</entity><is_used>1</is_used><visible>1</visible></Condition>").ChildNodes)
+                listFields.Items.Add(field.SelectSingleNode("Name").InnerText);
             base.OnLoad(e);
         }
 

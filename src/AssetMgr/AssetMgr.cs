@@ -27,18 +27,18 @@ namespace BeldaNia.UI.AssetMgr
         /// <summary>The file dialog filter for an attachment kind (table AmFileType); all files when the kind is unknown.</summary>
         public static string GetFileType(string objType)
         {
-            DataTable types = AppServer.Query("select file_filter from AmFileType where obj_type = @p0", objType);
-            return types.Rows.Count == 0 ? "所有文件(*.*)|*.*" : types.Rows[0][0].ToString();
+            XmlNode types = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>AmFileType</EntityID><Condition><obj_type>" + Sylelin.XmlUtil.FormatXmlText(objType) + "</obj_type></Condition>");
+            return types.FirstChild == null ? "所有文件(*.*)|*.*" : types.FirstChild.SelectSingleNode("file_filter").InnerText;
         }
 
         /// <summary>Checks that an asset may be disposed of: it exists and is still in service. "" when fine, else the reasons, one per line.</summary>
         public static string CheckAssetData(string assetOid, string handleType)
         {
-            DataTable asset = AppServer.Query("select No, Name, manage_status from AMSAP_ANLA where OID = @p0", assetOid);
-            if (asset.Rows.Count == 0)
+            XmlNode asset = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>AMSAP_ANLA</EntityID><Condition><OID>" + Sylelin.XmlUtil.FormatXmlText(assetOid) + "</OID></Condition>").FirstChild;
+            if (asset == null)
                 return "没有找到要处置的资产!\r\n";
-            if (asset.Rows[0]["manage_status"].ToString() == "5199")
-                return "资产[" + asset.Rows[0]["No"] + " " + asset.Rows[0]["Name"] + "]已经报废，不能再处置!\r\n";
+            if (asset.SelectSingleNode("manage_status").InnerText == "5199")
+                return "资产[" + asset.SelectSingleNode("No").InnerText + " " + asset.SelectSingleNode("Name").InnerText + "]已经报废，不能再处置!\r\n";
             return "";
         }
 
@@ -50,7 +50,7 @@ namespace BeldaNia.UI.AssetMgr
         public static bool CheckDataSucceed(PanRelGradeDict panel, string checkList, string docKind, string btnCode)
         {
             XmlDocument items = new XmlDocument();
-            items.Load(Path.Combine(AppServer.ConfigDir, "checkitems.xml"));
+            items.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "checkitems.xml"));
             DataRow document = panel.CurrentDataRow;
             StringBuilder report = new StringBuilder();
             bool succeed = true;

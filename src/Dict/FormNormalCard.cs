@@ -35,9 +35,8 @@ namespace BeldaNia.UI.Dict
             Text = build.GetAttribute("card_title");
             Card.UiType = build.GetAttribute("ui_type");
             Card.Entity = build.GetAttribute("entity");
-            Card.Data = AppServer.SelectEntity(Card.Entity, null, condition == null ? "" : condition.InnerText);
-            Card.CurrentRowIndex = 0;
-            Card.BuildStyle();
+            Card.SqlCondition = condition == null ? "" : condition.InnerText;
+            Card.BindData();
             Card.SetControlsEnabled(false);
             base.OnLoad(e);
         }

@@ -229,6 +229,16 @@ namespace Sylelin.UI.Controls
         public int CurrentRowIndex { get; set; }
         public DataTable Data { get; set; }
         public bool RetrieveAfterSave { get; set; }
+        /// <summary>Given SQL that picks the rows BindData loads.</summary>
+        public string SqlCondition { get; set; }
+
+        /// <summary>Loads the entity's rows that meet SqlCondition and shows the first.</summary>
+        public void BindData()
+        {
+            Data = AppServer.SelectEntity(Entity, null, SqlCondition);
+            CurrentRowIndex = 0;
+            BuildStyle();
+        }
 
         public void BuildStyle()
         {
