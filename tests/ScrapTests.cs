@@ -309,6 +309,35 @@ namespace Disposal.Tests
             });
         }
 
+        /// <summary>Equipment 102 left without a scrap value counts as 0 when equipment 101 of the same asset is added.</summary>
+        [Fact]
+        public void EquipmentWithoutAScrapValueCountsAsZero()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmScrapDoc form = (FrmAmScrapDoc)Ui.OpenFunction("报废申请审核");
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, ImportStockTake("200000102"), Modal.Dialog(delegate (FrmLinkEqui link)
+                {
+                    ((Button)PubClass.FindControl(link, "btnOk")).PerformClick();
+                }));
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.Dialog(delegate (FrmAssetDisposalImport import)
+                {
+                    import.gridCollect.CurrentCell = import.gridCollect.Rows[1].Cells["No"];
+                    import.ImportCollectedData();
+                }), Modal.Dialog(delegate (FrmLinkEqui link)
+                {
+                    PanEntityDataGridView equi = (PanEntityDataGridView)PubClass.FindControl(link, "gridEqui");
+                    Ui.ClickCell(equi, "equi_bfjz", 1);
+                    TypeInCell(equi, 1, "equi_bfjz", "30000");
+                    ((Button)PubClass.FindControl(link, "btnOk")).PerformClick();
+                }));
+                Assert.Equal(new decimal[] { 30000 }, Amounts(form.ItemGrid, "bfjz"));
+                Assert.Equal(new decimal[] { 2500 }, Amounts(form.ItemGrid, "bf_zmje"));
+                form.DoCommand("save");
+                Assert.Equal("101,102", Ui.Rows("select group_concat([equi-OID]) from (select [equi-OID] from AmScrapDocLinkEqui order by 1)").Rows[0][0]);
+            });
+        }
+
         /// <summary>A zero original value: an edited scrap value, an equipment's split and the folding into items leave it alone.</summary>
         [Fact]
         public void ProRataRulesLeaveAZeroOriginalValueAlone()
@@ -326,7 +355,7 @@ namespace Disposal.Tests
                     PanEntityDataGridView equi = (PanEntityDataGridView)PubClass.FindControl(link, "gridEqui");
                     Ui.ClickCell(equi, "equi_bfjz", 0);
                     TypeInCell(equi, 0, "equi_bfjz", "100000");
-                    Assert.Equal(new[] { "", "" }, Ui.Column(link.gridAsset, "asset_bfjz"));
+                    Assert.Equal(new[] { "0", "0" }, Ui.Column(link.gridAsset, "asset_bfjz"));
                     ((Button)PubClass.FindControl(link, "btnOk")).PerformClick();
                 }));
                 Assert.Equal(new[] { "15" }, Ui.Column(form.ItemGrid, "asset_OID"));

@@ -260,6 +260,8 @@ namespace Sylelin.UI.Controls
                 string name = field.GetAttribute("Name");
                 if (!table.Columns.Contains(name))
                     table.Columns.Add(name, typeof(string));
+                if (field.HasAttribute("Default"))
+                    table.Columns[name].DefaultValue = field.GetAttribute("Default");
                 Columns.Add(CreateColumn(field));
             }
             if (!string.IsNullOrEmpty(Entity))
