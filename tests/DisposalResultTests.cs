@@ -223,6 +223,29 @@ namespace Disposal.Tests
         }
 
         [Fact]
+        public void ReviewerWithChangeEquiKeepsAnAddedEquipmentRowOnPass()
+        {
+            Ui.Run(delegate
+            {
+                AppServer.Execute("insert into AmDisposeDoc ([asset-OID], [handeltype-OID], reason, status) values (13, 9503, '闲置', 2)");
+                FrmAmDisposeDoc form = (FrmAmDisposeDoc)Ui.OpenFunction("资产处置申请审核");
+                PanEntityDataGridView equi = form.ItemGrids["grid_equi"];
+                Ui.GridButton(form, "grid_equi", 0).PerformClick();
+                foreach (string[] typed in new[] { new[] { "equiname", "备用电源" }, new[] { "qty", "2" } })
+                {
+                    equi.CurrentCell = equi.CurrentRow.Cells["grid_equi_" + typed[0]];
+                    Assert.True(equi.BeginEdit(false));
+                    equi.EditingControl.Text = typed[1];
+                    equi.EndEdit();
+                }
+                Modal.Run(delegate { form.DoCommand("pass"); });
+                Assert.Empty(Modal.Messages);
+                Assert.Equal("100", Ui.Rows("select status from AmDisposeDoc").Rows[0][0]);
+                Assert.Equal("备用电源 2 1", Ui.Rows("select equiname || ' ' || qty || ' ' || [doc-OID] from AmDisposeDocEqui").Rows[0][0]);
+            });
+        }
+
+        [Fact]
         public void AttachmentRowsTakeKindFilterAndUploadPrefix()
         {
             Ui.Run(delegate

@@ -116,8 +116,11 @@ namespace Sylelin.UI.Controls
         }
 
 
+        /// <summary>An item grid's insert, delete or copy; a document not being edited is put into editing first.</summary>
         private void GridButton(PanEntityDataGridView grid, string command)
         {
+            if (panDictCard.CardState == State.Browse)
+                Modify();
             if (command == "insert")
                 grid.InsertRow();
             else if (command == "delete")
