@@ -124,6 +124,20 @@ namespace Disposal.Tests
         }
 
         [Fact]
+        public void DonationLedgerSavesATypedDoneeAndKeepsTheEntryOpen()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmDonateJour form = (FrmAmDonateJour)Ui.OpenFunction("捐赠台帐");
+                DataGridView grid = form.panRelGradeDict1.panGridlRelGradeDict;
+                Ui.ClickCell(grid, "donee", 0);
+                grid.CurrentCell.Value = "红十字会";
+                Ui.Command(form, "save");
+                Assert.Equal("红十字会 1", Ui.Rows("select donee || ' ' || data_status from am_donate_jour where data_id = @p0", grid.Rows[0].Cells["data_id"].Value).Rows[0][0]);
+            });
+        }
+
+        [Fact]
         public void DonationLedgerClosesOnlyFinishedApprovedRowsAndUpdatesTheirAssets()
         {
             Ui.Run(delegate

@@ -213,9 +213,10 @@ namespace Sylelin.UI.Base
             EnableCommands();
         }
 
+        /// <summary>A category without submit and approve is not held by the workflow status.</summary>
         private bool Editable(string status)
         {
-            return status == "" || status == "1" || ((commands & Commands.Approve) != 0 && status == "2");
+            return status == "" || status == "1" || (commands & (Commands.Submit | Commands.Approve)) == 0 || ((commands & Commands.Approve) != 0 && status == "2");
         }
 
         /// <summary>Enables the commands by the document's state and status.</summary>
