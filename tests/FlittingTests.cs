@@ -155,6 +155,21 @@ namespace Disposal.Tests
         }
 
         [Fact]
+        public void SingleTransferChecksTheIncomingCostCentreAgainstTheDefaultDepartmentsUsageUnit()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingDoc2 form = (FrmAmFlittingDoc2)Ui.OpenFunction("单项资产调拨");
+                form.DoCommand("new");
+                Assert.Equal("10010001", Ui.Card(form, "ANLUE2-No").Text);
+                form.panRelGradeDict1.SetValueByName("cost_center2-No", "AM1001001");
+                Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
+                Assert.Contains("调入成本中心[AM1001001]与调入使用单位[10010001]不匹配!", Modal.Messages[0]);
+                Assert.Empty(Ui.Rows("select * from AmFlittingDoc2").Rows);
+            });
+        }
+
+        [Fact]
         public void SingleTransferOffersTheSubNumbersOfTheSendingDepartmentOnly()
         {
             Ui.Run(delegate

@@ -200,9 +200,6 @@ namespace Sylelin.UI.Controls
         {
             DataTable data = panGridlRelGradeDict.Data;
             DataRow row = data.NewRow();
-            foreach (KeyValuePair<string, string> d in defaults)
-                if (data.Columns.Contains(d.Key))
-                    row[d.Key] = d.Value;
             row["RowState"] = State.Insert.ToString();
             data.Rows.Add(row);
             selecting = true;
@@ -224,6 +221,10 @@ namespace Sylelin.UI.Controls
             }
             panDictCard.CardState = State.Add;
             SetEditable(true);
+            // The defaults reach the editable card as a user's entry does, so the forms' change handlers run on them.
+            foreach (KeyValuePair<string, string> d in defaults)
+                if (data.Columns.Contains(d.Key))
+                    panDictCard.SetValueByName(d.Key, d.Value);
             if (AfterGridInsert != null)
                 AfterGridInsert();
             if (AfterInsert != null)
