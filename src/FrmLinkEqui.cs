@@ -143,7 +143,7 @@ namespace BeldaNia.UI.Disposal
                 curAssetNo = "";
                 drv = null;
                 row = null;
-                if (this.DataSource == "check_plan")
+                if (this.DataSource == "check_plan" && datas == this.InitSelectedDatas)
                 {
                     drv = (DataRowView)res.Tag;
                     curEquiId = drv["equi_id"].ToString();
@@ -161,7 +161,7 @@ namespace BeldaNia.UI.Disposal
               
                     row["asset-No"] = curAssetNo;
                 }
-                else if (this.DataSource == "data_collect")
+                else if (this.DataSource == "data_collect" && datas == this.InitSelectedDatas)
                 {
                     curEquiId = res.OID.ToString();
                     equiAssetDV.RowFilter = "[equi-OID] = " + curEquiId; ;

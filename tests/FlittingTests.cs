@@ -119,6 +119,27 @@ namespace Disposal.Tests
             });
         }
 
+        [Fact]
+        public void TransferLinkDialogOpenedFromAnImportAddsPickedEquipment()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmFlittingDoc form = (FrmAmFlittingDoc)Ui.OpenFunction("资产调拨申请");
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.Dialog(delegate (FrmAssetDisposalImport import)
+                {
+                    import.gridCheckResult.Rows[1].Cells["选择"].Value = true;
+                    import.ImportCheckResults();
+                }), Modal.Dialog(delegate (FrmLinkEqui link)
+                {
+                    ((Button)PubClass.FindControl(link, "btnSelectEqui")).PerformClick();
+                    link.DialogResult = DialogResult.OK;
+                }), Modal.Pick("OID", "101"));
+                Assert.Equal("主变压器", Item(form, 2, "asset_Name"));
+                form.DoCommand("save");
+                Assert.Single(Ui.Rows("select * from AmScrapDocLinkEqui where [equi-OID] = '101' and [asset-OID] = '11'").Rows);
+            });
+        }
+
         /// <summary>A transfer of the cable line 15 (category 0103) from 第一分公司运行科 (G10010002) to another department.</summary>
         private static FrmAmFlittingDoc2 NewSingleTransfer()
         {
