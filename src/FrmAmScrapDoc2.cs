@@ -614,9 +614,6 @@ namespace BeldaNia.UI.Disposal
             string useDeptOid = string.Empty;
             jour_id = this.panRelGradeDict1.GetValueByName("OID");
 
-            // Without an item grid nothing is imported, even when XML data arrives.
-            if (this.ItemGrid == null) return;
-
             DataSelectionResultCollection checkDataRows2 = new DataSelectionResultCollection();
 
             XmlNode node = docData.FirstChild;

@@ -335,6 +335,26 @@ namespace Disposal.Tests
         }
 
         [Fact]
+        public void SingleAssetScrapImportsACollectedRowWithoutEquipment()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmScrapDoc2 form = (FrmAmScrapDoc2)Ui.OpenFunction("单项资产报废");
+                // SJ-2026-01 (asset 17), then SJ-2026-03 (equipment 101: skipped).
+                foreach (int batch in new[] { 0, 1 })
+                    Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.Dialog(delegate (FrmAssetDisposalImport import)
+                    {
+                        import.gridCollect.CurrentCell = import.gridCollect.Rows[batch].Cells["No"];
+                        import.ImportCollectedData();
+                    }));
+                form.DoCommand("save");
+                DataRow saved = Ui.Rows("select * from AmScrapDoc2").Rows[0];
+                Assert.Equal(new object[] { "17", "100000000017", "空调机组", "45000", "3", "2", "2" }, new object[] { saved["asset_OID"], saved["asset_No"],
+                    saved["asset_Name"], saved["zcyz"], saved["asset_USEDEPT_OID"], saved["asset_GSBER_OID"], saved["sl"] });
+            });
+        }
+
+        [Fact]
         public void SingleAssetScrapTakesTheFirstImportedRow()
         {
             Ui.Run(delegate
