@@ -3,6 +3,7 @@ namespace BeldaNia.UI.Disposal
 {
     using System;
     using System.Collections;
+    using System.Collections.Specialized;
     using System.ComponentModel;
     using System.Data;
     using System.Drawing;
@@ -765,7 +766,14 @@ namespace BeldaNia.UI.Disposal
                 else//处理多字段
                 {
                     //遍历字段，暂时用单层方式
-                    IDictionaryEnumerator field = htField.GetEnumerator();
+                    // htField maps each record to its comma-separated field names (as AppendField
+                    // reads it); each name is taken once.
+                    OrderedDictionary fields = new OrderedDictionary();
+                    foreach (object names in htField.Values)
+                        foreach (string name in names.ToString().Split(','))
+                            if (name != "" && !fields.Contains(name))
+                                fields.Add(name, name);
+                    IDictionaryEnumerator field = fields.GetEnumerator();
                     while (field.MoveNext())
                     {
                         string fieldNo = "";
@@ -783,8 +791,8 @@ namespace BeldaNia.UI.Disposal
                         // 取字段编码信息
                         string param3 = "公用控件.取实体数据";
                         // The field code and object flag come from the mapping table, matched by
-                        // display name and filtered on the doc_type code.
-                        XmlNode xNodeInfo = PubClass.sendInfo(param3, "<EntityID>XiMapABMToXi</EntityID><Condition><name>" + field.Value.ToString() + "</name><entity>" + doc_type + "</entity><is_used>1</is_used><visible>1</visible></Condition>");
+                        // display name and filtered on the entity.
+                        XmlNode xNodeInfo = PubClass.sendInfo(param3, "<EntityID>XiMapABMToXi</EntityID><Condition><name>" + field.Value.ToString() + "</name><entity>" + entity + "</entity><is_used>1</is_used><visible>1</visible></Condition>");
                         if (xNodeInfo.ChildNodes.Count > 0)
                         {
                             fieldNo = xNodeInfo.ChildNodes[0].SelectSingleNode("No").InnerText;
@@ -798,7 +806,8 @@ namespace BeldaNia.UI.Disposal
                         // 取存储字段
                         string param4 = "公用控件.取实体数据";
                         XmlNode xNode = PubClass.sendInfo(param4, "<EntityID>" + entity + "</EntityID><Condition><OID>" + drvUser["OID"].ToString() + "</OID></Condition>");
-                        if (xNode.ChildNodes.Count > 0)
+                        // A field whose code isn't found keeps an empty current value.
+                        if (xNode.ChildNodes.Count > 0 && fieldNo != "")
                         {
                             fieldValue = xNode.ChildNodes[0].SelectSingleNode(fieldNo).InnerText;
                         }

@@ -116,6 +116,25 @@ namespace Disposal.Tests
         }
 
         [Fact]
+        public void APickedAssetGetsARowPerChosenField()
+        {
+            Ui.Run(delegate
+            {
+                FrmAssetStatusChangeDoc form = NewInfoDoc();
+                ChooseFields(form, "11", "制造厂家", "名称");
+                Modal.Run(delegate { Ui.Command(form, "Asset"); }, Modal.Pick("OID", "12"));
+                Assert.Equal(new[] { "Name", "HERST", "Name", "HERST" }, Ui.Column(form.ItemGrid, "field_no"));
+                Assert.Equal(new[] { "主变压器", "特变电工", "断路器", "西门子" }, Ui.Column(form.ItemGrid, "field_value"));
+                for (int i = 0; i < 4; i++)
+                    form.ItemGrid.Rows[i].Cells["grid_1_new_field_value"].Value = "新值";
+                form.DoCommand("save");
+                form.DoCommand("submit");
+                Assert.Equal("2", AppServer.Query("select status from AssetInfoChangeDoc").Rows[0][0].ToString());
+                Assert.Equal("11,11,12,12", AppServer.Query("select group_concat(data_id) from (select data_id from AssetInfoChangeDocItem order by OID)").Rows[0][0]);
+            });
+        }
+
+        [Fact]
         public void TheChooseButtonTakesTheNewValueFromTheLookupOrTheEntryBox()
         {
             Ui.Run(delegate
