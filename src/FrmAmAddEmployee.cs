@@ -158,7 +158,16 @@ namespace BeldaNia.UI.Disposal
 
             //是否创建用户
             this.ckBox_CreateABMUser.CheckedChanged += new System.EventHandler(this.ckBox_CreateABMUserClicked);
-            this.panRelGradeDict1.AfterSave += delegate { SaveFunctionAuthorization(Convert.ToInt64(DocHandle)); };
+            // After save a request that links an existing user (创建用户 unticked) authorises the user
+            // it names in empno; a create-mode request keeps its authorisations on its rows.
+            this.panRelGradeDict1.AfterSave += delegate
+            {
+                if (this.ckBox_CreateABMUser.Checked) return;
+                XmlNode users = PubClass.sendInfo("用户管理.根据内码或编号取用户信息",
+                                                  "<Condition><No>" + Sylelin.XmlUtil.FormatXmlText(panRelGradeDict1.GetValueByName("empno")) + "</No></Condition>");
+                if (users.ChildNodes.Count > 0)
+                    SaveFunctionAuthorization(Convert.ToInt64(users.FirstChild["OID"].InnerText));
+            };
         }
 
         private void butEmpNoHelpClick(object sender, EventArgs e)

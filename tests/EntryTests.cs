@@ -2,6 +2,7 @@ using System.Data;
 using System.Reflection;
 using System.Windows.Forms;
 using BeldaNia.UI.Disposal;
+using Sylelin.UI;
 using Sylelin.UI.Controls;
 using Xunit;
 
@@ -144,32 +145,28 @@ namespace Disposal.Tests
         }
 
         [Fact]
-        public void SavingAnEmployeeStoresItsFunctionAuthorisationsUnderTheSavedRequest()
+        public void SavingALinkModeRequestAuthorisesTheLinkedUserAndACreateModeOneNoUser()
         {
             Ui.Run(delegate
             {
+                AppServer.Execute("insert into SysUserFunction (UserID, RoleID, FunctionNo) values (2, 0, 'AM20'), (3, 0, 'AM20')");
                 FrmAmAddEmployee form = (FrmAmAddEmployee)Ui.OpenFunction("员工新增申请");
-                form.DoCommand("new");
-                form.panRelGradeDict1.SetValueByName("empno", "E9301");
-                Button insert = Ui.GridButton(form, "grid_1", 0);
-                foreach (string[] function in new[] { new[] { "1", "AM01" }, new[] { "3", "AM10" } })
+                foreach (string number in new[] { "E9301", "lisi" })
                 {
-                    insert.PerformClick();
-                    form.ItemGrid.CurrentDataRow["Func-OID"] = function[0];
-                    form.ItemGrid.CurrentDataRow["Func-No"] = function[1];
-                    form.ItemGrid.CurrentDataRow["Authed"] = "True";
+                    form.DoCommand("new");
+                    LeaveEmployeeNumber(form, number);
+                    Button insert = Ui.GridButton(form, "grid_1", 0);
+                    foreach (string[] function in new[] { new[] { "1", "AM01", "True" }, new[] { "4", "AM20", "False" } })
+                    {
+                        insert.PerformClick();
+                        form.ItemGrid.CurrentDataRow["Func-OID"] = function[0];
+                        form.ItemGrid.CurrentDataRow["Func-No"] = function[1];
+                        form.ItemGrid.CurrentDataRow["Authed"] = function[2];
+                    }
+                    form.DoCommand("save");
                 }
-                form.DoCommand("save");
-                string user = Ui.Rows("select OID from AmAddEmployee").Rows[0][0].ToString();
-                string stored = "select FunctionNo from SysUserFunction where UserID = " + user + " order by FunctionNo";
-                Assert.Equal(2, Ui.Rows(stored).Rows.Count);
-
-                form.DoCommand("edit");
-                form.ItemGrid.Rows[1].Cells["grid_1_Authed"].Value = "False";
-                form.DoCommand("save");
-                DataTable left = Ui.Rows(stored);
-                Assert.Single(left.Rows);
-                Assert.Equal("AM01", left.Rows[0][0]);
+                Assert.Equal(4, Ui.Rows("select * from AmAddEmployeeFunc").Rows.Count);
+                Assert.Equal("2 AM20,3 AM01", Ui.Rows("select group_concat(UserID || ' ' || FunctionNo) from (select * from SysUserFunction order by UserID)").Rows[0][0]);
             });
         }
     }
