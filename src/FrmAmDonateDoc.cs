@@ -29,6 +29,7 @@ namespace BeldaNia.UI.Disposal
             // The menu template is built from this form's menu right after the designer has
             // created it.
             base.CreateMenuTemplate(mainMenu_DisposalDoc);
+            SelfToolBar = this.toolBar_DisposalDoc;
         }
         #endregion
         #region 类事件

@@ -27,7 +27,7 @@ namespace Disposal.Tests
                 List<string> shown = new List<string>();
                 Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.PickFrom(shown, "OID", "13"));
                 Assert.Equal(new[] { "13", "16" }, shown);
-                Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.Pick("OID", "13", "16"));
+                Modal.Run(delegate { Ui.Tool(form, "SelectAsset"); }, Modal.Pick("OID", "13", "16"));
                 Assert.Equal(2, form.ItemGrid.Rows.Count);
                 Assert.Equal("巡检车", Line(form, 0)["asset_Name"]);
                 Assert.Equal("4000", Line(form, 0)["zcjz"]);
@@ -44,7 +44,7 @@ namespace Disposal.Tests
                 List<string> shown = new List<string>();
                 Modal.Run(delegate { Ui.Command(form, "SelectDonateJour"); }, Modal.PickFrom(shown, "OID", "1"));
                 Assert.Equal(new[] { "1", "2" }, shown);
-                Modal.Run(delegate { Ui.Command(form, "SelectDonateJour"); }, Modal.Pick("OID", "1", "2"));
+                Modal.Run(delegate { Ui.Tool(form, "SelectDonateJour"); }, Modal.Pick("OID", "1", "2"));
                 form.DoCommand("save");
                 DataTable items = Ui.Rows("select asset_OID, jour_id, jzyy, [doc-OID] from AmDonateDocItem order by jour_id");
                 Assert.Equal(2, items.Rows.Count);
