@@ -103,7 +103,11 @@ namespace Disposal.Tests
             {
                 FrmAmScrapDisposalResult form = (FrmAmScrapDisposalResult)Ui.OpenFunction("报废处置结果录入");
                 DataGridView grid = form.panRelGradeDict1.panGridlRelGradeDict;
-                grid.Rows[0].Cells["revenue"].Value = "1200";
+                // Typed into the cell and left, as Tab does: the form's CellValueChanged handler ends the edit during the commit.
+                grid.CurrentCell = grid.Rows[0].Cells["revenue"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "1200";
+                grid.CurrentCell = grid.Rows[0].Cells["fee"];
                 Assert.Equal("1", ((DataRowView)grid.Rows[0].DataBoundItem)["is_disposal"]);
                 Modal.Run(delegate { Ui.Command(form, "SaveResult"); }, Modal.Ok);
                 Assert.Equal(new[] { "保存成功!" }, Modal.Messages);

@@ -13,6 +13,8 @@ namespace Sylelin.UI.Controls
 
         private DataTable data;
         private int lastRowIndex = -1;
+        /// <summary>True while CellValueChanged is raised for a cell being edited, i.e. while the grid commits the edit.</summary>
+        private bool endingEdit;
         protected bool Loading;
 
         public PanDataGridViewBase()
@@ -58,6 +60,13 @@ namespace Sylelin.UI.Controls
         public static bool IsInserted(string rowState) { return rowState == "Insert" || rowState == "Add"; }
         public static bool IsModified(string rowState) { return rowState == "Modify" || rowState == "Update"; }
         public static bool IsDeleted(string rowState) { return rowState == "Delete" || rowState == "Deleted"; }
+
+        /// <summary>Returns at once while the grid is already ending an edit: under Mono an EndEdit from a CellValueChanged
+        /// handler during the commit would commit again, without end.</summary>
+        public new bool EndEdit()
+        {
+            return endingEdit || base.EndEdit();
+        }
 
         public DataRowView CurrentDataRow
         {
@@ -167,7 +176,10 @@ namespace Sylelin.UI.Controls
                     GridState = ModifyState;
                 }
             }
-            base.OnCellValueChanged(e);
+            bool ending = endingEdit;
+            endingEdit |= IsCurrentCellInEditMode;
+            try { base.OnCellValueChanged(e); }
+            finally { endingEdit = ending; }
         }
 
         protected override void OnCurrentCellChanged(EventArgs e)
