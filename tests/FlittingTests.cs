@@ -273,7 +273,10 @@ namespace Disposal.Tests
                 Assert.StartsWith("文档(*.pdf", PanLinkControl.Filter);
                 string file = Path.Combine(Path.GetTempPath(), "flitting-approval.pdf");
                 File.WriteAllText(file, "pdf");
-                ((PanLinkControl)grid.Columns["grid_attach_attach_file"]).Attach(grid, 0, file);
+                // A double-click: its second click has put the cell into editing before the file is picked.
+                grid.CurrentCell = grid.Rows[0].Cells["grid_attach_attach_file"];
+                grid.BeginEdit(true);
+                Modal.Run(delegate { Ui.ClickCell(grid, "grid_attach_attach_file", 0, "OnCellDoubleClick"); }, Modal.OpenFile(file));
                 form.DoCommand("save");
                 DataRow saved = Ui.Rows("select * from AmFlittingDoc2Attach").Rows[0];
                 Assert.Equal("Flit2", saved["attach_type"]);

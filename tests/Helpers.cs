@@ -295,6 +295,22 @@ namespace Disposal.Tests
             };
         }
 
+        /// <summary>Types the file's path into Mono's open-file dialog and presses Open.</summary>
+        public static Func<Form, bool> OpenFile(string file)
+        {
+            return delegate (Form f)
+            {
+                foreach (Control c in f.Controls)
+                    if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown)
+                    {
+                        c.Text = file;
+                        ((Button)f.AcceptButton).PerformClick();
+                        return true;
+                    }
+                return false;
+            };
+        }
+
         /// <summary>Records the text of the check report and closes it.</summary>
         public static Func<Form, bool> Report(List<string> texts)
         {

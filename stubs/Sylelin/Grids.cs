@@ -433,12 +433,13 @@ namespace Sylelin.UI.Controls
             DataRowView view = Rows[e.RowIndex].DataBoundItem as DataRowView;
             if (view == null)
                 return;
+            // The double-click's second click has put the cell into editing: the edit ends before a pick writes the cell.
+            EndEdit();
             if (Columns[e.ColumnIndex] is PanLinkControl)
             {
                 ((PanLinkControl)Columns[e.ColumnIndex]).Pick(this, e.RowIndex);
                 return;
             }
-            EndEdit();
             int row = e.RowIndex;
             UiTypeConfig.Lookup(Columns[e.ColumnIndex].Tag as XmlNode, delegate (string field, string value)
             {
