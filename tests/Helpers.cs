@@ -122,6 +122,15 @@ namespace Disposal.Tests
                 .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns[column].Index, row) });
         }
 
+        /// <summary>A mouse click at the middle of a displayed grid cell, as Mono's grid takes it: down, up, click.</summary>
+        public static void MouseClick(DataGridView grid, string column, int row)
+        {
+            System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(grid.Columns[column].Index, row, false);
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+            foreach (string handler in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { e });
+        }
+
         /// <summary>The rows of a query on the test database.</summary>
         public static DataTable Rows(string sql, params object[] args)
         {

@@ -145,6 +145,27 @@ namespace Disposal.Tests
         }
 
         [Fact]
+        public void SelfApprovalTickedByAClickInTheCurrentCellIsStoredAndRefusedOverTheLimit()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmScrapDoc form = (FrmAmScrapDoc)Ui.OpenFunction("报废申请审批");
+                form.DoCommand("new");
+                Modal.Run(delegate { Ui.Command(form, "SelectAsset"); }, Modal.Pick("OID", "13"));
+                form.ItemGrid.CurrentCell = form.ItemGrid.Rows[0].Cells["grid_1_self_approve"];
+                Ui.MouseClick(form.ItemGrid, "grid_1_self_approve", 0);
+                form.DoCommand("submit");
+                Modal.Run(delegate { form.DoCommand("pass"); }, Modal.Ok);
+                Assert.Equal("审批失败,原因:资产[巡检车]原值[80000]超出单项资产审批限额[50000]!", Modal.Messages[0]);
+                form.DoCommand("edit");
+                form.ItemGrid.CurrentCell = form.ItemGrid.Rows[0].Cells["grid_1_self_approve"];
+                Ui.MouseClick(form.ItemGrid, "grid_1_self_approve", 0);
+                form.DoCommand("pass");
+                Assert.Equal("100", Ui.Rows("select status from AmScrapDoc").Rows[0][0]);
+            });
+        }
+
+        [Fact]
         public void ClickingAnAppraisalBookNumberOpensTheBook()
         {
             Ui.Run(delegate

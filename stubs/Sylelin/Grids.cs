@@ -474,5 +474,19 @@ namespace Sylelin.UI.Controls
             if (!ReadOnly)
                 Value = IsTrue(Value) ? (FalseValue ?? "0") : (TrueValue ?? "1");
         }
+
+        /// <summary>While the cell is edited (a click on the current cell), the editing value is its current state, so that the
+        /// commit keeps what the click set.</summary>
+        public override object GetEditingCellFormattedValue(DataGridViewDataErrorContexts context)
+        {
+            return IsTrue(Value);
+        }
+
+        /// <summary>A ticked box parses back to TrueValue, an unticked one to FalseValue.</summary>
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter formattedValueTypeConverter,
+            System.ComponentModel.TypeConverter valueTypeConverter)
+        {
+            return true.Equals(formattedValue) ? (TrueValue ?? "1") : (FalseValue ?? "0");
+        }
     }
 }
