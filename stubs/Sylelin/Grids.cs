@@ -13,6 +13,8 @@ namespace Sylelin.UI.Controls
 
         private DataTable data;
         private int lastRowIndex = -1;
+        /// <summary>True while CellValueChanged is raised for a cell being edited, i.e. while the grid commits the edit.</summary>
+        private bool endingEdit;
         protected bool Loading;
 
         public PanDataGridViewBase()
@@ -58,6 +60,13 @@ namespace Sylelin.UI.Controls
         public static bool IsInserted(string rowState) { return rowState == "Insert" || rowState == "Add"; }
         public static bool IsModified(string rowState) { return rowState == "Modify" || rowState == "Update"; }
         public static bool IsDeleted(string rowState) { return rowState == "Delete" || rowState == "Deleted"; }
+
+        /// <summary>Returns at once while the grid is already ending an edit: under Mono an EndEdit from a CellValueChanged
+        /// handler during the commit would commit again, without end.</summary>
+        public new bool EndEdit()
+        {
+            return endingEdit || base.EndEdit();
+        }
 
         public DataRowView CurrentDataRow
         {
@@ -167,7 +176,10 @@ namespace Sylelin.UI.Controls
                     GridState = ModifyState;
                 }
             }
-            base.OnCellValueChanged(e);
+            bool ending = endingEdit;
+            endingEdit |= IsCurrentCellInEditMode;
+            try { base.OnCellValueChanged(e); }
+            finally { endingEdit = ending; }
         }
 
         protected override void OnCurrentCellChanged(EventArgs e)
@@ -423,12 +435,13 @@ namespace Sylelin.UI.Controls
             DataRowView view = Rows[e.RowIndex].DataBoundItem as DataRowView;
             if (view == null)
                 return;
+            // The double-click's second click has put the cell into editing: the edit ends before a pick writes the cell.
+            EndEdit();
             if (Columns[e.ColumnIndex] is PanLinkControl)
             {
                 ((PanLinkControl)Columns[e.ColumnIndex]).Pick(this, e.RowIndex);
                 return;
             }
-            EndEdit();
             int row = e.RowIndex;
             UiTypeConfig.Lookup(Columns[e.ColumnIndex].Tag as XmlNode, delegate (string field, string value)
             {
@@ -462,6 +475,20 @@ namespace Sylelin.UI.Controls
         {
             if (!ReadOnly)
                 Value = IsTrue(Value) ? (FalseValue ?? "0") : (TrueValue ?? "1");
+        }
+
+        /// <summary>While the cell is edited (a click on the current cell), the editing value is its current state, so that the
+        /// commit keeps what the click set.</summary>
+        public override object GetEditingCellFormattedValue(DataGridViewDataErrorContexts context)
+        {
+            return IsTrue(Value);
+        }
+
+        /// <summary>A ticked box parses back to TrueValue, an unticked one to FalseValue.</summary>
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter formattedValueTypeConverter,
+            System.ComponentModel.TypeConverter valueTypeConverter)
+        {
+            return true.Equals(formattedValue) ? (TrueValue ?? "1") : (FalseValue ?? "0");
         }
     }
 }
