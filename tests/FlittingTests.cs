@@ -307,7 +307,7 @@ namespace Disposal.Tests
                 grid.Rows[0].Cells["grid_attach_obj_type"].Value = "doc";
                 Assert.Equal("1001_doc", PanLinkControl.Prefix);
                 Assert.StartsWith("文档(*.pdf", PanLinkControl.Filter);
-                string file = Path.Combine(Path.GetTempPath(), "flitting-approval.pdf");
+                string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, "flitting-approval.pdf");
                 File.WriteAllText(file, "pdf");
                 // A double-click: its second click has put the cell into editing before the file is picked.
                 grid.CurrentCell = grid.Rows[0].Cells["grid_attach_attach_file"];

@@ -304,9 +304,12 @@ namespace Disposal.Tests
             };
         }
 
-        /// <summary>Types the file's path into Mono's open-file dialog and presses Open.</summary>
+        /// <summary>Types the file's path into Mono's open-file dialog and presses Open. The dialog opens in the
+        /// file's folder: Mono would open the last folder it kept in the user's home, and ask about it if it is gone.</summary>
         public static Func<Form, bool> OpenFile(string file)
         {
+            typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue")
+                .Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetDirectoryName(file) });
             return delegate (Form f)
             {
                 foreach (Control c in f.Controls)
