@@ -250,7 +250,7 @@ namespace BeldaNia.UI.Disposal
                 newRow["asset_OID"] = drv["ASSET_ID"].ToString();
                 newRow["asset_No"] = drv["ANLN1"].ToString();
                 newRow["asset_No2"] = drv["ANLN2"].ToString();
-                newRow["asset_Name"] = drv["TXA50"].ToString();
+                newRow["asset_Name"] = drv["TXT50"].ToString();
                 newRow["asset_cost_center_No"] = drv["kostl-No"].ToString();
                 newRow["asset_cost_center_Name"] = drv["kostl-Name"].ToString();
                 newRow["asset_TXA50"] = drv["TXA50"].ToString();

@@ -484,7 +484,7 @@ namespace BeldaNia.UI.Disposal
             this.panRelGradeDict1.SetValueByName("asset_OID", Source["ASSET_ID"].ToString());
             this.panRelGradeDict1.SetValueByName("asset_No", Source["ANLN1"].ToString());
             this.panRelGradeDict1.SetValueByName("asset_No2", Source["ANLN2"].ToString());
-            this.panRelGradeDict1.SetValueByName("asset_Name", Source["TXA50"].ToString());
+            this.panRelGradeDict1.SetValueByName("asset_Name", Source["TXT50"].ToString());
             this.panRelGradeDict1.SetValueByName("asset_cost_center_No", Source["kostl-No"].ToString());
             this.panRelGradeDict1.SetValueByName("asset_cost_center_Name", Source["kostl-Name"].ToString());
             this.panRelGradeDict1.SetValueByName("asset_TXA50", Source["TXA50"].ToString());
@@ -572,8 +572,6 @@ namespace BeldaNia.UI.Disposal
             this.panRelGradeDict1.SetValueByName("asset_OID", Source["ASSET_ID"].ToString());
             this.panRelGradeDict1.SetValueByName("asset_No", Source["ANLN1"].ToString());
             this.panRelGradeDict1.SetValueByName("asset_No2", Source["ANLN2"].ToString());
-            // The name comes from TXT50 here but from Name or TXA50 in the other paths, so the
-            // source columns must match each source's schema.
             this.panRelGradeDict1.SetValueByName("asset_Name", Source["TXT50"].ToString());
             this.panRelGradeDict1.SetValueByName("asset_cost_center_No", Source["KOSTL-No"].ToString());
             this.panRelGradeDict1.SetValueByName("asset_cost_center_Name", Source["KOSTL-Name"].ToString());

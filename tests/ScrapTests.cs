@@ -56,6 +56,8 @@ namespace Disposal.Tests
                 Assert.Equal("能耗高", second["bfyy"]);
                 form.DoCommand("save");
                 Assert.Equal("1,2", Ui.Rows("select group_concat(bf_jour_id) from (select bf_jour_id from AmScrapDocItem order by bf_jour_id)").Rows[0][0]);
+                DataRow saved = Ui.Rows("select asset_Name, asset_TXA50 from AmScrapDocItem where bf_jour_id = 2").Rows[0];
+                Assert.Equal(new object[] { "空调机组", "RF-28W" }, saved.ItemArray);
             });
         }
 
@@ -223,8 +225,8 @@ namespace Disposal.Tests
                 Modal.Run(delegate { Ui.Command(form, "SelectScrapJour"); }, Modal.Pick("OID", "2"));
                 form.DoCommand("save");
                 DataRow saved = Ui.Rows("select * from AmScrapDoc2").Rows[0];
-                Assert.Equal(new object[] { "17", "2", "能耗高", "财务科", "张三" }, new object[] { saved["asset_OID"], saved["bf_jour_id"], saved["bfyy"],
-                    saved["dept-Name"], saved["applicant"] });
+                Assert.Equal(new object[] { "17", "2", "能耗高", "财务科", "张三", "空调机组", "RF-28W" }, new object[] { saved["asset_OID"], saved["bf_jour_id"],
+                    saved["bfyy"], saved["dept-Name"], saved["applicant"], saved["asset_Name"], saved["asset_TXA50"] });
             });
         }
 
