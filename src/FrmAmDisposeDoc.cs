@@ -477,6 +477,7 @@ namespace BeldaNia.UI.Disposal
                         // "1,2", which splits into "1" and "2".
                         string strValue = str.Substring(str.IndexOf("(") + 1, str.IndexOf(")") - str.IndexOf("(") - 1);
                         string[] values = strValue.Split(',');      //值域
+                        bool inRange = false;
                         foreach (string str1 in values)
                         {
                             string value = str1;        //比较值
@@ -487,22 +488,17 @@ namespace BeldaNia.UI.Disposal
                             //比较此数据相应属性的值在约束范围之内
                             if (!string.IsNullOrEmpty(colValue))
                             {
-                                // Only the first character of the asset's value is compared. Each
-                                // listed value is checked on its own, so an asset whose code
-                                // starts with "1" gets a message for every other value in the
-                                // list, such as "2".
-                                if (colValue.Substring(0, 1) != value)
-                                {
-                                    checkMsg += "所选择资产不满足" + handelename + "业务'" + anlb + "'在'" + value + "'之内的条件!\r\n";
-                                    result = false;
-                                }
-                            }
-                            else
-                            {
-                                checkMsg += "所选择资产不满足" + handelename + "业务'" + anlb + "'在'" + value + "'之内的条件!\r\n";
-                                result = false;
+                                // Only the first character of the asset's value is compared; the
+                                // asset meets the constraint when it equals any listed value.
+                                if (colValue.Substring(0, 1) == value)
+                                    inRange = true;
                             }
 
+                        }
+                        if (!inRange)
+                        {
+                            checkMsg += "所选择资产不满足" + handelename + "业务'" + anlb + "'在'" + strValue + "'之内的条件!\r\n";
+                            result = false;
                         }
                     }
                 }
