@@ -43,7 +43,16 @@ namespace Disposal.Tests
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            thread.Join();
+            if (!thread.Join(TimeSpan.FromMinutes(5)))
+            {
+                // A window that nothing answers would hold the run until CI's time is up: end it, naming the windows.
+                List<string> open = new List<string>();
+                foreach (Form f in OpenForms())
+                    open.Add(f.GetType().Name + " '" + f.Text + "'" + (f.Modal ? " modal" : ""));
+                Console.Error.WriteLine("test hung; windows: " + string.Join(" | ", open.ToArray()) + "; messages: "
+                    + string.Join(" | ", Modal.Messages.ToArray()) + "; in " + new System.Diagnostics.StackFrame(1).GetMethod().Name);
+                Environment.Exit(1);
+            }
             if (error != null)
                 error.Throw();
         }
