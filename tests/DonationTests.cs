@@ -142,6 +142,7 @@ namespace Disposal.Tests
         {
             Ui.Run(delegate
             {
+                AppServer.Execute("update am_donate_jour set [asset-Name] = '断路器&刀闸' where data_id = 3");
                 FrmAmDonateJour form = (FrmAmDonateJour)Ui.OpenFunction("捐赠台帐");
                 DataGridView grid = form.panRelGradeDict1.panGridlRelGradeDict;
                 Action<string[]> select = delegate (string[] ids)
@@ -162,6 +163,7 @@ namespace Disposal.Tests
                 Assert.Equal(3, grid.Rows.Count);
                 DataTable assets = Ui.Rows("select OID from AMSAP_ANLA where manage_status = '5199' order by OID");
                 Assert.Equal(new[] { "12", "17", "18" }, new[] { assets.Rows[0][0], assets.Rows[1][0], assets.Rows[2][0] });
+                Assert.Equal("断路器&刀闸", Ui.Rows("select Name from AMSAP_ANLA where OID = 12").Rows[0][0]);
             });
         }
 
