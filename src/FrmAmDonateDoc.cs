@@ -232,9 +232,9 @@ namespace BeldaNia.UI.Disposal
             if (coll == null) return;
 
 
-            // Lines are linked to the header OID read here, after CheckDoc has made sure a header
-            // exists.
-            string DocID = panRelGradeDict1.GetValueByName("OID");
+            // Lines are linked to the document handle read here, after CheckDoc has made sure a
+            // header exists, as ledger lines are.
+            object DocID = this.DocHandle;
             ///数据插入处理开始
             this.ItemGrid.BatchInsert = true;
             this.ItemGrid.BeforeBatchInsert();
@@ -330,8 +330,7 @@ namespace BeldaNia.UI.Disposal
                     continue;
 
                 DataRow row = this.ItemGrid.InsertRow();
-                // Ledger lines take the document handle as their header link, while asset lines
-                // use the header OID.
+                // Ledger lines take the document handle as their header link, as asset lines do.
                 row["doc-OID"] = this.DocHandle;
                 row["OID"] = 0;
                 row["asset_OID"] = rowData["ASSET-OID"].ToString();
