@@ -117,6 +117,7 @@ namespace BeldaNia.UI.Disposal
             {
                 InsertAssetDisData(frmImp.CheckResultDataBySelect);
             } 
+            frmImp.Dispose();
 
         }
 
@@ -329,8 +330,8 @@ namespace BeldaNia.UI.Disposal
              if (!CheckDoc())
                  return;
              // Open transfer journal rows: active rows that are either unfinished with status 100,
-             // or match the status 101 term.
-             string exp = "[data_status]=1 and (([finished]=0 and [status]=100) or [status,101 )";
+             // or in status 101.
+             string exp = "[data_status]=1 and (([finished]=0 and [status]=100) or [status] =101 )";
              DataSelectionResultCollection aResults = DataSelectionHelper.GetDataSelectionResult("SelectFlittingJour", Sylelin.XmlUtil.FormatXmlText(exp));
 
              if (aResults == null || aResults.Count == 0)
@@ -344,7 +345,7 @@ namespace BeldaNia.UI.Disposal
              panRelGradeDict1.SetValueByName("asset_OID", row["ASSET_ID"].ToString());
              panRelGradeDict1.SetValueByName("asset_No", row["ANLN1"].ToString());
              panRelGradeDict1.SetValueByName("asset_No2", row["ANLN2"].ToString());
-             panRelGradeDict1.SetValueByName("asset_Name", row["TXA50"].ToString());
+             panRelGradeDict1.SetValueByName("asset_Name", row["TXT50"].ToString());
              panRelGradeDict1.SetValueByName("asset_cost_center_No", row["kostl-No"].ToString());
              panRelGradeDict1.SetValueByName("asset_cost_center_Name", row["kostl-Name"].ToString());
              panRelGradeDict1.SetValueByName("asset_TXA50", row["TXA50"].ToString());
@@ -1024,9 +1025,12 @@ namespace BeldaNia.UI.Disposal
                     if (no98.ChildNodes.Count != 0)
                     {
                         XmlNode nos = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>SimpleNumber</EntityID><Condition><Category-OID>7</Category-OID><No>" + no98.FirstChild.SelectSingleNode("Name").InnerText + "</No></Condition>");
-                        panRelGradeDict1.SetValueByName("zmzm2-OID", nos.FirstChild.SelectSingleNode("OID").InnerText);
-                        panRelGradeDict1.SetValueByName("zmzm2-No", nos.FirstChild.SelectSingleNode("No").InnerText);
-                        panRelGradeDict1.SetValueByName("zmzm2-Name", nos.FirstChild.SelectSingleNode("Name").InnerText);
+                        if (nos.ChildNodes.Count != 0)
+                        {
+                            panRelGradeDict1.SetValueByName("zmzm2-OID", nos.FirstChild.SelectSingleNode("OID").InnerText);
+                            panRelGradeDict1.SetValueByName("zmzm2-No", nos.FirstChild.SelectSingleNode("No").InnerText);
+                            panRelGradeDict1.SetValueByName("zmzm2-Name", nos.FirstChild.SelectSingleNode("Name").InnerText);
+                        }
                     }
                 }
             }

@@ -176,6 +176,19 @@ namespace Disposal.Tests
         }
 
         [Fact]
+        public void SingleTransferLeavesTheTargetAccountEmptyWhenTheIncomingCompanyHasNone()
+        {
+            Ui.Run(delegate
+            {
+                AppServer.Execute("delete from SimpleNumber where [Category-OID] = 7 and No = '2000'");
+                FrmAmFlittingDoc2 form = NewSingleTransfer();
+                Modal.Run(delegate { Ui.Help(form, "dept2-No"); }, Modal.Pick("No", "G20020001"));
+                Assert.Equal("20020001", form.panRelGradeDict1.GetValueByName("ANLUE2-No"));
+                Assert.Equal("", form.panRelGradeDict1.GetValueByName("zmzm2-No"));
+            });
+        }
+
+        [Fact]
         public void SingleTransferChecksTheIncomingCostCentreAgainstTheDefaultDepartmentsUsageUnit()
         {
             Ui.Run(delegate
