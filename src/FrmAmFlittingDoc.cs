@@ -277,8 +277,11 @@ namespace BeldaNia.UI.Disposal
             {
                 if (this.ItemGrid != null)
                 {
-                    // These handlers are added each time this method runs with checking or
-                    // approving, so repeated calls attach them more than once.
+                    // Each handler is taken off before it is added, so repeated calls with checking
+                    // or approving attach it once.
+                    this.ItemGrid.CellDoubleClick -= new DataGridViewCellEventHandler(itemGrid_CellDoubleClick);
+                    this.ItemGrid.BeforeDelete -= new BeforeHandle(itemGrid_BeforeDelete);
+                    this.ItemGrid.AfterDelete -= new AfterHandel(itemGrid_AfterDelete);
                     this.ItemGrid.CellDoubleClick += new DataGridViewCellEventHandler(itemGrid_CellDoubleClick);
                     this.ItemGrid.BeforeDelete += new BeforeHandle(itemGrid_BeforeDelete);
                     this.ItemGrid.AfterDelete += new AfterHandel(itemGrid_AfterDelete);
@@ -318,6 +321,7 @@ namespace BeldaNia.UI.Disposal
             {
                 this.InsertAssetDisData(frm.CheckResultDataBySelect);
             }
+            frm.Dispose();
         }
 
         private void InsertAssetDisData(DataSelectionResultCollection checkDataRows)
@@ -754,7 +758,7 @@ namespace BeldaNia.UI.Disposal
                 row["asset_OID"] = rv["ASSET_ID"].ToString();
                 row["asset_No"] = rv["ANLN1"].ToString();
                 row["asset_No2"] = rv["ANLN2"].ToString();
-                row["asset_Name"] = rv["TXA50"].ToString();
+                row["asset_Name"] = rv["TXT50"].ToString();
                 row["asset_cost_center_No"] = rv["kostl-No"].ToString();
                 row["asset_cost_center_Name"] = rv["kostl-Name"].ToString();
                 row["asset_TXA50"] = rv["TXA50"].ToString();
