@@ -1037,7 +1037,8 @@ namespace BeldaNia.UI.Disposal
                 string name = itemGrid.Rows[e.RowIndex].Cells[itemGrid.ColumnNamePrefix + "field_name"].Value.ToString();
                 XmlNode mapInfoNode = null;
                 // This is the same lookup as in BeforeSave: contains() narrows the candidates,
-                // then an exact Name match picks the mapping row.
+                // then an exact Name match picks the mapping row. A row whose field is not mapped
+                // (none chosen yet) has nothing to check.
                 XmlNodeList itemList = mapInfo.SelectNodes("//Item[contains(Name,'" + name + "')]");
                 foreach (XmlNode node in itemList)
                 {
@@ -1047,6 +1048,7 @@ namespace BeldaNia.UI.Disposal
                         break;
                     }
                 }
+                if (mapInfoNode == null) { valueChange = false; return; }
                 if (GetColumnType(mapInfoNode) == "date")
                 {
                     valueChange = true;

@@ -204,6 +204,20 @@ namespace Disposal.Tests
         }
 
         [Fact]
+        public void ANewValueOnARowWithoutAFieldIsKeptAndLaterValuesAreStillChecked()
+        {
+            Ui.Run(delegate
+            {
+                FrmAssetStatusChangeDoc form = NewInfoDoc();
+                Modal.Run(delegate { Ui.Command(form, "selectdata"); }, Modal.Pick("OID", "11"));
+                ChooseFields(form, "11", "名称");
+                form.ItemGrid.Rows[0].Cells["grid_1_new_field_value"].Value = "123";
+                Modal.Run(delegate { form.ItemGrid.Rows[1].Cells["grid_1_new_field_value"].Value = ""; }, Modal.Ok);
+                Assert.Contains("[名称]是必填项", Modal.Messages[0]);
+            });
+        }
+
+        [Fact]
         public void SaveRefusesAnEmptyRequiredNewValue()
         {
             Ui.Run(delegate
