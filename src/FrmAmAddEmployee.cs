@@ -75,13 +75,13 @@ namespace BeldaNia.UI.Disposal
                 }
             }
             // In link mode the same lookup runs on empno2, and save is blocked if that number is
-            // found.
+            // found, unless it is the number of the linked user itself (empno).
             if (!ckBox_CreateABMUser.Checked)
             {
                  string empNo2Value = panRelGradeDict1.GetValueByName("empno2");
                  XmlNode deptData = PubClass.sendInfo("用户管理.根据内码或编号取用户信息",
                                                    "<Condition><No>" + empNo2Value + "</No></Condition>");
-                 if (deptData.ChildNodes.Count > 0)
+                 if (deptData.ChildNodes.Count > 0 && empNo2Value != panRelGradeDict1.GetValueByName("empno"))
                  {
                      MessageBox.Show("已经存在编号为" + empNo2Value + "的员工", "提示信息");
                      return false;

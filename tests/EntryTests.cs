@@ -145,6 +145,21 @@ namespace Disposal.Tests
         }
 
         [Fact]
+        public void ALinkModeRequestMayKeepTheLinkedUsersOwnNumber()
+        {
+            Ui.Run(delegate
+            {
+                FrmAmAddEmployee form = (FrmAmAddEmployee)Ui.OpenFunction("员工新增申请");
+                form.DoCommand("new");
+                form.panRelGradeDict1.SetValueByName("empno", "lisi");
+                ((CheckBox)Ui.Card(form, "CREATE_SAPDATA")).Checked = false;
+                form.panRelGradeDict1.SetValueByName("empno2", "lisi");
+                Modal.Run(delegate { form.DoCommand("save"); });
+                Assert.Equal("lisi", Ui.Rows("select empno2 from AmAddEmployee").Rows[0][0]);
+            });
+        }
+
+        [Fact]
         public void SavingALinkModeRequestAuthorisesTheLinkedUserAndACreateModeOneNoUser()
         {
             Ui.Run(delegate
