@@ -49,8 +49,10 @@ namespace BeldaNia.UI.Disposal
         /// </summary>
         private void panRelGradeDict1_AfterInsert()
         {
-            // Every new card starts in create mode with the user marked as in use.
+            // Every new card starts in create mode with the user marked as in use, and its
+            // number is looked up afresh.
             this.ckBox_CreateABMUser.Checked = true;
+            empNo = null;
             this.ckBox_IsUsed.Checked = true;
                   
         }
@@ -188,6 +190,7 @@ namespace BeldaNia.UI.Disposal
                 this.txtBox_EmpName2.ReadOnly = true;
                 this.txtBox_DeptNo2.ReadOnly = true;
                 this.btn_DeptNo2Help.Enabled = false;
+                this.btn_UserRole2Help.Enabled = false;
                 // A newly created user starts with password initialisation checked. Linking an
                 // existing user clears it.
                 this.ckBox_IsInitPass.Checked = true;
@@ -226,7 +229,7 @@ namespace BeldaNia.UI.Disposal
 
             // The number is looked up only when it differs from the last one checked, so leaving
             // the box again without editing sends no second query. empNo is static, so the last
-            // value is shared by every instance of this form.
+            // value is shared by every instance of this form until a new card clears it.
             if (empNo != panRelGradeDict1.GetValueByName("empno"))
             {
                 empNo = panRelGradeDict1.GetValueByName("empno");
