@@ -466,7 +466,7 @@ namespace BeldaNia.UI.Disposal
                 // An empty new value for an int or decimal field is written back as 0 before the
                 // required check runs.
                 if (AddZero(name, newValueBack, mapInfoNode))
-                    itemGrid.Rows[rowindex].Cells[itemGrid.ColumnNamePrefix + "new_field_value"].Value = 0;
+                    itemGrid.Rows[rowindex].Cells[itemGrid.ColumnNamePrefix + "new_field_value"].Value = newValueBack = "0";
                 string note = itemGrid.Rows[rowindex].Cells[itemGrid.ColumnNamePrefix + "note"].Value.ToString();
                 //判断该列是否必填
                 if (ColumnIsNotNull(mapInfoNode) && string.IsNullOrEmpty(newValueBack))
@@ -508,7 +508,7 @@ namespace BeldaNia.UI.Disposal
             else
                 if (StringUtil.LengthInBytes(value) > GetColumnLength(mapInfo))
                 {
-                    result = "[" + name + "]的值过长，允许长度为" + GetColumnLength(mapInfo) + "，实际长度为" + value.Length + "；\r\n";
+                    result = "[" + name + "]的值过长，允许长度为" + GetColumnLength(mapInfo) + "，实际长度为" + StringUtil.LengthInBytes(value) + "；\r\n";
                 }
             //判断非ABAP字典字段
             if (value == newValueBack)   //表示该字段是firstInput
@@ -866,6 +866,7 @@ namespace BeldaNia.UI.Disposal
                             {
                                 foreach (string value in values)//选择该资产对象中的特定字段
                                 {
+                                    fieldNo = sIsobj = "";
                                     DataRow drInsert = this.ItemGrid.InsertRow();
                                     drInsert["doc-OID"] = this.DocHandle;
                                     drInsert["OID"] = 0;
@@ -916,10 +917,11 @@ namespace BeldaNia.UI.Disposal
                             }
                         }
                         else
-                            MessageBox.Show("不存在编号为" + asset.Value.ToString() + "的资产或设备!", "提示信息");
+                            MessageBox.Show("不存在编号为" + key + "的资产或设备!", "提示信息");
                     }
                 }
             }
+            frm.Dispose();
 
         }
         /// <summary>
@@ -988,6 +990,7 @@ namespace BeldaNia.UI.Disposal
                     // new value.
                     if (frm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                         itemGrid.Rows[e.RowIndex].Cells[itemGrid.ColumnNamePrefix + "new_field_value"].Value = frm.DataResult;
+                    frm.Dispose();
                 }
             }
         }
@@ -1080,7 +1083,7 @@ namespace BeldaNia.UI.Disposal
                 // An empty numeric value becomes 0 before validation, so it is then checked as the
                 // value 0, not as an empty string.
                 if (AddZero(name, newValueBack, mapInfoNode))
-                    itemGrid.Rows[e.RowIndex].Cells[itemGrid.ColumnNamePrefix + "new_field_value"].Value = 0;
+                    itemGrid.Rows[e.RowIndex].Cells[itemGrid.ColumnNamePrefix + "new_field_value"].Value = newValueBack = "0";
                 string oldValue = itemGrid.Rows[e.RowIndex].Cells[itemGrid.ColumnNamePrefix + "field_value"].Value.ToString();
                 string note = itemGrid.Rows[e.RowIndex].Cells[itemGrid.ColumnNamePrefix + "note"].Value.ToString();
                 // The note cell is passed as the previous value. CheckFieldValue only runs the
