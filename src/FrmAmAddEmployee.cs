@@ -49,8 +49,10 @@ namespace BeldaNia.UI.Disposal
         /// </summary>
         private void panRelGradeDict1_AfterInsert()
         {
-            // Every new card starts in create mode with the user marked as in use.
+            // Every new card starts in create mode with the user marked as in use, and its
+            // number is looked up afresh.
             this.ckBox_CreateABMUser.Checked = true;
+            empNo = null;
             this.ckBox_IsUsed.Checked = true;
                   
         }
@@ -75,13 +77,13 @@ namespace BeldaNia.UI.Disposal
                 }
             }
             // In link mode the same lookup runs on empno2, and save is blocked if that number is
-            // found.
+            // found, unless it is the number of the linked user itself (empno).
             if (!ckBox_CreateABMUser.Checked)
             {
                  string empNo2Value = panRelGradeDict1.GetValueByName("empno2");
                  XmlNode deptData = PubClass.sendInfo("用户管理.根据内码或编号取用户信息",
                                                    "<Condition><No>" + empNo2Value + "</No></Condition>");
-                 if (deptData.ChildNodes.Count > 0)
+                 if (deptData.ChildNodes.Count > 0 && empNo2Value != panRelGradeDict1.GetValueByName("empno"))
                  {
                      MessageBox.Show("已经存在编号为" + empNo2Value + "的员工", "提示信息");
                      return false;
@@ -188,6 +190,7 @@ namespace BeldaNia.UI.Disposal
                 this.txtBox_EmpName2.ReadOnly = true;
                 this.txtBox_DeptNo2.ReadOnly = true;
                 this.btn_DeptNo2Help.Enabled = false;
+                this.btn_UserRole2Help.Enabled = false;
                 // A newly created user starts with password initialisation checked. Linking an
                 // existing user clears it.
                 this.ckBox_IsInitPass.Checked = true;
@@ -226,7 +229,7 @@ namespace BeldaNia.UI.Disposal
 
             // The number is looked up only when it differs from the last one checked, so leaving
             // the box again without editing sends no second query. empNo is static, so the last
-            // value is shared by every instance of this form.
+            // value is shared by every instance of this form until a new card clears it.
             if (empNo != panRelGradeDict1.GetValueByName("empno"))
             {
                 empNo = panRelGradeDict1.GetValueByName("empno");
