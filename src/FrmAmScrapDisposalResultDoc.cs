@@ -302,10 +302,12 @@ namespace BeldaNia.UI.Disposal
                     dr["sl"] = _row["sl"].ToString();
                     dr["fee"] = _row["fee"].ToString();
                     // Gain or loss is proceeds minus the terminal amount minus fees, e.g. revenue
-                    // 5000, zcje 3200, fee 300 gives 1500. decimal.Parse throws if any of these
-                    // three is empty or not numeric, and it reads zcje from the source row rather
-                    // than the zmje value copied above.
-                    dr["pl"] = decimal.Parse(_row["revenue"].ToString()) - decimal.Parse(_row["zcje"].ToString()) - decimal.Parse(_row["fee"].ToString());
+                    // 5000, zcje 3200, fee 300 gives 1500. An empty one of these three counts as
+                    // 0, and zcje is read from the source row rather than the zmje value copied
+                    // above.
+                    dr["pl"] = (_row["revenue"].ToString() == "" ? 0 : decimal.Parse(_row["revenue"].ToString()))
+                        - (_row["zcje"].ToString() == "" ? 0 : decimal.Parse(_row["zcje"].ToString()))
+                        - (_row["fee"].ToString() == "" ? 0 : decimal.Parse(_row["fee"].ToString()));
                 }
             }
             base.ItemGrid.AfterBatchInsert();

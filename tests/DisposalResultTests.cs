@@ -160,6 +160,18 @@ namespace Disposal.Tests
         }
 
         [Fact]
+        public void ResultDocumentCountsAnEmptyFeeAsZero()
+        {
+            Ui.Run(delegate
+            {
+                AppServer.Execute("update am_scrap_jour set fee = null where data_id = 5");
+                FrmAmScrapDisposalResultDoc form = (FrmAmScrapDisposalResultDoc)Ui.OpenFunction("报废处置结果单");
+                Modal.Run(delegate { Ui.Command(form, "ImpData"); }, Modal.Pick("OID", "5", "6"));
+                Assert.Equal(new[] { "600", "-18800" }, Ui.Column(form.ItemGrid, "pl"));
+            });
+        }
+
+        [Fact]
         public void ResultDocumentSaveRefusesAnEmptyDocument()
         {
             Ui.Run(delegate
