@@ -455,9 +455,9 @@ namespace BeldaNia.UI.Disposal
                 {
 
                     // The business condition is a ';'-separated list of constraints of the form
-                    // Name(v1,v2). Each piece must contain both '(' and ')', or the Substring call
-                    // below throws.
-                    string[] arr = condition.Split(';');        //按';'分隔出每个约束对象
+                    // Name(v1,v2). Empty pieces, as after a closing ';', are skipped. Each piece
+                    // must contain both '(' and ')', or the Substring call below throws.
+                    string[] arr = condition.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);        //按';'分隔出每个约束对象
                     foreach (string str in arr)
                     {
                         // The text before '(' names the asset property. Only the four names below

@@ -291,6 +291,7 @@ namespace Disposal.Tests
 
         [Theory]
         [InlineData("13", "9505", "ORD43-No(3)", "")]
+        [InlineData("13", "9505", "ORD43-No(3);", "")]
         [InlineData("12", "9505", "ORD43-No(3)", "所选择资产不满足报废业务'技术状态'在'3'之内的条件!")]
         [InlineData("11", "9505", "ORD43-No(3);ORD41-No(2)", "所选择资产不满足报废业务'经济用途'在'2'之内的条件!")]
         [InlineData("11", "9505", "ORD41-No(1,2)", "")]
