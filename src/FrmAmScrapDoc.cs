@@ -55,7 +55,7 @@ namespace BeldaNia.UI.Disposal
             {
                 // The form's own menu items are merged into the base document menu at the
                 // positions given by their MergeIndex.
-                ToolStripManager.Merge(this.mainMenu_DocBase, this.mainMenu_DisposalDoc); //合并菜单  
+                ToolStripManager.Merge(this.mainMenu_DisposalDoc, this.mainMenu_DocBase); //合并菜单  
                 ((DataGridView)ItemGrid).CellClick += new DataGridViewCellEventHandler(grid1_CellClick);
                 ((DataGridView)ItemGrid).CellValueChanged += new DataGridViewCellEventHandler(grid1_CellValueChanged);
                 RefishSelfToolBar();

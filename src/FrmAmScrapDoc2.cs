@@ -314,7 +314,7 @@ namespace BeldaNia.UI.Disposal
                 // MergeIndex values 401 to 405 on the action items decide where they are inserted
                 // in the base menu; the File, Action and View items use MatchOnly, so they merge
                 // into same-named base items rather than adding new top-level menus.
-                ToolStripManager.Merge(this.mainMenu_DocBase, this.mainMenu_DisposalDoc);
+                ToolStripManager.Merge(this.mainMenu_DisposalDoc, this.mainMenu_DocBase);
                 RefishSelfToolBar();
             }
             catch (Exception ex)
