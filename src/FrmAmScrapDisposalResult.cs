@@ -207,7 +207,7 @@ namespace BeldaNia.UI.Disposal
             //加载处置资产的鉴定书
             if (this.panRelGradeDict1.panGridlRelGradeDict.Columns[e.ColumnIndex].Name == this.panRelGradeDict1.panGridlRelGradeDict.ColumnNamePrefix + "appraisal_book_No")
             {
-                string bookno = this.panRelGradeDict1.panGridlRelGradeDict.CurrentRow.Cells[this.panRelGradeDict1.panGridlRelGradeDict.ColumnNamePrefix + "appraisal_book_No"].Value.ToString();
+                string bookno = Convert.ToString(this.panRelGradeDict1.panGridlRelGradeDict.CurrentRow.Cells[this.panRelGradeDict1.panGridlRelGradeDict.ColumnNamePrefix + "appraisal_book_No"].Value);
                 // An empty book number opens no appraisal card.
                 if (bookno == null || bookno == "")  
                     return;
@@ -216,6 +216,7 @@ namespace BeldaNia.UI.Disposal
                 formNormalCard.Tag = @"<condition>[No]= '" + bookno + @"'</condition><build ui_type='AssetAppraisalBook' entity='AssetAppraisalBook' card_title='技术鉴定书' />";
 
                 formNormalCard.ShowDialog();
+                formNormalCard.Dispose();
             }
         }
 
@@ -259,7 +260,7 @@ namespace BeldaNia.UI.Disposal
                 decimal zcyzSum = 0;
                 foreach (DataGridViewRow dr in this.panRelGradeDict1.panGridlRelGradeDict.SelectedRows)
                 {
-                    if(dr.Cells[prefix + "zcyz"].Value.ToString()!="")
+                    if(Convert.ToString(dr.Cells[prefix + "zcyz"].Value)!="")
                         zcyzSum += decimal.Parse(dr.Cells[prefix + "zcyz"].Value.ToString());
                 }
                 decimal revenue = 0;
@@ -280,7 +281,7 @@ namespace BeldaNia.UI.Disposal
                     // is 0 the existing revenue and fee are left unchanged.
                     if (zcyzSum != 0)
                     {
-                        string zcyzText = dr.Cells[prefix + "zcyz"].Value.ToString();
+                        string zcyzText = Convert.ToString(dr.Cells[prefix + "zcyz"].Value);
                         decimal zcyz = zcyzText != "" ? decimal.Parse(zcyzText) : 0;
                         dr.Cells[prefix + "revenue"].Value = revenue * (zcyz / zcyzSum);
                         dr.Cells[prefix + "fee"].Value = fee * (zcyz / zcyzSum);
@@ -293,6 +294,7 @@ namespace BeldaNia.UI.Disposal
                     this.panRelGradeDict1.panGridlRelGradeDict.SaveRow(dr);
                 }
             }
+            resultDlg.Dispose();
         }
 
         private void menuItem_Click(object sender,

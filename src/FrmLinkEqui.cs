@@ -375,7 +375,7 @@ namespace BeldaNia.UI.Disposal
             // covers only that item's assets.
             foreach (DataRowView drv in this.gridAsset.Data.DefaultView)
             {
-                totalAssetZcyz += decimal.Parse(drv["asset-ZCYZ"].ToString());
+                totalAssetZcyz += string.IsNullOrEmpty(drv["asset-ZCYZ"].ToString()) ? 0 : decimal.Parse(drv["asset-ZCYZ"].ToString());
             }
             // With no original value there is nothing to split by, and dividing by zero would
             // throw. The assets keep their old scrap values.
@@ -389,7 +389,7 @@ namespace BeldaNia.UI.Disposal
                 // Splits the item's scrap value across its assets by original value. For example,
                 // with asset-ZCYZ of 300 and 100 (total 400) and equi_bfjz of 80, the assets get
                 // 60 and 20. The sum can differ from equi_bfjz by decimal rounding.
-                drv["asset_bfjz"] = decimal.Parse(drv["asset-ZCYZ"].ToString()) / totalAssetZcyz * curEquiBfjz;
+                drv["asset_bfjz"] = (string.IsNullOrEmpty(drv["asset-ZCYZ"].ToString()) ? 0 : decimal.Parse(drv["asset-ZCYZ"].ToString())) / totalAssetZcyz * curEquiBfjz;
                 drv.EndEdit();
             }
         }
