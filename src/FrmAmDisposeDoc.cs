@@ -58,7 +58,7 @@ namespace BeldaNia.UI.Disposal
             {
                 // The form's own menu is hidden and merged into the base document menu. The
                 // MergeIndex values 401 to 405 place the items in the base menu's operation menu.
-                ToolStripManager.Merge(mainMenu_DocBase, mainMenu_DisposalDoc);
+                ToolStripManager.Merge(mainMenu_DisposalDoc, mainMenu_DocBase);
                 RefishSelfToolBar();
 
             }

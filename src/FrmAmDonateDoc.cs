@@ -42,7 +42,7 @@ namespace BeldaNia.UI.Disposal
             try
             {
                 //合并菜单
-                ToolStripManager.Merge(this.mainMenu_DocBase, this.mainMenu_DisposalDoc);
+                ToolStripManager.Merge(this.mainMenu_DisposalDoc, this.mainMenu_DocBase);
                 ///设置操作菜单的是否显示
                 bool visib = this.FunctionCate == FuncCate.AssetOStock || this.FunctionCate == FuncCate.AssetFin;
                 toolStripSeparator4.Visible = visib;

@@ -68,7 +68,7 @@ namespace BeldaNia.UI.Disposal
         private void FrmAssetStatusChangeDoc_Load(object sender, System.EventArgs e)
         {
             //打开文件打合菜单
-            ToolStripManager.Merge(this.mainMenu_DocBase, mainMenu_DisposalDoc);
+            ToolStripManager.Merge(mainMenu_DisposalDoc, this.mainMenu_DocBase);
 
             setInterface();
             // Doc type change handling and current value lookup are attached only for asset info
