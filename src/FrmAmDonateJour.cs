@@ -259,14 +259,14 @@ namespace BeldaNia.UI.Disposal
                         if (this.assetValue != null)
                         {
                             string assetOID = r.Cells[this.prefix + "asset_OID"].Value.ToString();
-                            string assetNo = System.Security.SecurityElement.Escape(r.Cells[this.prefix + "asset_No"].Value.ToString());
-                            string assetName = System.Security.SecurityElement.Escape(r.Cells[this.prefix + "asset_Name"].Value.ToString());
+                            string assetNo = Sylelin.XmlUtil.FormatXmlText(r.Cells[this.prefix + "asset_No"].Value.ToString());
+                            string assetName = Sylelin.XmlUtil.FormatXmlText(r.Cells[this.prefix + "asset_Name"].Value.ToString());
                             string content = "";
                             foreach (System.Collections.DictionaryEntry item in this.assetValue)
                             {
                                 // The keys become element names, so they must be valid XML names.
                                 // The values are escaped as XML text.
-                                content += "<" + item.Key.ToString() + ">" + System.Security.SecurityElement.Escape(item.Value.ToString())+"</"+ item.Key.ToString() +">";
+                                content += "<" + item.Key.ToString() + ">" + Sylelin.XmlUtil.FormatXmlText(item.Value.ToString())+"</"+ item.Key.ToString() +">";
                             }
                             // Each row sends its own asset update, before the grid Save runs. A
                             // later failure in Save does not undo asset changes already sent.
