@@ -124,30 +124,30 @@ namespace BeldaNia.UI.Disposal
 
             // Card controls are found by CardControlNamePrefix plus the field name. A renamed
             // field makes the cast or the later event wiring fail here.
-            this.txtBox_EmpNo = (TextBox)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "empno");
-            this.txtBox_SAPNo = (TextBox)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "SAPNo");
-            this.txtBox_SAPNo2 = (TextBox)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "SAPNo2");
+            this.txtBox_EmpNo = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "empno");
+            this.txtBox_SAPNo = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "SAPNo");
+            this.txtBox_SAPNo2 = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "SAPNo2");
             
             // The help buttons are named "Help" plus the field, with no card prefix.
-            this.btn_EmpNoHelp = (Button)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, "Helpempno");
-            this.txtBox_EmpName = (TextBox)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "empname"); 
-            this.txtBox_Reason = (TextBox)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "reason"); 
-            this.txtBox_DeptNo = (TextBox)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "dept-No"); 
-            this.txtBox_EmpNo2 = (TextBox)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "empno2");
-            this.txtBox_EmpName2 = (TextBox)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "empname2");
-            this.txtBox_DeptNo2 = (TextBox)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "dept2-No");
-            this.txtBox_UserRole2 = (TextBox)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "userrole2-No");
-            this.txtBox_UserRole2Name = (TextBox)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "userrole2-Name");
-            this.txtBox_UserRole = (TextBox)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "userrole-No");
+            this.btn_EmpNoHelp = (Button)PubClass.FindControl(this.panRelGradeDict1.panDictCard, "Helpempno");
+            this.txtBox_EmpName = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "empname"); 
+            this.txtBox_Reason = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "reason"); 
+            this.txtBox_DeptNo = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "dept-No"); 
+            this.txtBox_EmpNo2 = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "empno2");
+            this.txtBox_EmpName2 = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "empname2");
+            this.txtBox_DeptNo2 = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "dept2-No");
+            this.txtBox_UserRole2 = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "userrole2-No");
+            this.txtBox_UserRole2Name = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "userrole2-Name");
+            this.txtBox_UserRole = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "userrole-No");
             
             this.btn_DeptNo2Help = (Button)PubClass.FindControl((Control)panRelGradeDict1.panDictCard, "Helpdept2-No");
             this.btn_UserRole2Help = (Button)PubClass.FindControl((Control)panRelGradeDict1.panDictCard, "Helpuserrole2-No");
 
             this.ckBox_CreateABMUser = (CheckBox)PubClass.FindControl((Control)panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "CREATE_SAPDATA");
-            this.ckBox_IsUsed = (CheckBox)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "isused"); 
+            this.ckBox_IsUsed = (CheckBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "isused"); 
             this.ckBox_IsInitPass = (CheckBox)PubClass.FindControl((Control)panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "isinitpass"); 
 
-            this.txtBox_DeptName2 = (TextBox)PubClass.FindControl((Control)this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "dept2-Name");
+            this.txtBox_DeptName2 = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "dept2-Name");
 
             this.btn_EmpNoHelp.Click += new System.EventHandler(this.butEmpNoHelpClick);
             // This is set before CheckedChanged is subscribed below, so it raises no handler of

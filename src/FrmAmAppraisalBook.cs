@@ -199,7 +199,7 @@ namespace BeldaNia.UI.Disposal
             // Temporarily sets ItemGrid.BatchInsert so that every row added in this loop falls
             // between BeforeBatchInsert and AfterBatchInsert; a return or exception inside the
             // loop skips AfterBatchInsert.
-            foreach (DataSelectionResult rt in (ArrayList)datas)
+            foreach (DataSelectionResult rt in datas)
             {
                 DataRowView rowv = (DataRowView)rt.Tag;
                 jourID = rowv["OID"].ToString();

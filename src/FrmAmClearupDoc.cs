@@ -255,7 +255,7 @@ namespace BeldaNia.UI.Disposal
             ItemGrid.BatchInsert = true;
             ItemGrid.BeforeBatchInsert();
 
-            foreach (DataSelectionResult result in (ArrayList)selectionResults)
+            foreach (DataSelectionResult result in selectionResults)
             {
                 DataRowView row = (DataRowView)result.Tag;
                 if (!AllowInsertAsset(row["asset_id"].ToString()))
@@ -357,7 +357,7 @@ namespace BeldaNia.UI.Disposal
             ItemGrid.BatchInsert = true;
             ItemGrid.BeforeBatchInsert();
 
-            foreach (DataSelectionResult result in (ArrayList)selectionResults)
+            foreach (DataSelectionResult result in selectionResults)
             {
                 DataRowView row = (DataRowView)result.Tag;
                 docID = row["OID"].ToString();

@@ -411,8 +411,8 @@ namespace BeldaNia.UI.Disposal
             bool result = true;
             string checkMsg = "";
             PanRefGradeDictCard currentCard1 = panRelGradeDict1.panDictCard;
-            Decimal yjczfy = (Decimal)0.0;
-            Decimal yjczsy = (Decimal)0.0;
+            Decimal yjczfy = 0;
+            Decimal yjczsy = 0;
             Decimal jsy = 0.0M;
             string anlb = null;
             if (!string.IsNullOrEmpty(currentCard1.GetTextByName("yjczfy")))

@@ -157,13 +157,13 @@ namespace BeldaNia.UI.Disposal
             {
                 // Grid rows are mapped to data by index into the default view, so this relies on
                 // the grid showing the view in the same order.
-                DataRowView rowData = ((PanDataGridViewBase)this.ItemGrid).Data.DefaultView[row.Index];
+                DataRowView rowData = this.ItemGrid.Data.DefaultView[row.Index];
                 string assetName = rowData["asset_Name"].ToString();
                 string assetID = rowData["asset_OID"].ToString();
                 foreach (DataGridViewRow row2 in this.ItemGrid.Rows)
                 {
                     if (row2.Index == row.Index) continue;
-                    if (assetID == ((PanDataGridViewBase)this.ItemGrid).Data.DefaultView[row2.Index]["asset_OID"].ToString())
+                    if (assetID == this.ItemGrid.Data.DefaultView[row2.Index]["asset_OID"].ToString())
                     {
                         MessageBox.Show("单据行中存在重复的资产[" + assetName + "]!", "提示信息");
                         return false;
@@ -291,7 +291,7 @@ namespace BeldaNia.UI.Disposal
 
             // Grid columns carry the grid's name prefix, so the cell is looked up by prefix plus
             // the field name.
-            string columnName = ((PanDataGridViewBase)this.ItemGrid).ColumnNamePrefix + "jour_id";
+            string columnName = this.ItemGrid.ColumnNamePrefix + "jour_id";
 
             foreach (DataGridViewRow row in this.ItemGrid.Rows)
             {

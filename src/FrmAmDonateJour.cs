@@ -44,7 +44,7 @@ namespace BeldaNia.UI.Disposal
         /// </summary>
         private void FrmAssetDisposalJour_Load(object sender, EventArgs e)
         {
-            jourGrid = this.panRelGradeDict1.panGridlRelGradeDict as PanEntityDataGridView;
+            jourGrid = this.panRelGradeDict1.panGridlRelGradeDict;
 
             prefix = jourGrid.ColumnNamePrefix;
             foreach (DataGridViewColumn c in this.jourGrid.Columns)
@@ -194,7 +194,7 @@ namespace BeldaNia.UI.Disposal
         /// </summary>
         private string FormatColumnName(string name)
         {
-            return (this.panRelGradeDict1.panGridlRelGradeDict as PanDataGridViewBase).ColumnNamePrefix + BaseControlPubClass.FormatColumnName(name);
+            return this.panRelGradeDict1.panGridlRelGradeDict.ColumnNamePrefix + BaseControlPubClass.FormatColumnName(name);
         }
 
         #region buttom事件

@@ -793,7 +793,7 @@ namespace BeldaNia.UI.Disposal
             {
                 // Reads through the data view at the grid row's index, which assumes grid rows and
                 // the view stay in the same order. Returns true as soon as any row has status "1".
-                DataRowView rv = (DataRowView)this.ItemGrid.Data.DefaultView[row.Index];                
+                DataRowView rv = this.ItemGrid.Data.DefaultView[row.Index];                
                 if (rv["status"].ToString() == "1")
                 {
                     return true;
@@ -921,7 +921,7 @@ namespace BeldaNia.UI.Disposal
             {
                 // Looks up the row through the data view at the grid's index, so grid order must
                 // match the view order.
-                DataRowView rv = (DataRowView)this.ItemGrid.Data.DefaultView[row.Index];
+                DataRowView rv = this.ItemGrid.Data.DefaultView[row.Index];
                 string assetName = rv["asset_Name"].ToString();
                 string assetId = rv["asset_OID"].ToString();
                 // Compares every pair of rows, so the cost grows with the square of the row count.

@@ -56,7 +56,7 @@ namespace BeldaNia.UI.Disposal
                 // Merging the document menu into the card menu gives one combined menu. The form's
                 // own menu strip stays hidden.
                 PanMenuStripManager.Merge(this.panRelGradeDict1.mainMenu_dict, this.mainMenu_DisposalDoc, false);
-               ((PanDataGridViewBase)this.ItemGrid).CellClick += new DataGridViewCellEventHandler(grid1_CellClick);
+               this.ItemGrid.CellClick += new DataGridViewCellEventHandler(grid1_CellClick);
                 this.RefishSelfToolBar();
             }
             catch (Exception ex)
@@ -98,14 +98,14 @@ namespace BeldaNia.UI.Disposal
         {
             // Header row and header column clicks carry negative indexes and are ignored.
             if (e.ColumnIndex < 0 || e.RowIndex < 0) return;
-            DataGridViewColumn _column = ((DataGridView)this.ItemGrid).Columns[e.ColumnIndex];
+            DataGridViewColumn _column = this.ItemGrid.Columns[e.ColumnIndex];
 
             /* 技术鉴定单号 */
-            if (((DataGridView)this.ItemGrid).Columns[e.ColumnIndex].Name == ((PanDataGridViewBase)this.ItemGrid).ColumnNamePrefix + "appraisal_book_No")
+            if (this.ItemGrid.Columns[e.ColumnIndex].Name == this.ItemGrid.ColumnNamePrefix + "appraisal_book_No")
             {
                 // The value is read from the current row, and Value.ToString() throws on a null
                 // cell before the empty check runs.
-                string _appraisal_book_No = ((DataGridView)this.ItemGrid).CurrentRow.Cells[((PanDataGridViewBase)this.ItemGrid).ColumnNamePrefix + "appraisal_book_No"].Value.ToString();
+                string _appraisal_book_No = this.ItemGrid.CurrentRow.Cells[this.ItemGrid.ColumnNamePrefix + "appraisal_book_No"].Value.ToString();
                 if (string.IsNullOrEmpty(_appraisal_book_No)) return;
 
                 FormNormalCard _normalCard = new FormNormalCard();
@@ -157,7 +157,7 @@ namespace BeldaNia.UI.Disposal
         {
             // A document with no lines is refused. Otherwise the modifier and modification date
             // are restamped on every save.
-            if (((DataGridView)this.ItemGrid).Rows.Count == 0)
+            if (this.ItemGrid.Rows.Count == 0)
             {
                 MessageBox.Show("至少要选择一个资产！", "提示信息");
                 return false;
@@ -181,13 +181,13 @@ namespace BeldaNia.UI.Disposal
         {
             // Returns true when no line has this jour_id. Cells holding null compare as an empty
             // string, so an empty jourID matches them.
-            if (((DataGridView)this.ItemGrid).Rows.Count <= 0)
+            if (this.ItemGrid.Rows.Count <= 0)
                 return true;
 
             string _oid = string.Empty;
-            string _columnName = ((PanDataGridViewBase)this.ItemGrid).ColumnNamePrefix + "jour_id";
+            string _columnName = this.ItemGrid.ColumnNamePrefix + "jour_id";
 
-            foreach (DataGridViewRow row in ((DataGridView)ItemGrid).Rows)
+            foreach (DataGridViewRow row in ItemGrid.Rows)
             {
                 _oid = string.Empty;
                 if (row.Cells[_columnName].Value != null)
@@ -209,7 +209,7 @@ namespace BeldaNia.UI.Disposal
 
             // A document has to exist and be editable before lines can be added. With no header
             // rows one is inserted, and a card in browse mode is switched to modify.
-            if (((DataGridView)this.panRelGradeDict1.panGridlRelGradeDict).Rows.Count <= 0)
+            if (this.panRelGradeDict1.panGridlRelGradeDict.Rows.Count <= 0)
                 this.panRelGradeDict1.Insert();
 
             if (this.panRelGradeDict1.panDictCard.CardState == Sylelin.UI.Controls.State.Browse)
@@ -228,7 +228,7 @@ namespace BeldaNia.UI.Disposal
 
             /* 凭证记录ID */
             string _jourID = string.Empty;
-            ((PanDataGridViewBase)this.ItemGrid).BatchInsert = true;
+            this.ItemGrid.BatchInsert = true;
             // Every InsertRow call in this loop must sit between BeforeBatchInsert and
             // AfterBatchInsert, with BatchInsert set beforehand. An exception inside the loop
             // skips AfterBatchInsert.
@@ -242,7 +242,7 @@ namespace BeldaNia.UI.Disposal
                 if (IsInsert(_jourID))
                 {
                     /* 增加一行 */
-                    DataRow dr = ((PanDataGridViewBase)this.ItemGrid).InsertRow();
+                    DataRow dr = this.ItemGrid.InsertRow();
 
                     /* 为每个字段赋值 */
                     dr["OID"] = 0;

@@ -56,8 +56,8 @@ namespace BeldaNia.UI.Disposal
                 // The form's own menu items are merged into the base document menu at the
                 // positions given by their MergeIndex.
                 ToolStripManager.Merge(this.mainMenu_DisposalDoc, this.mainMenu_DocBase); //合并菜单  
-                ((DataGridView)ItemGrid).CellClick += new DataGridViewCellEventHandler(grid1_CellClick);
-                ((DataGridView)ItemGrid).CellValueChanged += new DataGridViewCellEventHandler(grid1_CellValueChanged);
+                ItemGrid.CellClick += new DataGridViewCellEventHandler(grid1_CellClick);
+                ItemGrid.CellValueChanged += new DataGridViewCellEventHandler(grid1_CellValueChanged);
                 RefishSelfToolBar();
             }
             catch (Exception ex)
@@ -95,7 +95,7 @@ namespace BeldaNia.UI.Disposal
             // Puts the header card into edit mode, or inserts a new header when there is none,
             // before rows are added. Items then always belong to an editable document. Returns
             // false when no applying department is set.
-            if (((DataGridView)this.panRelGradeDict1.panGridlRelGradeDict).Rows.Count > 0)
+            if (this.panRelGradeDict1.panGridlRelGradeDict.Rows.Count > 0)
             {
                 if (this.panRelGradeDict1.panDictCard.CardState == State.Browse)
                     this.panRelGradeDict1.Modify();
@@ -120,7 +120,7 @@ namespace BeldaNia.UI.Disposal
             // The filter works on a copy of the item table, so the grid's own view and its filter
             // are left untouched. Every row present in the item data counts, including rows hidden
             // by the grid's filter.
-            DataView dv = ((PanDataGridViewBase)this.ItemGrid).Data.DefaultView.ToTable().DefaultView;
+            DataView dv = this.ItemGrid.Data.DefaultView.ToTable().DefaultView;
             // assetId is placed directly inside quotes, so an id containing a single quote would
             // break the filter expression.
             dv.RowFilter = "[asset_OID] ='" + assetId + "'";
@@ -144,7 +144,7 @@ namespace BeldaNia.UI.Disposal
                 return;
 
             string id = this.panRelGradeDict1.GetValueByName("OID");
-            ((PanDataGridViewBase)ItemGrid).BatchInsert = true;
+            ItemGrid.BatchInsert = true;
             // BeforeBatchInsert and AfterBatchInsert bracket the row inserts so the grid treats
             // them as one batch. Both calls must stay paired.
             ItemGrid.BeforeBatchInsert();
@@ -156,7 +156,7 @@ namespace BeldaNia.UI.Disposal
                 drv = (DataRowView)result.Tag;
                 if (!AllowInsertAsset(drv["OID"].ToString()))
                     continue;
-                newRow = ((PanDataGridViewBase)this.ItemGrid).InsertRow();
+                newRow = this.ItemGrid.InsertRow();
 
                 newRow["doc-OID"] = id;
                 newRow["OID"] = 0;
@@ -200,11 +200,11 @@ namespace BeldaNia.UI.Disposal
         /// <param name="jourID"></param>
         private bool AllowInsertScrapDJourAsset(string jourID)
         {
-            if (((DataGridView)this.ItemGrid).Rows.Count <= 0)
+            if (this.ItemGrid.Rows.Count <= 0)
                 return true;
             string curJourId = string.Empty;
-            string columnName = ((PanDataGridViewBase)this.ItemGrid).ColumnNamePrefix + "bf_jour_id";
-            foreach (DataGridViewRow row in ((DataGridView)this.ItemGrid).Rows)
+            string columnName = this.ItemGrid.ColumnNamePrefix + "bf_jour_id";
+            foreach (DataGridViewRow row in this.ItemGrid.Rows)
             {
                 curJourId = string.Empty;
                 if (row.Cells[columnName].Value != null)
@@ -232,7 +232,7 @@ namespace BeldaNia.UI.Disposal
             if (listResult == null)
                 return;
             string jourID = string.Empty;
-            ((PanDataGridViewBase)ItemGrid).BatchInsert = true;
+            ItemGrid.BatchInsert = true;
             ItemGrid.BeforeBatchInsert();
 
             DataRowView drv;
@@ -243,7 +243,7 @@ namespace BeldaNia.UI.Disposal
                 jourID = drv["OID"].ToString();
                 if (!AllowInsertScrapDJourAsset(jourID))
                     continue;
-                newRow = ((PanDataGridViewBase)this.ItemGrid).InsertRow();
+                newRow = this.ItemGrid.InsertRow();
 
                 newRow["doc-OID"] = DocHandle;
                 newRow["OID"] = 0;
@@ -356,7 +356,7 @@ namespace BeldaNia.UI.Disposal
                 {
                     if (!AllowInsertAsset(drv["ASSET_ID"].ToString()))
                         continue;
-                    DataRow newRow = ((PanDataGridViewBase)ItemGrid).InsertRow();
+                    DataRow newRow = ItemGrid.InsertRow();
 
                     newRow["doc-OID"] = djID;
                     newRow["OID"] = 0;
@@ -469,7 +469,7 @@ namespace BeldaNia.UI.Disposal
                     assetNode = assetNode.NextSibling;
                     continue;
                 }
-                DataRow newRow = ((PanDataGridViewBase)ItemGrid).InsertRow();
+                DataRow newRow = ItemGrid.InsertRow();
 
                 newRow["doc-OID"] = djID;
                 newRow["OID"] = 0;
@@ -615,7 +615,7 @@ namespace BeldaNia.UI.Disposal
                 }
             }
             string docId = this.panRelGradeDict1.GetValueByName("OID");
-            DataView dvAsset = ((PanDataGridViewBase)ItemGrid).Data.DefaultView;
+            DataView dvAsset = ItemGrid.Data.DefaultView;
             string rowFilter = dvAsset.RowFilter;
             foreach (DataRow dr in dtTemp.Rows)
             {
@@ -647,7 +647,7 @@ namespace BeldaNia.UI.Disposal
 
                 if (AllowInsertAsset(assetId))
                 {
-                    DataRow newRow = ((PanDataGridViewBase)ItemGrid).InsertRow();
+                    DataRow newRow = ItemGrid.InsertRow();
                     newRow["doc-OID"] = docId;
                     newRow["OID"] = 0;
                     newRow["asset_OID"] = dr["asset-OID"].ToString();
@@ -716,11 +716,11 @@ namespace BeldaNia.UI.Disposal
         {
             this.ItemGrid.EndEdit();
             DataRowView drv;
-            foreach (DataGridViewRow dr in ((DataGridView)this.ItemGrid).Rows)
+            foreach (DataGridViewRow dr in this.ItemGrid.Rows)
             {
                 // Grid rows are mapped to the data view by index. Status "1" marks an approved
                 // asset.
-                drv = ((DataView)this.ItemGrid.Data.DefaultView)[dr.Index];
+                drv = this.ItemGrid.Data.DefaultView[dr.Index];
                 if (drv["status"].ToString() == "1")
                 {
                     return true;
@@ -740,7 +740,7 @@ namespace BeldaNia.UI.Disposal
             decimal selfApproveSingleAmount = decimal.Parse(PubClass.GetConfig("SelfApproveAmout"));
             //年度自行审批总额度
             decimal selfApproveAllAmount = decimal.Parse(PubClass.GetConfig("YearSelfApproveAmout"));
-            DataView dv = (DataView)((DataGridView)ItemGrid).DataSource;
+            DataView dv = (DataView)ItemGrid.DataSource;
             bool overSingleAsset = false;
             string overAssetName = "";
             string overAssetZCYZ = "";
@@ -800,9 +800,9 @@ namespace BeldaNia.UI.Disposal
 
             // Clicking an appraisal book number opens that book in a read-only card. Single quotes
             // are doubled so the number can sit inside the quoted condition.
-            if (((DataGridView)this.ItemGrid).Columns[e.ColumnIndex].Name == this.ItemGrid.ColumnNamePrefix + "appraisal_book_No")
+            if (this.ItemGrid.Columns[e.ColumnIndex].Name == this.ItemGrid.ColumnNamePrefix + "appraisal_book_No")
             {
-                string bookNo = ((DataGridView)this.ItemGrid).CurrentRow.Cells[this.ItemGrid.ColumnNamePrefix + "appraisal_book_No"].Value.ToString();
+                string bookNo = this.ItemGrid.CurrentRow.Cells[this.ItemGrid.ColumnNamePrefix + "appraisal_book_No"].Value.ToString();
                 if (string.IsNullOrEmpty(bookNo))
                     return;
                 FormNormalCard frm = new FormNormalCard();
@@ -817,7 +817,7 @@ namespace BeldaNia.UI.Disposal
                 return;
             // The check compares DataPropertyName, not the column Name, because column names carry
             // ColumnNamePrefix.
-            if (((DataGridView)this.ItemGrid).Columns[e.ColumnIndex].DataPropertyName != "bfjz")
+            if (this.ItemGrid.Columns[e.ColumnIndex].DataPropertyName != "bfjz")
                 return;
             String curRowState = this.ItemGrid.CurrentDataRow["RowState"].ToString();
             // Only rows being inserted or modified are recalculated, so loading or browsing stored
@@ -979,7 +979,7 @@ namespace BeldaNia.UI.Disposal
         /// </summary>
         private bool panRelGradeDict1_BeforeSave()
         {
-            if (((DataGridView)this.ItemGrid).Rows.Count == 0)
+            if (this.ItemGrid.Rows.Count == 0)
             {
                 MessageBox.Show("至少要选择一个资产！", "提示信息");
                 return false;
@@ -989,18 +989,18 @@ namespace BeldaNia.UI.Disposal
                 DataRowView drv;
                 string assetName;
                 string assetId;
-                foreach (DataGridViewRow dr in ((DataGridView)this.ItemGrid).Rows)
+                foreach (DataGridViewRow dr in this.ItemGrid.Rows)
                 {
                     // Grid rows are mapped to the data view by index, which assumes the grid shows
                     // the default view in the same order.
-                    drv = ((DataView)this.ItemGrid.Data.DefaultView)[dr.Index];
+                    drv = this.ItemGrid.Data.DefaultView[dr.Index];
                     assetName = drv["asset_Name"].ToString();
                     assetId = drv["asset_OID"].ToString();
-                    foreach (DataGridViewRow drJugle in ((DataGridView)this.ItemGrid).Rows)
+                    foreach (DataGridViewRow drJugle in this.ItemGrid.Rows)
                     {
                         if (drJugle.Index == dr.Index)
                             continue;
-                        if (assetId == ((DataView)this.ItemGrid.Data.DefaultView)[drJugle.Index]["asset_OID"].ToString())
+                        if (assetId == this.ItemGrid.Data.DefaultView[drJugle.Index]["asset_OID"].ToString())
                         {
                             MessageBox.Show("单据行中存在重复的资产[" + assetName + "]!", "提示信息");
                             return false;

@@ -52,7 +52,7 @@ namespace BeldaNia.UI.Disposal
             // This is read after CheckDoc, so a header inserted just now has already gone through
             // AfterInsert.
             string refID = panRelGradeDict1.GetValueByName("OID");
-            foreach (DataSelectionResult col1 in (ArrayList)cols)
+            foreach (DataSelectionResult col1 in cols)
             {
                 DataRowView dataRow = (DataRowView)col1.Tag;
                 if (!this.AllowInsertAsset(dataRow["CHECKBARCODE"].ToString())) continue;
@@ -100,7 +100,7 @@ namespace BeldaNia.UI.Disposal
             if (this.panRelGradeDict1.panGridlRelGradeDict.Rows.Count <= 0)
                 panRelGradeDict1.Insert();
             else
-                if (((PanCardBase)panRelGradeDict1.panDictCard).CardState == State.Browse)
+                if (panRelGradeDict1.panDictCard.CardState == State.Browse)
                     panRelGradeDict1.Modify();
 
             // Selection is refused until a department is set. This happens whenever AfterInsert
@@ -147,7 +147,7 @@ namespace BeldaNia.UI.Disposal
 
             // Validation and modifier stamping only run while the card is being edited. A
             // Browse-state save passes straight through.
-            if (((PanCardBase)panRelGradeDict1.panDictCard).CardState != State.Browse)
+            if (panRelGradeDict1.panDictCard.CardState != State.Browse)
             {
                 PanEntityDataGridView grid = (PanEntityDataGridView)PubClass.FindControl(panRelGradeDict1.panDictCard, "grid_1");
 

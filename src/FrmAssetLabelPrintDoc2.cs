@@ -232,7 +232,7 @@ namespace BeldaNia.UI.Disposal
         private bool AllowInsertAsset(string checkbarcode)
         {
 
-            DataView dv = ((PanDataGridViewBase)this.ItemGrid).Data.DefaultView.ToTable().DefaultView;
+            DataView dv = this.ItemGrid.Data.DefaultView.ToTable().DefaultView;
             // The value is placed into the filter without quotes, so it is compared as a bare
             // literal rather than as a quoted string.
             dv.RowFilter = "[checkbarcode] = " + checkbarcode;

@@ -75,7 +75,7 @@ namespace BeldaNia.UI.Disposal
             // change documents.
             if (this.panRelGradeDict1.UiType == "AssetInfoChangeDoc")
             {
-                ComboBox cmb_docType = (System.Windows.Forms.ComboBox)((PanCardBase)panRelGradeDict1.panDictCard).FindControlByName("doc_type");
+                ComboBox cmb_docType = (ComboBox)panRelGradeDict1.panDictCard.FindControlByName("doc_type");
                 cmb_docType.SelectedIndexChanged += new EventHandler(cmb_docType_SelectedValueChanged);
                 SetColumnHelp();
 
@@ -139,7 +139,7 @@ namespace BeldaNia.UI.Disposal
             SetColumnHelp();
             // A new card is not cleared or prompted. The prompt is shown only for saved documents
             // that already have rows.
-            if (((PanCardBase)this.panRelGradeDict1.panDictCard).CardState == State.New) return;
+            if (this.panRelGradeDict1.panDictCard.CardState == State.New) return;
             string doc_type = this.panRelGradeDict1.GetValueByName("doc_type");
             if (string.IsNullOrEmpty(doc_type)) return;
             // Pending changes are accepted first, so the delete marks below start from a clean row
@@ -397,7 +397,7 @@ namespace BeldaNia.UI.Disposal
             bool valid = true;
             string errorMsg = "";
             // A document still in the New card state skips all checks.
-            if (((PanCardBase)panRelGradeDict1.panDictCard).CardState == State.New) return true;
+            if (panRelGradeDict1.panDictCard.CardState == State.New) return true;
             if (panRelGradeDict1.GetValueByName("doc_type") == "a")
                 entity = "AMSAP_ANLA";
             else
@@ -952,7 +952,7 @@ namespace BeldaNia.UI.Disposal
             if (e.ColumnIndex < 0 || e.RowIndex < 0)
                 return;
             PanEntityDataGridView itemGrid = (PanEntityDataGridView)sender;
-            TextBox edtUser_Name = (TextBox)((PanCardBase)panRelGradeDict1.panDictCard).FindControlByName("Name");
+            TextBox edtUser_Name = (TextBox)panRelGradeDict1.panDictCard.FindControlByName("Name");
             // When the card's Name box is read-only, the document is not editable, so the picker
             // does not open.
             if (edtUser_Name.ReadOnly) return;
