@@ -13,7 +13,6 @@ namespace BeldaNia.UI.Disposal
         #region field
 
         private ComboBox cmBox_IsUsed = null;
-        private TextBox txtBox_DeptNo = null;
         private TextBox txtBox_DeptName2 = null;
         private TextBox txtBox_DeptName = null;
 
@@ -133,19 +132,16 @@ namespace BeldaNia.UI.Disposal
             if (FunctionCate == FuncCate.PlainTable)
                 return true;
 
-            bool returnFlag = true;
-
             // When editing, not adding, the current user and the date of the change are stamped on
             // the record.
             if (this.panRelGradeDict1.panDictCard.CardState != State.Add)
             {
-                PanEntityDataGridView userGrid = (PanEntityDataGridView)PubClass.FindControl(this.panRelGradeDict1.panDictCard, "grid_1");
                 panRelGradeDict1.SetGridValueByName("modi_init-OID", AppGlobalVariable.g_UserID);
                 panRelGradeDict1.SetGridValueByName("modi_init-No", AppGlobalVariable.g_UserNo);
                 panRelGradeDict1.SetGridValueByName("modi_init-Name", AppGlobalVariable.g_UserName);
                 panRelGradeDict1.SetGridValueByName("modi_date", DateTime.Now.ToString("yyyy-MM-dd"));
             }
-            return returnFlag;
+            return true;
         }
         #endregion
 
@@ -175,7 +171,7 @@ namespace BeldaNia.UI.Disposal
             cmBox_IsUsed = (ComboBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "isused");
             txtBox_DeptName2 = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "deptname2");
             txtBox_DeptName = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "deptname");
-            cmBox_IsUsed.SelectedIndexChanged += new EventHandler(cmBox_IsUsedTextChanged);
+            cmBox_IsUsed.SelectedIndexChanged += new EventHandler(cmBox_IsUsed_SelectedIndexChanged);
             txtBox_DeptName.TextChanged += new EventHandler(txtBoxDeptNameChanged);
             XmlDocument xmlTag = new XmlDocument();
             xmlTag.LoadXml("<arg>" + this.Tag.ToString() + "</arg>");
@@ -198,7 +194,7 @@ namespace BeldaNia.UI.Disposal
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void cmBox_IsUsedTextChanged(object sender, EventArgs e)
+        private void cmBox_IsUsed_SelectedIndexChanged(object sender, EventArgs e)
         {
             string isUsed = panRelGradeDict1.GetValueByName("isused");
             // Options "0" and "1" lock the second name, and only "2" makes it editable. Any other
@@ -245,20 +241,20 @@ namespace BeldaNia.UI.Disposal
                 setValues = "deptno,deptno-OID,deptname";
                 whereList = @"PUBSAP_CSKT.KOSTL like '%AM%'";
                 DataGridViewColumn c = this.panRelGradeDict1.panGridlRelGradeDict.Columns["deptno"];
-                System.Windows.Forms.Button btnHelp = (System.Windows.Forms.Button)PubClass.FindControl(this.panRelGradeDict1.panDictCard, "Help" + "deptno");
+                Button btnHelp = (Button)PubClass.FindControl(this.panRelGradeDict1.panDictCard, "Helpdeptno");
                 // The column Tag and the button Tag must each hold a Helper node with the Group,
                 // ReturnColumn, SetRefValue and WhereList attributes, or this throws.
-                XmlNode helperColumnConfigNod1 = ((XmlNode)c.Tag).SelectSingleNode("Helper");
-                helperColumnConfigNod1.Attributes["Group"].Value = group;
-                helperColumnConfigNod1.Attributes["ReturnColumn"].Value = returnColumns;
-                helperColumnConfigNod1.Attributes["SetRefValue"].Value = setValues;
-                ((XmlNode)c.Tag).SelectSingleNode("Helper").Attributes["WhereList"].Value = whereList;
+                XmlNode columnHelper = ((XmlNode)c.Tag).SelectSingleNode("Helper");
+                columnHelper.Attributes["Group"].Value = group;
+                columnHelper.Attributes["ReturnColumn"].Value = returnColumns;
+                columnHelper.Attributes["SetRefValue"].Value = setValues;
+                columnHelper.Attributes["WhereList"].Value = whereList;
 
-                XmlNode helperColumnConfigNod2 = ((XmlNode)btnHelp.Tag).SelectSingleNode("Helper");
-                helperColumnConfigNod2.Attributes["Group"].Value = group;
-                helperColumnConfigNod2.Attributes["ReturnColumn"].Value = returnColumns;
-                helperColumnConfigNod2.Attributes["SetRefValue"].Value = setValues;
-                ((XmlNode)btnHelp.Tag).SelectSingleNode("Helper").Attributes["WhereList"].Value = whereList;
+                XmlNode buttonHelper = ((XmlNode)btnHelp.Tag).SelectSingleNode("Helper");
+                buttonHelper.Attributes["Group"].Value = group;
+                buttonHelper.Attributes["ReturnColumn"].Value = returnColumns;
+                buttonHelper.Attributes["SetRefValue"].Value = setValues;
+                buttonHelper.Attributes["WhereList"].Value = whereList;
             }
         }
     }

@@ -63,14 +63,13 @@ namespace BeldaNia.UI.Disposal
             // are skipped.
             if(this.FunctionCate == FuncCate.View )return true;//查看状态下不需要验证
 
-            bool parsed=true;
             // In create mode, save is blocked if empno is already found on the server.
             if (ckBox_CreateABMUser.Checked)
             {
                 string empNoValue = panRelGradeDict1.GetValueByName("empno");
-                XmlNode  deptData = PubClass.sendInfo("用户管理.根据内码或编号取用户信息",
+                XmlNode  users = PubClass.sendInfo("用户管理.根据内码或编号取用户信息",
                                                    "<Condition><No>" + empNoValue + "</No></Condition>");
-                if (deptData.ChildNodes.Count > 0)
+                if (users.ChildNodes.Count > 0)
                 {
                     MessageBox.Show("已经存在编号为" + empNoValue + "的员工", "提示信息");
                     return false;
@@ -81,9 +80,9 @@ namespace BeldaNia.UI.Disposal
             if (!ckBox_CreateABMUser.Checked)
             {
                  string empNo2Value = panRelGradeDict1.GetValueByName("empno2");
-                 XmlNode deptData = PubClass.sendInfo("用户管理.根据内码或编号取用户信息",
+                 XmlNode users = PubClass.sendInfo("用户管理.根据内码或编号取用户信息",
                                                    "<Condition><No>" + empNo2Value + "</No></Condition>");
-                 if (deptData.ChildNodes.Count > 0 && empNo2Value != panRelGradeDict1.GetValueByName("empno"))
+                 if (users.ChildNodes.Count > 0 && empNo2Value != panRelGradeDict1.GetValueByName("empno"))
                  {
                      MessageBox.Show("已经存在编号为" + empNo2Value + "的员工", "提示信息");
                      return false;
@@ -92,7 +91,6 @@ namespace BeldaNia.UI.Disposal
             //处理审核
             if (panRelGradeDict1.panDictCard.CardState != State.New)
             {
-                  PanEntityDataGridView itemGrid = (PanEntityDataGridView)PubClass.FindControl((Control)panRelGradeDict1.panDictCard, "grid_1");
                   panRelGradeDict1.SetGridValueByName("modi_init-OID", AppGlobalVariable.g_UserID);
                   panRelGradeDict1.SetGridValueByName("modi_init-No", AppGlobalVariable.g_UserNo);
                   panRelGradeDict1.SetGridValueByName("modi_init-Name", AppGlobalVariable.g_UserName);
@@ -102,7 +100,7 @@ namespace BeldaNia.UI.Disposal
             }
              
            
-            return parsed;
+            return true;
         }
        
 
@@ -140,26 +138,25 @@ namespace BeldaNia.UI.Disposal
             this.txtBox_UserRole2Name = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "userrole2-Name");
             this.txtBox_UserRole = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "userrole-No");
             
-            this.btn_DeptNo2Help = (Button)PubClass.FindControl((Control)panRelGradeDict1.panDictCard, "Helpdept2-No");
-            this.btn_UserRole2Help = (Button)PubClass.FindControl((Control)panRelGradeDict1.panDictCard, "Helpuserrole2-No");
+            this.btn_DeptNo2Help = (Button)PubClass.FindControl(panRelGradeDict1.panDictCard, "Helpdept2-No");
+            this.btn_UserRole2Help = (Button)PubClass.FindControl(panRelGradeDict1.panDictCard, "Helpuserrole2-No");
 
-            this.ckBox_CreateABMUser = (CheckBox)PubClass.FindControl((Control)panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "CREATE_SAPDATA");
+            this.ckBox_CreateABMUser = (CheckBox)PubClass.FindControl(panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "CREATE_SAPDATA");
             this.ckBox_IsUsed = (CheckBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "isused"); 
-            this.ckBox_IsInitPass = (CheckBox)PubClass.FindControl((Control)panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "isinitpass"); 
+            this.ckBox_IsInitPass = (CheckBox)PubClass.FindControl(panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "isinitpass"); 
 
             this.txtBox_DeptName2 = (TextBox)PubClass.FindControl(this.panRelGradeDict1.panDictCard, this.panRelGradeDict1.panDictCard.CardControlNamePrefix + "dept2-Name");
 
             this.btn_EmpNoHelp.Click += new System.EventHandler(this.butEmpNoHelpClick);
-            // This is set before CheckedChanged is subscribed below, so it raises no handler of
-            // this form.
+            // ckBox_IsUsed has no handler of this form, so setting it raises nothing.
             ckBox_IsUsed.Checked = true;
 
             // The existence check runs on LostFocus rather than on every keystroke, so there is
             // one server query per edit.
-            this.txtBox_EmpNo.LostFocus += new System.EventHandler(this.txtBoxEmpNoTextChanged);
+            this.txtBox_EmpNo.LostFocus += new System.EventHandler(this.txtBox_EmpNo_LostFocus);
 
             //是否创建用户
-            this.ckBox_CreateABMUser.CheckedChanged += new System.EventHandler(this.ckBox_CreateABMUserClicked);
+            this.ckBox_CreateABMUser.CheckedChanged += new System.EventHandler(this.ckBox_CreateABMUser_CheckedChanged);
             // After save a request that links an existing user (创建用户 unticked) authorises the user
             // it names in empno; a create-mode request keeps its authorisations on its rows.
             this.panRelGradeDict1.AfterSave += delegate
@@ -177,7 +174,7 @@ namespace BeldaNia.UI.Disposal
             this.txtBox_EmpNo.Focus();
         }
 
-        private void ckBox_CreateABMUserClicked(object sender, EventArgs e)
+        private void ckBox_CreateABMUser_CheckedChanged(object sender, EventArgs e)
         {
             // Returns if the checkbox was not resolved during Load.
             if (ckBox_CreateABMUser == null) return;
@@ -225,7 +222,7 @@ namespace BeldaNia.UI.Disposal
                 txtBox_SAPNo2.ReadOnly = false;
             }
         }
-        private void txtBoxEmpNoTextChanged(object sender, EventArgs e){
+        private void txtBox_EmpNo_LostFocus(object sender, EventArgs e){
 
             // The number is looked up only when it differs from the last one checked, so leaving
             // the box again without editing sends no second query. empNo is static, so the last
@@ -234,13 +231,13 @@ namespace BeldaNia.UI.Disposal
             {
                 empNo = panRelGradeDict1.GetValueByName("empno");
                 //判断员工编号，是否已经存在
-                XmlNode deptData = PubClass.sendInfo("用户管理.根据内码或编号取用户信息",
+                XmlNode users = PubClass.sendInfo("用户管理.根据内码或编号取用户信息",
                                                     "<Condition><No>" + empNo + "</No></Condition>");
 
-                if (deptData.ChildNodes .Count > 0)
+                if (users.ChildNodes .Count > 0)
                 {
                     // A number that is already on file switches the form to linking an existing
-                    // user. Setting Checked here raises ckBox_CreateABMUserClicked, which flips
+                    // user. Setting Checked here raises ckBox_CreateABMUser_CheckedChanged, which flips
                     // the read-only state of both field groups.
                     this.ckBox_CreateABMUser.Checked = false;
                 }
@@ -264,9 +261,8 @@ namespace BeldaNia.UI.Disposal
             string authModify;
             long funcOID;
 
-            foreach (System.Data.DataRow r in ItemGrid.Data.Rows)
+            foreach (DataRow r in ItemGrid.Data.Rows)
             {
-                funcOID = 0;
                 long.TryParse(r["Func-OID"].ToString(), out funcOID);
                 // Rows whose Func-OID is missing, unparsable or not positive are skipped.
                 if (funcOID <= 0)
@@ -274,7 +270,7 @@ namespace BeldaNia.UI.Disposal
 
                 // Boolean.Parse throws on anything other than "True" or "False", ignoring case.
                 // Authed rows are sent as Update and all others as Delete.
-                if (System.Boolean.Parse(r["Authed"].ToString()))
+                if (bool.Parse(r["Authed"].ToString()))
                     authModify = "Update";
                 else
                     authModify = "Delete";

@@ -133,7 +133,7 @@ namespace BeldaNia.UI.Disposal {
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "资产处置汇总单";
-            this.Load += new System.EventHandler(this.FormAssetAppraisalBook_load);
+            this.Load += new System.EventHandler(this.FrmAmAppraisalBook_Load);
             this.Controls.SetChildIndex(this.mainMenu_DisposalDoc, 0);
             this.Controls.SetChildIndex(this.toolBar_Doc, 0);
             this.Controls.SetChildIndex(this.panRelGradeDict1, 0);

@@ -19,13 +19,13 @@ namespace BeldaNia.UI.Disposal
             CreateMenuTemplate(mainMenu_DisposalDoc);
         }
 
-        private void FormAssetAppraisalBook_load(object sender, EventArgs e)
+        private void FrmAmAppraisalBook_Load(object sender, EventArgs e)
         {
             // Hides the first and third buttons of the item grid's button panel by position, so
             // this depends on that panel's child order.
-            Control padCard = PubClass.FindControl(this.panRelGradeDict1.panDictCard, "grid_1_ButtonPanel");
-            padCard.Controls[0].Visible = false;
-            padCard.Controls[2].Visible = false;
+            Control buttonPanel = PubClass.FindControl(this.panRelGradeDict1.panDictCard, "grid_1_ButtonPanel");
+            buttonPanel.Controls[0].Visible = false;
+            buttonPanel.Controls[2].Visible = false;
             menuItem_Submit.Visible = toolBarButton_Submit.Visible = toolStripSeparator_flow.Visible = false;
             // Selecting assets is offered only while inserting or modifying.
             menuItem_ImpData.Visible = toolBarButton_ImpData.Visible = toolStripSeparator4.Visible = FunctionCate == FuncCate.Insert || FunctionCate == FuncCate.Modify;
@@ -99,7 +99,6 @@ namespace BeldaNia.UI.Disposal
             decimal zcyz = 0;
             decimal zcjz = 0;
 
-            string bf_item_ID = ItemGrid.ColumnNamePrefix + "bf_item_id";
             // Each loop overwrites the text fields, so after the loop they hold the last row's
             // values; only zcyz and zcjz accumulate. For example, rows with zcyz 1000 and 250.5
             // give a header zcyz of 1250.5.
@@ -151,7 +150,7 @@ namespace BeldaNia.UI.Disposal
                     if (row.Cells[colID].Value != null)
                         jourID_Dtl = row.Cells[colID].Value.ToString();
 
-                    // string.Compare is ordinal-insensitive only by culture; an item row with a
+                    // string.Compare compares by the current culture; an item row with a
                     // null id compares as the empty string, so an empty jourID would match it.
                     if (string.Compare(jourID, jourID_Dtl) == 0) return false;
                 }

@@ -458,7 +458,7 @@ namespace BeldaNia.UI.Disposal
                 row["OID"] = 0;
                 row["asset_OID"] = GetXmlNodeInnerText(child, "asset-OID");
                 row["asset_No"] = GetXmlNodeInnerText(child, "asset-No");
-                row["asset_Name"] = GetXmlNodeInnerText(child, "asset-Name"); ;
+                row["asset_Name"] = GetXmlNodeInnerText(child, "asset-Name");
                 row["asset_No2"] = GetXmlNodeInnerText(child, "asset-No2");
                 row["asset_cost_center_No"] = GetXmlNodeInnerText(child, "kostl-No");
                 row["asset_cost_center_Name"] = GetXmlNodeInnerText(child, "kostl-Name");

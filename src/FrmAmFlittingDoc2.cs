@@ -911,7 +911,7 @@ namespace BeldaNia.UI.Disposal
                 dgv_Attachement.CurrentRow.Cells[dgv_Attachement.ColumnNamePrefix + "history"].Value = "0";
             if (dgv_Attachement.CurrentRow.Cells[dgv_Attachement.ColumnNamePrefix + "is_delete"].Value.ToString() == "")
                 dgv_Attachement.CurrentRow.Cells[dgv_Attachement.ColumnNamePrefix + "is_delete"].Value = "0";
-            dgv_Attachement.CurrentRow.Cells[dgv_Attachement.ColumnNamePrefix + "attach_type"].Value = "Flit2"; ;
+            dgv_Attachement.CurrentRow.Cells[dgv_Attachement.ColumnNamePrefix + "attach_type"].Value = "Flit2";
             if (dgv_Attachement.CurrentRow.Cells[dgv_Attachement.ColumnNamePrefix + "obj_type"].Value.ToString() == "")
             {
                 dgv_Attachement.CurrentRow.Cells[dgv_Attachement.ColumnNamePrefix + "obj_type"].Value = "asset";

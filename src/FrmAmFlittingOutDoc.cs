@@ -180,7 +180,7 @@ namespace BeldaNia.UI.Disposal
                 drd["OID"] = 0;
                 drd["asset_OID"] = dr["OID"].ToString();
                 drd["asset_No"] = dr["No"].ToString();
-                drd["asset_No2"] = dr["ANLN2"].ToString(); ;
+                drd["asset_No2"] = dr["ANLN2"].ToString();
                 drd["asset_Name"] = dr["Name"].ToString();
                 drd["asset_cost_center_No"] = dr["KOSTL-No"].ToString();
                 drd["asset_cost_center_Name"] = dr["KOSTL-Name"].ToString();
@@ -249,7 +249,7 @@ namespace BeldaNia.UI.Disposal
                 drd = this.ItemGrid.InsertRow();
                 drd["asset_OID"] = dr["asset_id"].ToString();
                 drd["asset_No"] = dr["asset_No"].ToString();
-                drd["asset_No2"] = dr["asset_No2"].ToString(); ;
+                drd["asset_No2"] = dr["asset_No2"].ToString();
                 drd["asset_Name"] = dr["asset_Name"].ToString();
                 drd["asset_cost_center_No"] = dr["asset_cost_center_No"].ToString();
                 drd["asset_cost_center_Name"] = dr["asset_cost_center_Name"].ToString();
@@ -268,8 +268,8 @@ namespace BeldaNia.UI.Disposal
                 drd["asset_AKTIV"] = dr["asset_AKTIV"].ToString();
                 drd["asset_GSBER_OID"] = dr["asset_GSBER_OID"].ToString();
                 drd["asset_USEDEPT_OID-OID"] = dr["asset_USEDEPT_OID-OID"].ToString();
-                drd["asset_USEDEPT_OID-No"] = dr["asset_USEDEPT_OID-No"].ToString(); ;
-                drd["asset_USEDEPT_OID-Name"] = dr["asset_USEDEPT_OID-Name"].ToString(); ;
+                drd["asset_USEDEPT_OID-No"] = dr["asset_USEDEPT_OID-No"].ToString();
+                drd["asset_USEDEPT_OID-Name"] = dr["asset_USEDEPT_OID-Name"].ToString();
                 drd["ysynx"] = dr["ysynx"].ToString();
                 drd["zcyz"] = dr["zcyz"].ToString();
                 drd["zcjz"] = dr["zcjz"].ToString();

@@ -9,13 +9,13 @@ using Sylelin.UI.Base;
 
 namespace BeldaNia.UI.Disposal
 {
-    public partial class FrmAssetLabelPrintDoc : Sylelin.UI.Base.DocBase
+    public partial class FrmAssetLabelPrintDoc : DocBase
     {
         public FrmAssetLabelPrintDoc()
         {
             InitializeComponent();
         }
-        private void toolBar_DisposalDoc_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
+        private void toolBar_DisposalDoc_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
         {
             if (e.Button.Tag == null) return;
             // The tag is lower-cased, so "SelectAsset" matches the case labels.
@@ -47,35 +47,35 @@ namespace BeldaNia.UI.Disposal
             if (this.ItemGrid == null || !CheckDoc()) return;
             string strwhere = " [CHECKBARCODE]!='0'";
 
-            DataSelectionResultCollection cols = DataSelectionHelper.GetDataSelectionResult("条码", strwhere);
-            if (cols == null) return;
+            DataSelectionResultCollection results = DataSelectionHelper.GetDataSelectionResult("条码", strwhere);
+            if (results == null) return;
             // This is read after CheckDoc, so a header inserted just now has already gone through
             // AfterInsert.
             string refID = panRelGradeDict1.GetValueByName("OID");
-            foreach (DataSelectionResult col1 in cols)
+            foreach (DataSelectionResult result in results)
             {
-                DataRowView dataRow = (DataRowView)col1.Tag;
+                DataRowView dataRow = (DataRowView)result.Tag;
                 if (!this.AllowInsertAsset(dataRow["CHECKBARCODE"].ToString())) continue;
 
-                DataRow newDataRiw = this.ItemGrid.InsertRow();
-                newDataRiw["doc-OID"] = refID;
-                newDataRiw["OID"] = 0;
-                newDataRiw["checkbarcode"] = dataRow["CHECKBARCODE"].ToString();
-                newDataRiw["asset-OID"] = dataRow["OID"].ToString();
-                newDataRiw["asset-No"] = dataRow["ANLN1"].ToString();
-                newDataRiw["asset-ANLN2"] = dataRow["ANLN2"].ToString();
-                newDataRiw["asset-Name"] = dataRow["TXT50"].ToString();
-                newDataRiw["asset_barcode"] = dataRow["BARCODE"].ToString();
-                newDataRiw["equi-OID"] = dataRow["EQUI_ID"].ToString();
-                newDataRiw["equi-No"] = dataRow["EQUNR"].ToString();
-                newDataRiw["equi-Name"] = dataRow["EQKTX"].ToString();
-                newDataRiw["equi_barcode"] = dataRow["EQUI_BARCODE"].ToString();
-                newDataRiw["kostl-OID"] = dataRow["KOSTL-OID"].ToString();
-                newDataRiw["kostl-No"] = dataRow["KOSTL-No"].ToString();
-                newDataRiw["kostl-Name"] = dataRow["KOSTL-Name"].ToString();
-                newDataRiw["dept-OID"] = dataRow["USEDEPT-OID"].ToString();
-                newDataRiw["dept-No"] = dataRow["USEDEPT-No"].ToString();
-                newDataRiw["dept-Name"] = dataRow["USEDEPT-Name"].ToString();
+                DataRow newRow = this.ItemGrid.InsertRow();
+                newRow["doc-OID"] = refID;
+                newRow["OID"] = 0;
+                newRow["checkbarcode"] = dataRow["CHECKBARCODE"].ToString();
+                newRow["asset-OID"] = dataRow["OID"].ToString();
+                newRow["asset-No"] = dataRow["ANLN1"].ToString();
+                newRow["asset-ANLN2"] = dataRow["ANLN2"].ToString();
+                newRow["asset-Name"] = dataRow["TXT50"].ToString();
+                newRow["asset_barcode"] = dataRow["BARCODE"].ToString();
+                newRow["equi-OID"] = dataRow["EQUI_ID"].ToString();
+                newRow["equi-No"] = dataRow["EQUNR"].ToString();
+                newRow["equi-Name"] = dataRow["EQKTX"].ToString();
+                newRow["equi_barcode"] = dataRow["EQUI_BARCODE"].ToString();
+                newRow["kostl-OID"] = dataRow["KOSTL-OID"].ToString();
+                newRow["kostl-No"] = dataRow["KOSTL-No"].ToString();
+                newRow["kostl-Name"] = dataRow["KOSTL-Name"].ToString();
+                newRow["dept-OID"] = dataRow["USEDEPT-OID"].ToString();
+                newRow["dept-No"] = dataRow["USEDEPT-No"].ToString();
+                newRow["dept-Name"] = dataRow["USEDEPT-Name"].ToString();
             }
         }
 
@@ -143,7 +143,7 @@ namespace BeldaNia.UI.Disposal
             // View mode saves without any row checks.
             if (this.FunctionCate == FuncCate.View) return true;
 
-            bool b = true;
+            bool unique = true;
 
             // Validation and modifier stamping only run while the card is being edited. A
             // Browse-state save passes straight through.
@@ -162,27 +162,27 @@ namespace BeldaNia.UI.Disposal
                 }
                 else if (grid.RowCount > 0){
 
-                    if (b  &&  grid.RowCount  > 1)
+                    if (unique  &&  grid.RowCount  > 1)
                     {
                         // Every pair of rows is compared once. For example, 4 rows give 6
                         // comparisons.
                         for (int x = 0; x < grid.RowCount - 1; x++)
                         {
-                            string assetID = grid.Rows[x].Cells["grid_1_checkbarcode"].Value.ToString();
+                            string barcode = grid.Rows[x].Cells["grid_1_checkbarcode"].Value.ToString();
                             for (int y = x + 1; y < grid.RowCount; y++)
                             {
-                                string assetID1 = grid.Rows[y].Cells["grid_1_checkbarcode"].Value.ToString();
-                                if (assetID == assetID1)
+                                string otherBarcode = grid.Rows[y].Cells["grid_1_checkbarcode"].Value.ToString();
+                                if (barcode == otherBarcode)
                                 {
-                                    b = false;
+                                    unique = false;
                                     // This break leaves only the inner loop. The outer loop keeps
-                                    // running, but b stays false.
+                                    // running, but unique stays false.
                                     break;
                                 }
                             }
                         }
                     }
-                     if (!b)
+                     if (!unique)
                     {
                         MessageBox.Show("单据行中盘点条码不允许重复!", "提示信息");
                         return false;
@@ -195,7 +195,7 @@ namespace BeldaNia.UI.Disposal
                     panRelGradeDict1.SetValueByName("modi_date", DateTime.Now.ToString("yyyy-MM-dd"));
                 }
             }
-            return b;
+            return unique;
         }
 
         private void toolBar_DisposalDoc_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -207,7 +207,7 @@ namespace BeldaNia.UI.Disposal
         private void FrmAssetLabelPrintDoc_Load(object sender, EventArgs e)
         {
             // The selection menu is shown only when the form opens in Add or Modify mode.
-            this.menuItem_SelectData.Visible = this.menuItem_SelectData.Visible = this.FunctionCate == FuncCate.Modify || this.FunctionCate == FuncCate.Add;
+            this.menuItem_SelectData.Visible = this.FunctionCate == FuncCate.Modify || this.FunctionCate == FuncCate.Add;
             this.RefishSelfToolBar();
         }
 

@@ -138,7 +138,7 @@ namespace BeldaNia.UI.Disposal
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "条码打印申请单";
-            this.Load += new System.EventHandler(this.FrmAssetLabelPrintDoc_Load);
+            this.Load += new System.EventHandler(this.FrmAssetLabelPrintDoc2_Load);
             this.Controls.SetChildIndex(this.mainMenu_DisposalDoc, 0);
             this.Controls.SetChildIndex(this.panRelGradeDict1, 0);
             this.ResumeLayout(false);
@@ -192,7 +192,6 @@ namespace BeldaNia.UI.Disposal
         {
             if (this.panRelGradeDict1 == null)
                 return;
-            string strDetOID = this.panRelGradeDict1.GetValueByName("app_dept-OID");
             // Only barcode records whose CHECKBARCODE is not '0' are offered.
             string strCondition = " [CHECKBARCODE]!='0'";
             DataSelectionResultCollection datas = DataSelectionHelper.GetDataSelectionResult("条码", strCondition);
@@ -274,21 +273,19 @@ namespace BeldaNia.UI.Disposal
             // Browse mode saves nothing, so the modifier fields are left untouched.
             if (this.FunctionCate == FuncCate.Browse)
                 return true;
-            bool doFlag = true;
             // The modifier and modification date are stamped only while the card is being edited,
             // so a save from view state keeps the previous modifier.
             if (this.panRelGradeDict1.panDictCard.CardState != State.View)
             {
-                PanEntityDataGridView pan = (PanEntityDataGridView)Sylelin.UI.PubClass.FindControl(this.panRelGradeDict1.panDictCard, "grid_1");
 
                 this.panRelGradeDict1.SetGridValueByName("modi_init-OID", AppGlobalVariable.g_UserID);
                 this.panRelGradeDict1.SetGridValueByName("modi_init-No", AppGlobalVariable.g_UserNo);
                 this.panRelGradeDict1.SetGridValueByName("modi_init-Name", AppGlobalVariable.g_UserName);
                 // The date is written as yyyy-MM-dd text, matching the creation date default set
                 // on load.
-                this.panRelGradeDict1.SetGridValueByName("modi_date", System.DateTime.Now.ToString("yyyy-MM-dd"));
+                this.panRelGradeDict1.SetGridValueByName("modi_date", DateTime.Now.ToString("yyyy-MM-dd"));
             }
-            return doFlag;
+            return true;
         }
 
         private void toolBar_DisposalDoc_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -298,7 +295,7 @@ namespace BeldaNia.UI.Disposal
             DoOperation(e.ClickedItem.Tag.ToString().ToLower());
         }
 
-        private void FrmAssetLabelPrintDoc_Load(object sender, EventArgs e)
+        private void FrmAssetLabelPrintDoc2_Load(object sender, EventArgs e)
         {
             this.RefishSelfToolBar();
             // These defaults apply to newly inserted records; status starts at "1" and the
@@ -306,7 +303,7 @@ namespace BeldaNia.UI.Disposal
             this.panRelGradeDict1.AddDefaultValue("creation_init-OID", AppGlobalVariable.g_UserID);
             this.panRelGradeDict1.AddDefaultValue("creation_init-No", AppGlobalVariable.g_UserNo);
             this.panRelGradeDict1.AddDefaultValue("creation_init-Name", AppGlobalVariable.g_UserName);
-            this.panRelGradeDict1.AddDefaultValue("creation_date", System.DateTime.Now.ToString("yyyy-MM-dd"));
+            this.panRelGradeDict1.AddDefaultValue("creation_date", DateTime.Now.ToString("yyyy-MM-dd"));
             this.panRelGradeDict1.AddDefaultValue("app_date", AppGlobalVariable.g_CurrentDate.ToString("yyyy-MM-dd"));
             this.panRelGradeDict1.AddDefaultValue("bukrs-OID", AppGlobalVariable.g_UserCorpID.ToString());
             this.panRelGradeDict1.AddDefaultValue("status", "1");

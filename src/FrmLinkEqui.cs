@@ -45,7 +45,7 @@ namespace BeldaNia.UI.Disposal
 
             if (!string.IsNullOrEmpty(assetId))
             {
-                System.Data.DataView dv = this.gridAsset.Data.DefaultView;
+                DataView dv = this.gridAsset.Data.DefaultView;
                 // When an asset is given, only asset rows for that asset stay visible, and the
                 // equipment list built below comes from them.
                 dv.RowFilter = dv.RowFilter + " and [asset-OID] = " + assetId;
@@ -110,11 +110,11 @@ namespace BeldaNia.UI.Disposal
 
         private void SelectEqui()
         {
-            string postfixSQL = "";
+            string postfixSql = "";
             long assetOid;
             // A non-numeric assetId leaves the selection unrestricted.
-            if (long.TryParse(assetId, out assetOid)) postfixSQL = " and [ASSET] = " + assetOid;
-            DataSelectionResultCollection res = DataSelectionHelper.GetDataSelectionResult("PMSAP_EQUI", postfixSQL);
+            if (long.TryParse(assetId, out assetOid)) postfixSql = " and [ASSET] = " + assetOid;
+            DataSelectionResultCollection res = DataSelectionHelper.GetDataSelectionResult("PMSAP_EQUI", postfixSql);
             // No result means nothing was chosen, so the grids stay unchanged.
             if (res == null) return;
             SelectEqui(res);
@@ -147,7 +147,7 @@ namespace BeldaNia.UI.Disposal
                 {
                     drv = (DataRowView)res.Tag;
                     curEquiId = drv["equi_id"].ToString();
-                    equiAssetDV.RowFilter = "[equi-OID] = " + curEquiId; ;
+                    equiAssetDV.RowFilter = "[equi-OID] = " + curEquiId;
                     // Equipment already in the list is skipped, along with its asset lookup.
                     if (equiAssetDV.Count >= 1) continue;//检查是否重复选入设备列表
                     curAssetNo = drv["ANLN1"].ToString();//取得关联的资产编号
@@ -157,14 +157,14 @@ namespace BeldaNia.UI.Disposal
                     row["equi-OID"] = curEquiId;
                     row["equi-No"] = drv["equi_no"].ToString();
                     row["equi-Name"] = drv["equi_name"].ToString();
-                    row["asset-OID"] = drv["ASSET_ID"].ToString(); ;
+                    row["asset-OID"] = drv["ASSET_ID"].ToString();
               
                     row["asset-No"] = curAssetNo;
                 }
                 else if (this.DataSource == "data_collect" && datas == this.InitSelectedDatas)
                 {
                     curEquiId = res.OID.ToString();
-                    equiAssetDV.RowFilter = "[equi-OID] = " + curEquiId; ;
+                    equiAssetDV.RowFilter = "[equi-OID] = " + curEquiId;
                     if (equiAssetDV.Count >= 1) continue;//检查是否重复选入设备列表
                     curNode = (XmlNode)res.Tag;
                     curAssetNo = BaseControlPubClass.GetChildNodeInnerText(curNode, "asset-No");//取得关联的资产编号
@@ -182,7 +182,7 @@ namespace BeldaNia.UI.Disposal
                 {
                     drv = (DataRowView)res.Tag;
                     curEquiId = res.OID.ToString();
-                    equiAssetDV.RowFilter = "[equi-OID] = " + curEquiId; ;
+                    equiAssetDV.RowFilter = "[equi-OID] = " + curEquiId;
                     if (equiAssetDV.Count >= 1) continue;//检查是否重复选入设备列表
                     curAssetNo = drv["ASSET-No"].ToString();//取得关联的资产编号
                     row = this.gridEqui.InsertRow();
@@ -247,11 +247,11 @@ namespace BeldaNia.UI.Disposal
         private void SelectAsset()
         {
             if (this.gridEqui.CurrentRow == null) return;
-            string equiAssetID = this.gridEqui.CurrentDataRow["asset-No"].ToString(); //关联资产编号
+            string equiAssetNo = this.gridEqui.CurrentDataRow["asset-No"].ToString(); //关联资产编号
 
             // Single quotes are doubled so the asset number stays one literal in the filter.
-            string postfinSql = " and [No] = '" + equiAssetID.Replace("'", "''") + "'";
-            DataSelectionResultCollection res = DataSelectionHelper.GetDataSelectionResult("SelectAssetForDisposal", postfinSql);
+            string postfixSql = " and [No] = '" + equiAssetNo.Replace("'", "''") + "'";
+            DataSelectionResultCollection res = DataSelectionHelper.GetDataSelectionResult("SelectAssetForDisposal", postfixSql);
             if (res == null) return;
 
             // Copy of the visible asset rows, which cover only the current equipment. An asset
