@@ -18,7 +18,6 @@ namespace BeldaNia.UI.Disposal
     {
         public Hashtable htField = null;
         public Hashtable htAsset = null;
-        string entity = "";
         bool valueChange = false;
         /// <summary>
         /// This is loaded once when the form is created. It holds the field mapping rows for entity
@@ -76,7 +75,7 @@ namespace BeldaNia.UI.Disposal
             if (this.panRelGradeDict1.UiType == "AssetInfoChangeDoc")
             {
                 ComboBox cmb_docType = (ComboBox)panRelGradeDict1.panDictCard.FindControlByName("doc_type");
-                cmb_docType.SelectedIndexChanged += new EventHandler(cmb_docType_SelectedValueChanged);
+                cmb_docType.SelectedIndexChanged += new EventHandler(cmb_docType_SelectedIndexChanged);
                 SetColumnHelp();
 
                 this.ItemGridView.CellValueChanged += new DataGridViewCellEventHandler(ItemGridView_CellValueChanged);
@@ -84,18 +83,18 @@ namespace BeldaNia.UI.Disposal
             // This is an extra button column bound to a data column of the same name, which
             // defaults to "...". The CellClick handler keys on this name.
             string columnName = "选择";
-            DataColumn col_name = new DataColumn();
-            col_name.ColumnName = columnName;
-            col_name.DefaultValue = "...";
-            this.panRelGradeDict1.ItemGrid.Data.Columns.Add(col_name);
-            DataGridViewButtonColumn colxx_button = new DataGridViewButtonColumn();
-            colxx_button.ToolTipText = "...";
-            colxx_button.Name = columnName;
-            colxx_button.Text = "...";
-            colxx_button.DisplayIndex = 13;
-            colxx_button.Width = 40;
-            colxx_button.DataPropertyName = columnName;
-            this.ItemGrid.Columns.Add(colxx_button);
+            DataColumn dataColumn = new DataColumn();
+            dataColumn.ColumnName = columnName;
+            dataColumn.DefaultValue = "...";
+            this.panRelGradeDict1.ItemGrid.Data.Columns.Add(dataColumn);
+            DataGridViewButtonColumn buttonColumn = new DataGridViewButtonColumn();
+            buttonColumn.ToolTipText = "...";
+            buttonColumn.Name = columnName;
+            buttonColumn.Text = "...";
+            buttonColumn.DisplayIndex = 13;
+            buttonColumn.Width = 40;
+            buttonColumn.DataPropertyName = columnName;
+            this.ItemGrid.Columns.Add(buttonColumn);
             this.ItemGrid.CellClick += new DataGridViewCellEventHandler(itemGrid_CellClick);
             this.ItemGrid.CellValueChanged += new DataGridViewCellEventHandler(itemGrid_CellValueChanged);
             // These are creation defaults for new documents. The department is filled only when
@@ -131,7 +130,7 @@ namespace BeldaNia.UI.Disposal
         }
 
         //单据类型改变时清空数据
-        private void cmb_docType_SelectedValueChanged(object sender, EventArgs e)
+        private void cmb_docType_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The chosen field set is cleared on every document type change, so a later append
             // does not reuse fields chosen for the other type; the rows' lookups follow the type.
@@ -153,7 +152,7 @@ namespace BeldaNia.UI.Disposal
                 {
                     // The row filter is cleared while marking, so hidden rows are deleted too, and
                     // then it is restored.
-                    string condition4 = this.ItemGrid.Data.DefaultView.RowFilter;
+                    string rowFilter = this.ItemGrid.Data.DefaultView.RowFilter;
                     this.ItemGrid.Data.DefaultView.RowFilter = "";
                     foreach (DataRowView dataItem in this.ItemGrid.Data.DefaultView)
                     {
@@ -163,7 +162,7 @@ namespace BeldaNia.UI.Disposal
                         dataItem.EndEdit();
                         this.ItemGrid.GridState = State.Browser;
                     }
-                    this.ItemGrid.Data.DefaultView.RowFilter = condition4;
+                    this.ItemGrid.Data.DefaultView.RowFilter = rowFilter;
                 }
             }
         }
@@ -173,19 +172,19 @@ namespace BeldaNia.UI.Disposal
 
             try
             {
-                string grid_Name = "grid_1_";
+                string columnPrefix = "grid_1_";
                 string entity = "AMSAP_ANLA";
                 // The current value is looked up only when data_no or field_name changed, because
                 // those two cells identify which value to read.
-                if (this.ItemGrid.RowCount > 0 && (this.ItemGrid.CurrentCell.OwningColumn.Name == grid_Name + "data_no" || this.ItemGrid.CurrentCell.OwningColumn.Name == grid_Name + "field_name"))
+                if (this.ItemGrid.RowCount > 0 && (this.ItemGrid.CurrentCell.OwningColumn.Name == columnPrefix + "data_no" || this.ItemGrid.CurrentCell.OwningColumn.Name == columnPrefix + "field_name"))
                 {
                     // Both data_id and field_no must be set before the lookup, otherwise the row
                     // is left unchanged.
-                    if (this.ItemGrid.CurrentRow.Cells[grid_Name + "data_id"].Value == null || this.ItemGrid.CurrentRow.Cells[grid_Name + "data_id"].Value.ToString() == "" || this.ItemGrid.CurrentRow.Cells[grid_Name + "field_no"].Value == null || this.ItemGrid.CurrentRow.Cells[grid_Name + "field_no"].Value.ToString() == "")
+                    if (this.ItemGrid.CurrentRow.Cells[columnPrefix + "data_id"].Value == null || this.ItemGrid.CurrentRow.Cells[columnPrefix + "data_id"].Value.ToString() == "" || this.ItemGrid.CurrentRow.Cells[columnPrefix + "field_no"].Value == null || this.ItemGrid.CurrentRow.Cells[columnPrefix + "field_no"].Value.ToString() == "")
                         return;
-                    string data_id = this.ItemGrid.CurrentRow.Cells[grid_Name + "data_id"].Value.ToString();
-                    string field_no = this.ItemGrid.CurrentRow.Cells[grid_Name + "field_no"].Value.ToString();
-                    string sIsobj = this.ItemGrid.CurrentRow.Cells[grid_Name + "isobj"].Value.ToString();
+                    string data_id = this.ItemGrid.CurrentRow.Cells[columnPrefix + "data_id"].Value.ToString();
+                    string field_no = this.ItemGrid.CurrentRow.Cells[columnPrefix + "field_no"].Value.ToString();
+                    string sIsobj = this.ItemGrid.CurrentRow.Cells[columnPrefix + "isobj"].Value.ToString();
                     string doc_type = this.panRelGradeDict1.GetValueByName("doc_type");
                     // Object fields are stored on the entity under the field code plus "-No", so
                     // that child node is read instead.
@@ -194,18 +193,17 @@ namespace BeldaNia.UI.Disposal
                     // Doc type "e" reads from the equipment entity. Every other type reads from
                     // the asset entity.
                     if (doc_type == "e") entity = "PMSAP_EQUI";
-                    string param4 = "公用控件.取实体数据";
-                    XmlNode xNode = PubClass.sendInfo(param4, "<EntityID>" + entity + "</EntityID><Condition><OID>" + data_id + "</OID></Condition>");
+                    XmlNode xNode = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>" + entity + "</EntityID><Condition><OID>" + data_id + "</OID></Condition>");
                     if (xNode.ChildNodes.Count > 0)
                     {
                         string data_value = xNode.ChildNodes[0].SelectSingleNode(field_no).InnerText;
                         // Writing the cell raises this handler again; an unchanged value ends it.
-                        if (this.ItemGrid.CurrentRow.Cells[grid_Name + "field_value"].Value.ToString() == data_value) return;
-                        this.ItemGrid.CurrentRow.Cells[grid_Name + "field_value"].Value = data_value;
+                        if (this.ItemGrid.CurrentRow.Cells[columnPrefix + "field_value"].Value.ToString() == data_value) return;
+                        this.ItemGrid.CurrentRow.Cells[columnPrefix + "field_value"].Value = data_value;
                         // When the source value is refreshed, any new value already typed for the
                         // old field is cleared, because it no longer belongs to this row.
-                        if (this.ItemGrid.CurrentRow.Cells[grid_Name + "new_field_value"].Value.ToString() != "")
-                        this.ItemGrid.CurrentRow.Cells[grid_Name + "new_field_value"].Value = "";//数据行中的数据发生改变,源值被改变,则将新值清空
+                        if (this.ItemGrid.CurrentRow.Cells[columnPrefix + "new_field_value"].Value.ToString() != "")
+                        this.ItemGrid.CurrentRow.Cells[columnPrefix + "new_field_value"].Value = "";//数据行中的数据发生改变,源值被改变,则将新值清空
                     }
                 }
             }
@@ -222,7 +220,7 @@ namespace BeldaNia.UI.Disposal
             string _entity = "AMSAP_ANLA";
             string columnReturn = "No--OID--ANLN2--Name";
             string columnSetValue = "data_no,data_id,data_no2,data_name";
-            string condition1 = "entity = 'AMSAP_ANLA'";
+            string fieldNameFilter = "entity = 'AMSAP_ANLA'";
             // Equipment has no ANLN2, so the helper returns and fills one column fewer than for
             // assets.
             if (doc_type == "e")
@@ -230,22 +228,22 @@ namespace BeldaNia.UI.Disposal
                 _entity = "PMSAP_EQUI";
                 columnReturn = "No--OID--Name";
                 columnSetValue = "data_no,data_id,data_name";
-                condition1 = "entity = 'PMSAP_EQUI'";
+                fieldNameFilter = "entity = 'PMSAP_EQUI'";
 
             }
             //单据编号帮助
-            DataGridViewColumn dbcol = this.ItemGrid.Columns[this.ItemGrid.ColumnNamePrefix + "data_no"];
+            DataGridViewColumn dataNoColumn = this.ItemGrid.Columns[this.ItemGrid.ColumnNamePrefix + "data_no"];
             // The helper settings live in the XML stored in the column's Tag. They are changed in
             // place, so the next lookup on this column uses the new entity.
-            XmlNode xdnh = ((XmlNode)dbcol.Tag).SelectSingleNode("Helper");
-            xdnh.Attributes["Group"].Value = _entity;
-            xdnh.Attributes["ReturnColumn"].Value = columnReturn;
-            xdnh.Attributes["SetRefValue"].Value = columnSetValue;
+            XmlNode dataNoHelper = ((XmlNode)dataNoColumn.Tag).SelectSingleNode("Helper");
+            dataNoHelper.Attributes["Group"].Value = _entity;
+            dataNoHelper.Attributes["ReturnColumn"].Value = columnReturn;
+            dataNoHelper.Attributes["SetRefValue"].Value = columnSetValue;
 
             //设置字段名过滤
-            DataGridViewColumn dbcol1 = this.ItemGrid.Columns[this.ItemGrid.ColumnNamePrefix + "field_name"];
-            XmlNode xdnh1 = ((XmlNode)dbcol1.Tag).SelectSingleNode("Helper");
-            xdnh1.Attributes["WhereList"].Value = condition1;
+            DataGridViewColumn fieldNameColumn = this.ItemGrid.Columns[this.ItemGrid.ColumnNamePrefix + "field_name"];
+            XmlNode fieldNameHelper = ((XmlNode)fieldNameColumn.Tag).SelectSingleNode("Helper");
+            fieldNameHelper.Attributes["WhereList"].Value = fieldNameFilter;
         }
 
         /// <summary>
@@ -270,7 +268,6 @@ namespace BeldaNia.UI.Disposal
         {
             if (this.ItemGrid == null)
                 return;
-            string deptID = this.panRelGradeDict1.GetValueByName("dept-OID");
             // Only assets whose data_source is 'sap' are offered.
             string filter = "[data_source] = 'sap'";
             DataSelectionResultCollection selResult = DataSelectionHelper.GetDataSelectionResult("资产", filter, false);//平台支持直接传入附加过滤
@@ -280,38 +277,38 @@ namespace BeldaNia.UI.Disposal
 
             foreach (DataSelectionResult dr in selResult)
             {
-                DataRowView drvUser = (DataRowView)dr.Tag;
+                DataRowView selectedRow = (DataRowView)dr.Tag;
                 // Assets already on the document are skipped silently.
-                if (AllowInsertAsset(drvUser["OID"].ToString()))
+                if (AllowInsertAsset(selectedRow["OID"].ToString()))
                 {
                     DataRow drInsert = this.ItemGrid.InsertRow();
                     drInsert["doc-OID"] = objid;
                     drInsert["OID"] = 0;
-                    drInsert["asset-OID"] = drvUser["OID"].ToString();
-                    drInsert["asset-No"] = drvUser["No"].ToString();
-                    drInsert["asset-ANLN2"] = drvUser["ANLN2"].ToString();
-                    drInsert["OLD_NAME"] = drvUser["Name"].ToString();
-                    drInsert["OLD_STATUS-OID"] = drvUser["ORD43-OID"].ToString();
-                    drInsert["OLD_STATUS-No"] = drvUser["ORD43-No"].ToString();
-                    drInsert["OLD_STATUS-Name"] = drvUser["ORD43-Name"].ToString();
-                    drInsert["OLD_TXA50"] = drvUser["TXA50"].ToString();
-                    drInsert["OLD_ANLHTXT"] = drvUser["ANLHTXT"].ToString();
-                    drInsert["OLD_MENGE"] = drvUser["MENGE"].ToString();
-                    drInsert["OLD_MEINS-OID"] = drvUser["MEINS-OID"].ToString();
-                    drInsert["OLD_MEINS-Name"] = drvUser["MEINS-Name"].ToString();
-                    drInsert["OLD_GDLGRP-OID"] = drvUser["GDLGRP-OID"].ToString();
-                    drInsert["OLD_GDLGRP-No"] = drvUser["GDLGRP-No"].ToString();
-                    drInsert["OLD_GDLGRP-Name"] = drvUser["GDLGRP-Name"].ToString();
-                    drInsert["OLD_ORD41-OID"] = drvUser["ORD41-OID"].ToString();
-                    drInsert["OLD_ORD41-No"] = drvUser["ORD41-No"].ToString();
-                    drInsert["OLD_ORD41-Name"] = drvUser["ORD41-Name"].ToString();
-                    drInsert["OLD_USEDEPT-OID"] = drvUser["USEDEPT-OID"].ToString();
-                    drInsert["OLD_USEDEPT-No"] = drvUser["USEDEPT-No"].ToString();
-                    drInsert["OLD_USEDEPT-Name"] = drvUser["USEDEPT-Name"].ToString();
-                    drInsert["OLD_KFZKZ"] = drvUser["KFZKZ"].ToString();
-                    drInsert["OLD_KOSTL-OID"] = drvUser["KOSTL-OID"].ToString();
-                    drInsert["OLD_KOSTL-No"] = drvUser["KOSTL-No"].ToString();
-                    drInsert["OLD_KOSTL-Name"] = drvUser["KOSTL-Name"].ToString();
+                    drInsert["asset-OID"] = selectedRow["OID"].ToString();
+                    drInsert["asset-No"] = selectedRow["No"].ToString();
+                    drInsert["asset-ANLN2"] = selectedRow["ANLN2"].ToString();
+                    drInsert["OLD_NAME"] = selectedRow["Name"].ToString();
+                    drInsert["OLD_STATUS-OID"] = selectedRow["ORD43-OID"].ToString();
+                    drInsert["OLD_STATUS-No"] = selectedRow["ORD43-No"].ToString();
+                    drInsert["OLD_STATUS-Name"] = selectedRow["ORD43-Name"].ToString();
+                    drInsert["OLD_TXA50"] = selectedRow["TXA50"].ToString();
+                    drInsert["OLD_ANLHTXT"] = selectedRow["ANLHTXT"].ToString();
+                    drInsert["OLD_MENGE"] = selectedRow["MENGE"].ToString();
+                    drInsert["OLD_MEINS-OID"] = selectedRow["MEINS-OID"].ToString();
+                    drInsert["OLD_MEINS-Name"] = selectedRow["MEINS-Name"].ToString();
+                    drInsert["OLD_GDLGRP-OID"] = selectedRow["GDLGRP-OID"].ToString();
+                    drInsert["OLD_GDLGRP-No"] = selectedRow["GDLGRP-No"].ToString();
+                    drInsert["OLD_GDLGRP-Name"] = selectedRow["GDLGRP-Name"].ToString();
+                    drInsert["OLD_ORD41-OID"] = selectedRow["ORD41-OID"].ToString();
+                    drInsert["OLD_ORD41-No"] = selectedRow["ORD41-No"].ToString();
+                    drInsert["OLD_ORD41-Name"] = selectedRow["ORD41-Name"].ToString();
+                    drInsert["OLD_USEDEPT-OID"] = selectedRow["USEDEPT-OID"].ToString();
+                    drInsert["OLD_USEDEPT-No"] = selectedRow["USEDEPT-No"].ToString();
+                    drInsert["OLD_USEDEPT-Name"] = selectedRow["USEDEPT-Name"].ToString();
+                    drInsert["OLD_KFZKZ"] = selectedRow["KFZKZ"].ToString();
+                    drInsert["OLD_KOSTL-OID"] = selectedRow["KOSTL-OID"].ToString();
+                    drInsert["OLD_KOSTL-No"] = selectedRow["KOSTL-No"].ToString();
+                    drInsert["OLD_KOSTL-Name"] = selectedRow["KOSTL-Name"].ToString();
                 }
             }
         }
@@ -320,8 +317,6 @@ namespace BeldaNia.UI.Disposal
         {
             if (this.ItemGrid == null)
                 return;
-            string deptID = this.panRelGradeDict1.GetValueByName("dept-OID");
-            string filter = "[USEDEPT] = " + deptID;
             string type = this.panRelGradeDict1.GetValueByName("doc_type");
             string objid = this.panRelGradeDict1.GetValueByName("OID");
             DataSelectionResultCollection selResult = null;
@@ -342,20 +337,17 @@ namespace BeldaNia.UI.Disposal
             this.ItemGrid.BeforeBatchInsert();
             foreach (DataSelectionResult dr in selResult)
             {
-                DataRowView drvUser = (DataRowView)dr.Tag;
-                if (!AllowInsertAsset(drvUser["OID"].ToString()))
-                {
-                }
-                else
+                DataRowView selectedRow = (DataRowView)dr.Tag;
+                if (AllowInsertAsset(selectedRow["OID"].ToString()))
                 {
                     DataRow drInsert = this.ItemGrid.InsertRow();
                     drInsert["doc-OID"] = objid;
                     drInsert["OID"] = 0;
-                    drInsert["data_id"] = drvUser["OID"].ToString();
-                    drInsert["data_no"] = drvUser["No"].ToString();
+                    drInsert["data_id"] = selectedRow["OID"].ToString();
+                    drInsert["data_no"] = selectedRow["No"].ToString();
                     if (type == "a")
-                        drInsert["data_no2"] = drvUser["ANLN2"].ToString();
-                    drInsert["data_name"] = drvUser["Name"].ToString();
+                        drInsert["data_no2"] = selectedRow["ANLN2"].ToString();
+                    drInsert["data_name"] = selectedRow["Name"].ToString();
 
                 }
             }
@@ -398,10 +390,6 @@ namespace BeldaNia.UI.Disposal
             string errorMsg = "";
             // A document still in the New card state skips all checks.
             if (panRelGradeDict1.panDictCard.CardState == State.New) return true;
-            if (panRelGradeDict1.GetValueByName("doc_type") == "a")
-                entity = "AMSAP_ANLA";
-            else
-                entity = "PMSAP_EQUI";
             // Outside an import, messages are suppressed while checking. They are switched back on
             // only if row errors are found, so that dealFalMsg shows them.
             if (!this.panRelGradeDict1.ImportData)
@@ -431,9 +419,7 @@ namespace BeldaNia.UI.Disposal
                         string value_Two = itemGrid.Rows[j].Cells[column_Name].Value.ToString();
                         if (value_One == value_Two)
                         {
-                            int a = i + 1;
-                            int b = j + 1;
-                            errorMsg += "单据行中第" + a + "与第" + b + "数据重复选择数据重复！\r\n";
+                            errorMsg += "单据行中第" + (i + 1) + "与第" + (j + 1) + "数据重复选择数据重复！\r\n";
                             valid = false;
                         }
                     }
@@ -467,7 +453,6 @@ namespace BeldaNia.UI.Disposal
                 // required check runs.
                 if (AddZero(name, newValueBack, mapInfoNode))
                     itemGrid.Rows[rowindex].Cells[itemGrid.ColumnNamePrefix + "new_field_value"].Value = newValueBack = "0";
-                string note = itemGrid.Rows[rowindex].Cells[itemGrid.ColumnNamePrefix + "note"].Value.ToString();
                 //判断该列是否必填
                 if (ColumnIsNotNull(mapInfoNode) && string.IsNullOrEmpty(newValueBack))
                 {
@@ -603,7 +588,6 @@ namespace BeldaNia.UI.Disposal
         //根据插入值业数据库中的类型 判断是否是可以
         private bool AddZero(string name, string value, XmlNode mapInfo)
         {
-            string errorCur = "";
             if (GetColumnType(mapInfo) == "int" || GetColumnType(mapInfo) == "decimal")
             {
                 if (string.IsNullOrEmpty(value))
@@ -616,13 +600,13 @@ namespace BeldaNia.UI.Disposal
         {
             string isObject = info.SelectSingleNode("isobj").InnerText;
             // An object field has isobj = "1". Its stored value is the referenced record's No.
-            return (isObject == "1") ? true : false;
+            return isObject == "1";
         }
         private bool ColumnIsNotNull(XmlNode info)
         {
             // A field is required when xiTemp_fieldNotNull is "1".
             string notnull = info.SelectSingleNode("xiTemp_fieldNotNull").InnerText;
-            return (notnull == "1") ? true : false;
+            return notnull == "1";
         }
         private string GetColumnType(XmlNode info)
         {
@@ -647,9 +631,9 @@ namespace BeldaNia.UI.Disposal
         /// 值是否在指定字典中
         /// </summary>
         /// <param name="info"></param>
-        /// <param name="vlaue"></param>
+        /// <param name="value"></param>
         /// <returns></returns>
-        private bool ColumnValueInDict(XmlNode info, string vlaue)
+        private bool ColumnValueInDict(XmlNode info, string value)
         {
             string helper = GetColumnHelper(info);
             string filter = GetColumnFilter(info);
@@ -661,8 +645,7 @@ namespace BeldaNia.UI.Disposal
                     helper += ":1";
                 // The value is matched against the dictionary's No column, with the mapped filter
                 // applied.
-                bool dictIsExit = GroupHelper.ExistByWhere(helper, vlaue, "No", filter);
-                return dictIsExit;
+                return GroupHelper.ExistByWhere(helper, value, "No", filter);
             }
             catch
             {
@@ -721,17 +704,15 @@ namespace BeldaNia.UI.Disposal
                 return;
 
             // Rows can be added only while the document status is below 10.
-            if (!(Int32.Parse(this.panRelGradeDict1.GetValueByName("status")) < 10))//已生效后的资产不允许选择
+            if (Int32.Parse(this.panRelGradeDict1.GetValueByName("status")) >= 10)//已生效后的资产不允许选择
                 return;
-            string deptID = this.panRelGradeDict1.GetValueByName("dept-OID");
             string doc_type = this.panRelGradeDict1.GetValueByName("doc_type");
 
             string entity = "";
             DataSelectionResultCollection selResult = null;
             if (doc_type == "a")
             {
-                string _entity = "资产";
-                selResult = DataSelectionHelper.GetDataSelectionResult(_entity, null);//平台支持直接传入附加过滤
+                selResult = DataSelectionHelper.GetDataSelectionResult("资产", null);//平台支持直接传入附加过滤
                 entity = "AMSAP_ANLA";
             }
             else
@@ -745,10 +726,10 @@ namespace BeldaNia.UI.Disposal
 
             foreach (DataSelectionResult dr in selResult)
             {
-                DataRowView drvUser = (DataRowView)dr.Tag;
+                DataRowView selectedRow = (DataRowView)dr.Tag;
                 // Records rejected by AllowInsertAsset are skipped. In asset info change documents
                 // none are rejected.
-                if (!AllowInsertAsset(drvUser["OID"].ToString()))
+                if (!AllowInsertAsset(selectedRow["OID"].ToString()))
                 {
                 }
                 else if (this.htField == null || this.htField.Count == 0)
@@ -756,11 +737,11 @@ namespace BeldaNia.UI.Disposal
                     DataRow drInsert = this.ItemGrid.InsertRow();
                     drInsert["doc-OID"] = this.DocHandle;
                     drInsert["OID"] = 0;
-                    drInsert["data_id"] = drvUser["OID"].ToString();
-                    drInsert["data_no"] = drvUser["No"].ToString();
+                    drInsert["data_id"] = selectedRow["OID"].ToString();
+                    drInsert["data_no"] = selectedRow["No"].ToString();
                     if (doc_type == "a")
-                        drInsert["data_no2"] = drvUser["ANLN2"].ToString();
-                    drInsert["data_name"] = drvUser["Name"].ToString();
+                        drInsert["data_no2"] = selectedRow["ANLN2"].ToString();
+                    drInsert["data_name"] = selectedRow["Name"].ToString();
 
                 }
                 else//处理多字段
@@ -782,17 +763,16 @@ namespace BeldaNia.UI.Disposal
                         DataRow drInsert = this.ItemGrid.InsertRow();
                         drInsert["doc-OID"] = this.DocHandle;
                         drInsert["OID"] = 0;
-                        drInsert["data_id"] = drvUser["OID"].ToString();
-                        drInsert["data_no"] = drvUser["No"].ToString();
+                        drInsert["data_id"] = selectedRow["OID"].ToString();
+                        drInsert["data_no"] = selectedRow["No"].ToString();
                         if (doc_type == "a")
-                            drInsert["data_no2"] = drvUser["ANLN2"].ToString();
-                        drInsert["data_name"] = drvUser["Name"].ToString();
+                            drInsert["data_no2"] = selectedRow["ANLN2"].ToString();
+                        drInsert["data_name"] = selectedRow["Name"].ToString();
                         drInsert["field_name"] = field.Value.ToString();
                         // 取字段编码信息
-                        string param3 = "公用控件.取实体数据";
                         // The field code and object flag come from the mapping table, matched by
                         // display name and filtered on the entity.
-                        XmlNode xNodeInfo = PubClass.sendInfo(param3, "<EntityID>XiMapABMToXi</EntityID><Condition><name>" + field.Value.ToString() + "</name><entity>" + entity + "</entity><is_used>1</is_used><visible>1</visible></Condition>");
+                        XmlNode xNodeInfo = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>XiMapABMToXi</EntityID><Condition><name>" + field.Value.ToString() + "</name><entity>" + entity + "</entity><is_used>1</is_used><visible>1</visible></Condition>");
                         if (xNodeInfo.ChildNodes.Count > 0)
                         {
                             fieldNo = xNodeInfo.ChildNodes[0].SelectSingleNode("No").InnerText;
@@ -804,8 +784,7 @@ namespace BeldaNia.UI.Disposal
                         if (sIsobj == "1")//对象型字段
                             fieldNo += "-No";
                         // 取存储字段
-                        string param4 = "公用控件.取实体数据";
-                        XmlNode xNode = PubClass.sendInfo(param4, "<EntityID>" + entity + "</EntityID><Condition><OID>" + drvUser["OID"].ToString() + "</OID></Condition>");
+                        XmlNode xNode = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>" + entity + "</EntityID><Condition><OID>" + selectedRow["OID"].ToString() + "</OID></Condition>");
                         // A field whose code isn't found keeps an empty current value.
                         if (xNode.ChildNodes.Count > 0 && fieldNo != "")
                         {
@@ -823,7 +802,7 @@ namespace BeldaNia.UI.Disposal
 
             // This is the same status rule as for appending records: changes are allowed only
             // below status 10.
-            if (!(Int32.Parse(this.panRelGradeDict1.GetValueByName("status").ToString()) < 10))//已生效后的资产不允许选择
+            if (Int32.Parse(this.panRelGradeDict1.GetValueByName("status")) >= 10)//已生效后的资产不允许选择
                 return;
             FrmSelectField frm = new FrmSelectField();
             string doc_type = this.panRelGradeDict1.GetValueByName("doc_type");
@@ -857,12 +836,11 @@ namespace BeldaNia.UI.Disposal
                         string[] values = asset.Value.ToString().Split(new char[] { ',' });//每种对象对应的字段集合
 
                         // 取存储字段
-                        string param4 = "公用控件.取实体数据";
                         // The record itself is fetched by OID from the asset or equipment entity.
-                        XmlNode xNode = PubClass.sendInfo(param4, "<EntityID>" + entity + "</EntityID><Condition><OID>" + key + "</OID></Condition>");
+                        XmlNode xNode = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>" + entity + "</EntityID><Condition><OID>" + key + "</OID></Condition>");
                         if (xNode.ChildNodes.Count > 0)
                         {
-                            if (values.Length > 0 && !string.IsNullOrEmpty(values[0].ToString()))
+                            if (values.Length > 0 && !string.IsNullOrEmpty(values[0]))
                             {
                                 foreach (string value in values)//选择该资产对象中的特定字段
                                 {
@@ -877,10 +855,9 @@ namespace BeldaNia.UI.Disposal
                                     drInsert["data_name"] = xNode.ChildNodes[0].SelectSingleNode("Name").InnerText;
                                     drInsert["field_name"] = value;
                                     // 取字段编码信息
-                                    string param3 = "公用控件.取实体数据";
                                     // Here the mapping is matched on Name against the entity code,
                                     // not the doc_type code.
-                                    XmlNode xNodeInfo = PubClass.sendInfo(param3, "<EntityID>XiMapABMToXi</EntityID><Condition><Name>" + value + "</Name><entity>" + entity + "</entity><is_used>1</is_used></Condition>");
+                                    XmlNode xNodeInfo = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>XiMapABMToXi</EntityID><Condition><Name>" + value + "</Name><entity>" + entity + "</entity><is_used>1</is_used></Condition>");
                                     if (xNodeInfo.ChildNodes.Count > 0)
                                     {
                                         fieldNo = xNodeInfo.ChildNodes[0].SelectSingleNode("No").InnerText;
@@ -952,14 +929,13 @@ namespace BeldaNia.UI.Disposal
             if (e.ColumnIndex < 0 || e.RowIndex < 0)
                 return;
             PanEntityDataGridView itemGrid = (PanEntityDataGridView)sender;
-            TextBox edtUser_Name = (TextBox)panRelGradeDict1.panDictCard.FindControlByName("Name");
+            TextBox txtBox_Name = (TextBox)panRelGradeDict1.panDictCard.FindControlByName("Name");
             // When the card's Name box is read-only, the document is not editable, so the picker
             // does not open.
-            if (edtUser_Name.ReadOnly) return;
+            if (txtBox_Name.ReadOnly) return;
             // Only the "..." column added in Load opens a picker.
             if (itemGrid.Columns[e.ColumnIndex].Name == "选择")
             {
-                string No = itemGrid.Rows[e.RowIndex].Cells[itemGrid.ColumnNamePrefix + "data_no"].Value.ToString();
                 string name = itemGrid.Rows[e.RowIndex].Cells[itemGrid.ColumnNamePrefix + "field_name"].Value.ToString();
                 string newValueBack = itemGrid.Rows[e.RowIndex].Cells[itemGrid.ColumnNamePrefix + "new_field_value"].Value.ToString();
                 // A row with no field chosen has nothing to edit.
@@ -976,8 +952,8 @@ namespace BeldaNia.UI.Disposal
                         if (selResult == null)
                             return;
                         //单选 ，不是列数据选择，而弹出多选
-                        DataRowView rvUserOrgan = ((DataRowView)(selResult[0].Tag));
-                        itemGrid.Rows[e.RowIndex].Cells[itemGrid.ColumnNamePrefix + "new_field_value"].Value = rvUserOrgan["No"].ToString();
+                        DataRowView selectedRow = (DataRowView)selResult[0].Tag;
+                        itemGrid.Rows[e.RowIndex].Cells[itemGrid.ColumnNamePrefix + "new_field_value"].Value = selectedRow["No"].ToString();
                 }
                 else
                 {
