@@ -38,19 +38,19 @@ namespace BeldaNia.UI.Disposal
         {
             #region 读取业务参数
             //解析传递xml的TAG节点
-            XmlDocument tagDoc = new System.Xml.XmlDocument();
+            XmlDocument tagDoc = new XmlDocument();
             // Tag holds sibling XML elements without a root, so it is wrapped in <arg> to make it
             // a well-formed document. A null Tag throws here.
             tagDoc.LoadXml("<arg>" + Tag.ToString() + "</arg>"); //m_tag节点数据
-            XmlNode pNode1;
-            for (pNode1 = tagDoc.DocumentElement.FirstChild; pNode1 != null; pNode1 = pNode1.NextSibling)
+            XmlNode tagNode;
+            for (tagNode = tagDoc.DocumentElement.FirstChild; tagNode != null; tagNode = tagNode.NextSibling)
             {
-                switch (pNode1.Name)
+                switch (tagNode.Name)
                 {
                     case "ChangeEqui":
-                        changeEqui = pNode1.InnerText; break;
+                        changeEqui = tagNode.InnerText; break;
                     case "ChangeAttachement":
-                        changeAttachement = pNode1.InnerText; break;
+                        changeAttachement = tagNode.InnerText; break;
                 }
             }
             #endregion 读取业务参数
@@ -120,7 +120,7 @@ namespace BeldaNia.UI.Disposal
             txtAsset_no.TextChanged += new EventHandler(textBox_assetNo_TextChanged);
             txtAsset_no2 = (TextBox)PubClass.FindControl(panRelGradeDict1.panDictCard, panRelGradeDict1.panDictCard.CardControlNamePrefix + "asset_No2");
             txtAsset_no2.TextChanged += new EventHandler(textBox_assetNo2_TextChanged);
-            panRelGradeDict1.panGridlRelGradeDict.CellValueChanged += new DataGridViewCellEventHandler(panEntityDataGridView1_CellValueChanged);
+            panRelGradeDict1.panGridlRelGradeDict.CellValueChanged += new DataGridViewCellEventHandler(panGridlRelGradeDict_CellValueChanged);
             setInterface();
         }
 
@@ -200,7 +200,7 @@ namespace BeldaNia.UI.Disposal
         {
             // The history check is bypassed while sysDelete is set, so that programmatic clearing
             // can remove history rows.
-            if (dgv_Attachement.SelectedRows.Count > 0 && sysDelete == false)
+            if (dgv_Attachement.SelectedRows.Count > 0 && !sysDelete)
             {
                 foreach (DataGridViewRow dr in dgv_Attachement.SelectedRows)
                 {
@@ -220,7 +220,7 @@ namespace BeldaNia.UI.Disposal
         /// </summary>
         private bool dgv_Equi_BeforeDelete()
         {
-            if (dgv_Equi.SelectedRows.Count > 0 && sysDelete == false)
+            if (dgv_Equi.SelectedRows.Count > 0 && !sysDelete)
             {
                 foreach (DataGridViewRow dr in dgv_Equi.SelectedRows)
                 {
@@ -240,7 +240,7 @@ namespace BeldaNia.UI.Disposal
         {
             // Ignores changes made during insert and header events (RowIndex < 0). The obj_type
             // column decides the upload filter and file-name prefix.
-            if (itemInsert == true)
+            if (itemInsert)
                 return;
             if (e.RowIndex < 0)
                 return;
@@ -284,26 +284,23 @@ namespace BeldaNia.UI.Disposal
                 // Lookup runs only when the sub-number has exactly four characters. It is skipped
                 // while rows are being cleared programmatically (sysDelete), or when the main grid
                 // has no current row.
-                if (txtAsset_no2.Text.Length != 4 || sysDelete == true || panRelGradeDict1.panGridlRelGradeDict.RowCount == 0 || panRelGradeDict1.panGridlRelGradeDict.CurrentRow == null)
-                    return;
-                // This second test can never pass once the first has returned for RowCount == 0.
-                if (panRelGradeDict1.panGridlRelGradeDict.RowCount == 0 && panRelGradeDict1.panGridlRelGradeDict.CurrentRow != null && rowIndex != panRelGradeDict1.panGridlRelGradeDict.CurrentRow.Index)
+                if (txtAsset_no2.Text.Length != 4 || sysDelete || panRelGradeDict1.panGridlRelGradeDict.RowCount == 0 || panRelGradeDict1.panGridlRelGradeDict.CurrentRow == null)
                     return;
                 asset_no = txtAsset_no.Text;
                 asset_no2 = txtAsset_no2.Text;
                 // SecurityElement.Escape keeps characters such as '<' or '&' typed in the asset
                 // numbers from breaking the request XML.
-                XmlNode pget = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>AMSAP_ANLA</EntityID><Condition><No>" + System.Security.SecurityElement.Escape(asset_no) + "</No><ANLN2>" + System.Security.SecurityElement.Escape(asset_no2) + "</ANLN2></Condition>");
-                if (pget.ChildNodes.Count > 0)
+                XmlNode assets = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>AMSAP_ANLA</EntityID><Condition><No>" + System.Security.SecurityElement.Escape(asset_no) + "</No><ANLN2>" + System.Security.SecurityElement.Escape(asset_no2) + "</ANLN2></Condition>");
+                if (assets.ChildNodes.Count > 0)
                 {
 
-                    string oid = pget.FirstChild.SelectSingleNode("OID").InnerText;
+                    string oid = assets.FirstChild.SelectSingleNode("OID").InnerText;
                     // Only equipment not marked deleted (is_delete 0) is loaded for the found
                     // asset.
-                    XmlNode pget1 = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>AssetEquipment</EntityID><Condition><asset-OID>" + oid + "</asset-OID><is_delete>0</is_delete></Condition>");
+                    XmlNode equipment = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>AssetEquipment</EntityID><Condition><asset-OID>" + oid + "</asset-OID><is_delete>0</is_delete></Condition>");
                     // When the asset has no equipment, the existing equipment rows are left
                     // untouched rather than cleared.
-                    if (pget1.ChildNodes.Count > 0)
+                    if (equipment.ChildNodes.Count > 0)
                     {
                         // 清空之前的条目
                         if (dgv_Equi.Rows.Count > 0)
@@ -321,7 +318,7 @@ namespace BeldaNia.UI.Disposal
                             sysDelete = false;
                         }
                         // 增加记录
-                        foreach (XmlNode pNode in pget1.ChildNodes)
+                        foreach (XmlNode pNode in equipment.ChildNodes)
                         {
                             DataRow insertRow = dgv_Equi.InsertRow();
                             // Loaded equipment is marked as history so that the user can only flag
@@ -349,9 +346,9 @@ namespace BeldaNia.UI.Disposal
         /// <summary>
         /// 资产编码改变时清空资源编码
         /// </summary>
-        private void panEntityDataGridView1_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        private void panGridlRelGradeDict_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (gridCellChange == true)
+            if (gridCellChange)
                 return;
             // Changing the asset number invalidates the sub-number, so both the grid cell and the
             // card text box are cleared.
@@ -374,7 +371,7 @@ namespace BeldaNia.UI.Disposal
         {
             // Changes made while the card is binding data come from loading a record, not from the
             // user, so the sub-number is kept.
-            if (panRelGradeDict1.panDictCard.IsBinding == true)
+            if (panRelGradeDict1.panDictCard.IsBinding)
                 return;
             // The sub-number is cleared only when the card still shows the row recorded in
             // rowIndex.
@@ -410,30 +407,30 @@ namespace BeldaNia.UI.Disposal
         {
             bool result = true;
             string checkMsg = "";
-            PanRefGradeDictCard currentCard1 = panRelGradeDict1.panDictCard;
+            PanRefGradeDictCard card = panRelGradeDict1.panDictCard;
             Decimal yjczfy = 0;
             Decimal yjczsy = 0;
             Decimal jsy = 0.0M;
-            string anlb = null;
-            if (!string.IsNullOrEmpty(currentCard1.GetTextByName("yjczfy")))
-                yjczfy = Convert.ToDecimal(currentCard1.GetTextByName("yjczfy"));
-            if (!string.IsNullOrEmpty(currentCard1.GetTextByName("yjczsy")))
-                yjczsy = Convert.ToDecimal(currentCard1.GetTextByName("yjczsy"));
+            string propertyLabel = null;
+            if (!string.IsNullOrEmpty(card.GetTextByName("yjczfy")))
+                yjczfy = Convert.ToDecimal(card.GetTextByName("yjczfy"));
+            if (!string.IsNullOrEmpty(card.GetTextByName("yjczsy")))
+                yjczsy = Convert.ToDecimal(card.GetTextByName("yjczsy"));
             // Net proceeds are expected proceeds minus expected costs. Blank fields count as zero,
             // so yjczsy 5000 and yjczfy 1200 give jsy 3800. Text that is not a number makes
             // Convert.ToDecimal throw before anything is saved.
             jsy = yjczsy - yjczfy;
             // jsy is written back to the card before validation, so the computed value is shown
             // even when the save is rejected.
-            currentCard1.SetValueByName("jsy", jsy.ToString());     //计算净收益
-            string oid = panRelGradeDict1.GetValueByName("asset-OID").ToString();
+            card.SetValueByName("jsy", jsy.ToString());     //计算净收益
+            string oid = panRelGradeDict1.GetValueByName("asset-OID");
             //取得资产信息
-            XmlNode pGet = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>AMSAP_ANLA</EntityID><Condition><OID>" + oid + "</OID></Condition>");
+            XmlNode assets = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>AMSAP_ANLA</EntityID><Condition><OID>" + oid + "</OID></Condition>");
             string condition = null;
             //取得处置类型信息
-            string handeletype = panRelGradeDict1.GetValueByName("handeltype-OID");
-            string handelename = panRelGradeDict1.GetValueByName("handeltype-Name");
-            XmlNode xn = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>AmDisposeType</EntityID><Condition><business_type-OID>" + handeletype + "</business_type-OID></Condition>");
+            string disposeTypeId = panRelGradeDict1.GetValueByName("handeltype-OID");
+            string disposeTypeName = panRelGradeDict1.GetValueByName("handeltype-Name");
+            XmlNode xn = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>AmDisposeType</EntityID><Condition><business_type-OID>" + disposeTypeId + "</business_type-OID></Condition>");
             // A null reply is treated as neither found nor missing. In that case only the net
             // proceeds are computed and the save is allowed.
             if (xn != null && xn.ChildNodes.Count == 0)
@@ -447,7 +444,7 @@ namespace BeldaNia.UI.Disposal
                 condition = xn.ChildNodes[0].SelectSingleNode("business_condition").InnerText;      //业务条件
                 // Any text returned by the shared asset check turns the result false. Messages
                 // from earlier steps also make this test fail, because checkMsg is cumulative.
-                checkMsg += BeldaNia.UI.AssetMgr.AssetMgr.CheckAssetData(oid, handeletype);
+                checkMsg += BeldaNia.UI.AssetMgr.AssetMgr.CheckAssetData(oid, disposeTypeId);
                 if (!string.IsNullOrEmpty(checkMsg))
                     result = false;
                 //分析业务条件
@@ -463,28 +460,27 @@ namespace BeldaNia.UI.Disposal
                         // The text before '(' names the asset property. Only the four names below
                         // set the label used in messages. Any other name keeps the label from the
                         // previous constraint, or null if it is the first.
-                        string strZD = str.Split('(')[0];       //此约束条件的属性名称
-                        if (strZD == "ORD43-No")
-                            anlb = "技术状态";
-                        if (strZD == "ORD41-No")
-                            anlb = "经济用途";
-                        if (strZD == "VMGLI-No")
-                            anlb = "资产来源";
-                        if (strZD == "ORD42-No")
-                            anlb = "特定分类";
+                        string fieldName = str.Split('(')[0];       //此约束条件的属性名称
+                        if (fieldName == "ORD43-No")
+                            propertyLabel = "技术状态";
+                        if (fieldName == "ORD41-No")
+                            propertyLabel = "经济用途";
+                        if (fieldName == "VMGLI-No")
+                            propertyLabel = "资产来源";
+                        if (fieldName == "ORD42-No")
+                            propertyLabel = "特定分类";
                         // The text between the first '(' and the first ')' is taken as a
                         // comma-separated list of allowed values. For "ORD43-No(1,2)" this gives
                         // "1,2", which splits into "1" and "2".
                         string strValue = str.Substring(str.IndexOf("(") + 1, str.IndexOf(")") - str.IndexOf("(") - 1);
                         string[] values = strValue.Split(',');      //值域
                         bool inRange = false;
-                        foreach (string str1 in values)
+                        foreach (string value in values)        //比较值
                         {
-                            string value = str1;        //比较值
                             // The property name from the condition is used as the XML element name
                             // in the asset record. If the asset lookup returned no rows, or the
                             // element is absent, this line throws.
-                            string colValue = pGet.ChildNodes[0].SelectSingleNode(strZD).InnerText;     //数据中此属性的值
+                            string colValue = assets.ChildNodes[0].SelectSingleNode(fieldName).InnerText;     //数据中此属性的值
                             //比较此数据相应属性的值在约束范围之内
                             if (!string.IsNullOrEmpty(colValue))
                             {
@@ -497,7 +493,7 @@ namespace BeldaNia.UI.Disposal
                         }
                         if (!inRange)
                         {
-                            checkMsg += "所选择资产不满足" + handelename + "业务'" + anlb + "'在'" + strValue + "'之内的条件!\r\n";
+                            checkMsg += "所选择资产不满足" + disposeTypeName + "业务'" + propertyLabel + "'在'" + strValue + "'之内的条件!\r\n";
                             result = false;
                         }
                     }
@@ -561,7 +557,6 @@ namespace BeldaNia.UI.Disposal
             string result = "";
             string NodeCheckList = "";
             string FuncCheckList = "";
-            string Function_cate = "";
             string BtnCode = "";
             string NodeType = "";
             XmlDocument argumentsDoc = new XmlDocument();
@@ -575,9 +570,6 @@ namespace BeldaNia.UI.Disposal
                         break;
                     case "FuncCheckList":
                         FuncCheckList = node.InnerText;
-                        break;
-                    case "function_cate":
-                        Function_cate = node.InnerText;
                         break;
                     case "NodeType":
                         NodeType = node.InnerText;
