@@ -156,9 +156,9 @@ namespace BeldaNia.UI.Disposal
             string asset_OID = null;
             foreach(DataGridViewRow dr in ItemGrid.Rows)
             {
-               DataRowView dt= ItemGrid.Data.DefaultView[dr.Index];
-                asset = dt["asset_Name"].ToString();
-                asset_OID = dt["asset-OID"].ToString();
+               DataRowView rowData= ItemGrid.Data.DefaultView[dr.Index];
+                asset = rowData["asset_Name"].ToString();
+                asset_OID = rowData["asset-OID"].ToString();
                 foreach(DataGridViewRow dr2 in ItemGrid.Rows)
                 {
                     if (dr2.Index == dr.Index)
@@ -240,8 +240,6 @@ namespace BeldaNia.UI.Disposal
             // Offers only scrap records with finished=1 and status=100 whose asset has no clearup
             // record with data_status 1. [ASSET_ID] is the asset of the scrap row being filtered.
             string filter = " finished=1 and status=100 and [ASSET_ID] not in (select asset_id from am_clearup_jour where data_status = 1)";
-            // 用户所在部门
-            string report_dept_OID = this.panRelGradeDict1.GetValueByName("dept-OID");
             DataSelectionResultCollection selectionResults =
                 DataSelectionHelper.GetDataSelectionResult("SelectScrapJour", filter);
             // Stops when no selection result comes back.
@@ -352,7 +350,7 @@ namespace BeldaNia.UI.Disposal
             if (selectionResults == null)
                 return;
 
-            string docID = string.Empty;
+            string jourID = string.Empty;
 
             ItemGrid.BatchInsert = true;
             ItemGrid.BeforeBatchInsert();
@@ -360,11 +358,11 @@ namespace BeldaNia.UI.Disposal
             foreach (DataSelectionResult result in selectionResults)
             {
                 DataRowView row = (DataRowView)result.Tag;
-                docID = row["OID"].ToString();
+                jourID = row["OID"].ToString();
                 // Each clearup record can be added only once per document, keyed by its OID in
                 // jour_id. The same asset can still arrive through two records; the
                 // duplicate-asset check at save refuses that.
-                if (!AllowInsertScrapDJourAsset(docID))
+                if (!AllowInsertScrapDJourAsset(jourID))
                     continue;
                 DataRow dr_Insert = ItemGrid.InsertRow();
 
@@ -411,7 +409,7 @@ namespace BeldaNia.UI.Disposal
                 dr_Insert["NDJAR"] = row["NDJAR"].ToString();
                 dr_Insert["used_years"] = row["used_years"].ToString();
                 dr_Insert["jzzb"] = row["jzzb"].ToString();
-                dr_Insert["jour_id"] = docID;
+                dr_Insert["jour_id"] = jourID;
             }
 
             ItemGrid.AfterBatchInsert();

@@ -160,10 +160,10 @@ namespace BeldaNia.UI.Disposal
                 DataRowView rowData = this.ItemGrid.Data.DefaultView[row.Index];
                 string assetName = rowData["asset_Name"].ToString();
                 string assetID = rowData["asset_OID"].ToString();
-                foreach (DataGridViewRow row2 in this.ItemGrid.Rows)
+                foreach (DataGridViewRow otherRow in this.ItemGrid.Rows)
                 {
-                    if (row2.Index == row.Index) continue;
-                    if (assetID == this.ItemGrid.Data.DefaultView[row2.Index]["asset_OID"].ToString())
+                    if (otherRow.Index == row.Index) continue;
+                    if (assetID == this.ItemGrid.Data.DefaultView[otherRow.Index]["asset_OID"].ToString())
                     {
                         MessageBox.Show("单据行中存在重复的资产[" + assetName + "]!", "提示信息");
                         return false;
@@ -206,11 +206,11 @@ namespace BeldaNia.UI.Disposal
         {
             // Filters a detached copy of the rows so setting RowFilter leaves the grid's own view
             // unchanged.
-            DataView m_DataView = this.ItemGrid.Data.DefaultView.ToTable().DefaultView;
+            DataView dataView = this.ItemGrid.Data.DefaultView.ToTable().DefaultView;
             // The id is quoted and any single quote doubled so it stays a string literal in the
             // filter; a null id filters on the empty string.
-            m_DataView.RowFilter = "[asset_OID] ='" + (assetId ?? string.Empty).Replace("'", "''") + "'";
-            if (m_DataView.Count >= 1)
+            dataView.RowFilter = "[asset_OID] ='" + (assetId ?? string.Empty).Replace("'", "''") + "'";
+            if (dataView.Count >= 1)
                 return false;
             else
                 return true;
@@ -226,7 +226,6 @@ namespace BeldaNia.UI.Disposal
             string strCondition = " ([manage_status]='5101' or [manage_status]='5106') and not exists " +
             "(select data_id from am_donate_jour  where data_status = 1 and asset_id=[OID]) ";
 
-            string Dept = panRelGradeDict1.GetValueByName("app_dept-OID");
 
             DataSelectionResultCollection coll = DataSelectionHelper.GetDataSelectionResult("资产", strCondition);
             if (coll == null) return;

@@ -83,7 +83,7 @@ namespace BeldaNia.UI.Disposal
             this.Location = new System.Drawing.Point(0, 0);
             this.Name = "FrmAmDonateJour";
             this.Text = "FrmAmDonateJour";
-            this.Load += new System.EventHandler(this.FrmAssetDisposalJour_Load);
+            this.Load += new System.EventHandler(this.FrmAmDonateJour_Load);
             this.Controls.SetChildIndex(this.panRelGradeDict1, 0);
             this.Controls.SetChildIndex(this.toolStrip_Dict, 0);
             this.toolStrip_Dict.ResumeLayout(false);

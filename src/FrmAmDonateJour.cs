@@ -24,7 +24,7 @@ namespace BeldaNia.UI.Disposal
         /// </summary>
         private Hashtable assetValue;
         /// <summary>
-        /// Grid column-name prefix, cached on load; every cell lookup in Finished and IsAllowColsed
+        /// Grid column-name prefix, cached on load; every cell lookup in Finished and IsAllowClosed
         /// prepends it to a field name.
         /// </summary>
         private string prefix;
@@ -42,7 +42,7 @@ namespace BeldaNia.UI.Disposal
         /// applies them to the grid. The Tag must be well-formed once wrapped in &lt;arg&gt;, or
         /// LoadXml throws and loading stops.
         /// </summary>
-        private void FrmAssetDisposalJour_Load(object sender, EventArgs e)
+        private void FrmAmDonateJour_Load(object sender, EventArgs e)
         {
             jourGrid = this.panRelGradeDict1.panGridlRelGradeDict;
 
@@ -58,7 +58,6 @@ namespace BeldaNia.UI.Disposal
             // The Tag holds sibling elements without one root, so it is wrapped in <arg> to make a
             // loadable document.
             xmlDoc.LoadXml("<arg>" + this.Tag.ToString() + "</arg>");
-            XmlNode root = xmlDoc.DocumentElement;
             for (XmlNode node = xmlDoc.DocumentElement.FirstChild; node != null; node = node.NextSibling)
             {
                 switch (node.Name)
@@ -197,7 +196,7 @@ namespace BeldaNia.UI.Disposal
             return this.panRelGradeDict1.panGridlRelGradeDict.ColumnNamePrefix + BaseControlPubClass.FormatColumnName(name);
         }
 
-        #region buttom事件
+        #region button事件
         private void DoOperation(string operCode)
         {
             switch (operCode)
@@ -222,7 +221,7 @@ namespace BeldaNia.UI.Disposal
         {
             // The status check runs before the empty-selection check, but with no rows it returns
             // true, so the count check still catches an empty selection.
-            if (this.IsAllowColsed() == false)
+            if (!this.IsAllowClosed())
             {
                 ShowWarningMessage("所选数据尚在流程中，不允许关闭！");
             }
@@ -285,7 +284,7 @@ namespace BeldaNia.UI.Disposal
         /// True only if every selected row has finished set to "1" or "True" and status exactly
         /// "100". It returns true for an empty selection, and a null cell throws.
         /// </summary>
-        private bool IsAllowColsed()
+        private bool IsAllowClosed()
         {
             foreach (DataGridViewRow r in this.jourGrid.SelectedRows)
             {
