@@ -138,12 +138,11 @@ namespace BeldaNia.UI.Disposal
         {
             if (this.ItemGrid == null || !CheckDoc())
                 return;
-            string app_dept_oid = this.panRelGradeDict1.GetValueByName("app_dept-OID");
             DataSelectionResultCollection listResult = DataSelectionHelper.GetDataSelectionResult("SelectAssetForDisposal", null);
             if (listResult == null)
                 return;
 
-            string id = this.panRelGradeDict1.GetValueByName("OID");
+            string docId = this.panRelGradeDict1.GetValueByName("OID");
             ItemGrid.BatchInsert = true;
             // BeforeBatchInsert and AfterBatchInsert bracket the row inserts so the grid treats
             // them as one batch. Both calls must stay paired.
@@ -158,7 +157,7 @@ namespace BeldaNia.UI.Disposal
                     continue;
                 newRow = this.ItemGrid.InsertRow();
 
-                newRow["doc-OID"] = id;
+                newRow["doc-OID"] = docId;
                 newRow["OID"] = 0;
                 newRow["asset_OID"] = drv["OID"].ToString();
                 newRow["asset_No"] = drv["No"].ToString();
@@ -301,20 +300,14 @@ namespace BeldaNia.UI.Disposal
                 return;
             FrmAssetDisposalImport frm = new FrmAssetDisposalImport();
             //条件拼写
-            string conn = "";
-            string use_user = "";
-            string use_dept = "";
-
             // 城维处置判断
-            conn = conn + "<IMPORTEDNOTEID-OID>" + disposalType + "</IMPORTEDNOTEID-OID>";
-
-            frm.queryConn = conn;
+            frm.queryConn = "<IMPORTEDNOTEID-OID>" + disposalType + "</IMPORTEDNOTEID-OID>";
             // The import dialog calls InsertDisDocData back for collected data. Stock-take results
             // come back through CheckResultDataBySelect once the dialog closes with OK.
             frm.RefreshADData = new FrmAssetDisposalImport.RefreshAssetDisposalData(InsertDisDocData);
             frm.DisposalID = disposalType;
-            frm.GsberID = use_user;
-            frm.UseDept = use_dept;
+            frm.GsberID = "";
+            frm.UseDept = "";
 
             if (frm.ShowDialog() == DialogResult.OK)
             {
@@ -329,13 +322,7 @@ namespace BeldaNia.UI.Disposal
         {
             if (checkDataRows == null)
                 return;
-            string djID = string.Empty;
-            string djNo = string.Empty;
-            string djName = string.Empty;
-            djID = this.panRelGradeDict1.GetValueByName("OID");
-            string djprice = string.Empty;
-            string djzc = string.Empty;
-            string djjz = string.Empty;
+            string docId = this.panRelGradeDict1.GetValueByName("OID");
             if (ItemGrid == null)
                 return;
             DataSelectionResultCollection linkEquiResultData = new DataSelectionResultCollection();
@@ -345,12 +332,12 @@ namespace BeldaNia.UI.Disposal
                 //台帐包含设备 需要建立关系 所以另外弹出框设备台帐
                 if (!string.IsNullOrEmpty(drv["equi_no"].ToString().Trim()))
                 {
-                    DataSelectionResult result1 = new DataSelectionResult();
-                    result1.OID = result.OID;
-                    result1.No = result.No;
-                    result1.Name = result.Name;
-                    result1.Tag = result.Tag;
-                    linkEquiResultData.Add(result1);
+                    DataSelectionResult linkResult = new DataSelectionResult();
+                    linkResult.OID = result.OID;
+                    linkResult.No = result.No;
+                    linkResult.Name = result.Name;
+                    linkResult.Tag = result.Tag;
+                    linkEquiResultData.Add(linkResult);
                 }
                 else
                 {
@@ -358,7 +345,7 @@ namespace BeldaNia.UI.Disposal
                         continue;
                     DataRow newRow = ItemGrid.InsertRow();
 
-                    newRow["doc-OID"] = djID;
+                    newRow["doc-OID"] = docId;
                     newRow["OID"] = 0;
                     newRow["asset_OID"] = drv["ASSET_ID"].ToString();
                     newRow["asset_No"] = drv["ANLN1"].ToString();
@@ -398,7 +385,7 @@ namespace BeldaNia.UI.Disposal
             {
                 FrmLinkEqui fr = new FrmLinkEqui();
                 fr.DisposalType = disposalType;
-                fr.docId = djID;
+                fr.docId = docId;
                 // The links chosen earlier are passed back in, so the dialog starts from the
                 // current set instead of an empty one.
                 if (this.linkEquiGrid != null)
@@ -437,10 +424,7 @@ namespace BeldaNia.UI.Disposal
             if (docData == null)
                 return;
 
-            string djID = string.Empty;
-            string djNo = string.Empty;
-
-            djID = this.panRelGradeDict1.GetValueByName("OID");
+            string docId = this.panRelGradeDict1.GetValueByName("OID");
 
             if (ItemGrid == null)
                 return;
@@ -453,12 +437,12 @@ namespace BeldaNia.UI.Disposal
                 // equi-OID must parse as a long here.
                 if (!string.IsNullOrEmpty(GetXmlNodeInnerText(assetNode, "equi-OID")))
                 {
-                    DataSelectionResult result1 = new DataSelectionResult();
-                    result1.OID = long.Parse(GetXmlNodeInnerText(assetNode, "equi-OID"));
-                    result1.No = GetXmlNodeInnerText(assetNode, "equi-No");
-                    result1.Name = GetXmlNodeInnerText(assetNode, "equi-Name");
-                    result1.Tag = assetNode;
-                    linkEquiResultData.Add(result1);
+                    DataSelectionResult linkResult = new DataSelectionResult();
+                    linkResult.OID = long.Parse(GetXmlNodeInnerText(assetNode, "equi-OID"));
+                    linkResult.No = GetXmlNodeInnerText(assetNode, "equi-No");
+                    linkResult.Name = GetXmlNodeInnerText(assetNode, "equi-Name");
+                    linkResult.Tag = assetNode;
+                    linkEquiResultData.Add(linkResult);
                     assetNode = assetNode.NextSibling;
                     continue;
                 }
@@ -471,7 +455,7 @@ namespace BeldaNia.UI.Disposal
                 }
                 DataRow newRow = ItemGrid.InsertRow();
 
-                newRow["doc-OID"] = djID;
+                newRow["doc-OID"] = docId;
                 newRow["OID"] = 0;
                 newRow["asset_OID"] = GetXmlNodeInnerText(assetNode, "asset-OID");
                 newRow["asset_No"] = GetXmlNodeInnerText(assetNode, "asset-No");
@@ -509,7 +493,7 @@ namespace BeldaNia.UI.Disposal
             {
                 FrmLinkEqui fr = new FrmLinkEqui();
                 fr.DisposalType = disposalType;
-                fr.docId = djID;
+                fr.docId = docId;
                 if (this.linkEquiGrid != null)
                     fr.InitData = this.linkEquiGrid.Data;
                 fr.DataSource = "data_collect";//数据收集
@@ -620,26 +604,26 @@ namespace BeldaNia.UI.Disposal
             foreach (DataRow dr in dtTemp.Rows)
             {
                 string assetId = dr["asset-OID"].ToString();
-                decimal zcyz = new decimal(0);
-                decimal bfjz = new decimal(0);
-                decimal zcljzj = new decimal(0);
-                decimal zcjz = new decimal(0);
-                decimal ytjzzb = new decimal(0);
-                decimal zmje = new decimal(0);
-                decimal zcyzj = new decimal(0);
-                decimal chRate = new decimal(0);//比例 
+                decimal zcyz = 0;
+                decimal bfjz = 0;
+                decimal zcljzj = 0;
+                decimal zcjz = 0;
+                decimal ytjzzb = 0;
+                decimal zmje = 0;
+                decimal zcyzj = 0;
+                decimal chRate = 0;//比例 
 
-                zcyz = string.IsNullOrEmpty(dr["asset-ZCYZ"].ToString()) ? new decimal(0) : decimal.Parse(dr["asset-ZCYZ"].ToString());
+                zcyz = string.IsNullOrEmpty(dr["asset-ZCYZ"].ToString()) ? 0 : decimal.Parse(dr["asset-ZCYZ"].ToString());
                 // The original value is the divisor of chRate, so an asset with an empty or zero
                 // original value is skipped entirely and gets no item row.
-                if (zcyz == new decimal(0))
+                if (zcyz == 0)
                     continue;
-                bfjz = string.IsNullOrEmpty(dr["asset_bfjz"].ToString()) ? new decimal(0) : decimal.Parse(dr["asset_bfjz"].ToString());
-                zcljzj = string.IsNullOrEmpty(dr["asset-ZCLJZJ"].ToString()) ? new decimal(0) : decimal.Parse(dr["asset-ZCLJZJ"].ToString());
-                zcjz = string.IsNullOrEmpty(dr["asset-JZ"].ToString()) ? new decimal(0) : decimal.Parse(dr["asset-JZ"].ToString());
-                ytjzzb = string.IsNullOrEmpty(dr["asset-ZCJZ"].ToString()) ? new decimal(0) : decimal.Parse(dr["asset-ZCJZ"].ToString());
-                zmje = string.IsNullOrEmpty(dr["asset-ZCJE"].ToString()) ? new decimal(0) : decimal.Parse(dr["asset-ZCJE"].ToString());
-                zcyzj = string.IsNullOrEmpty(dr["asset-ZCYZJ"].ToString()) ? new decimal(0) : decimal.Parse(dr["asset-ZCYZJ"].ToString());
+                bfjz = string.IsNullOrEmpty(dr["asset_bfjz"].ToString()) ? 0 : decimal.Parse(dr["asset_bfjz"].ToString());
+                zcljzj = string.IsNullOrEmpty(dr["asset-ZCLJZJ"].ToString()) ? 0 : decimal.Parse(dr["asset-ZCLJZJ"].ToString());
+                zcjz = string.IsNullOrEmpty(dr["asset-JZ"].ToString()) ? 0 : decimal.Parse(dr["asset-JZ"].ToString());
+                ytjzzb = string.IsNullOrEmpty(dr["asset-ZCJZ"].ToString()) ? 0 : decimal.Parse(dr["asset-ZCJZ"].ToString());
+                zmje = string.IsNullOrEmpty(dr["asset-ZCJE"].ToString()) ? 0 : decimal.Parse(dr["asset-ZCJE"].ToString());
+                zcyzj = string.IsNullOrEmpty(dr["asset-ZCYZJ"].ToString()) ? 0 : decimal.Parse(dr["asset-ZCYZJ"].ToString());
                 // chRate is the share of the asset's original value being disposed, and it scales
                 // every other book amount below. For example, bfjz 3000 and zcyz 12000 give chRate
                 // 0.25, so a zcljzj of 8000 becomes bf_zcljzj 2000.
@@ -689,20 +673,20 @@ namespace BeldaNia.UI.Disposal
                     // the user would see only that row. dvAsset[0] relies on AllowInsertAsset
                     // having just reported that the row exists.
                     dvAsset.RowFilter = rowFilter + " and [asset_OID] = " + assetId;
-                    DataRowView newRow = dvAsset[0];
-                    newRow["bfjz"] = bfjz;
-                    newRow["bf_zcljzj"] = chRate * zcljzj;
-                    newRow["bf_zcjz"] = chRate * zcjz;
-                    newRow["bf_ytjzzb"] = chRate * ytjzzb;
-                    newRow["bf_zmje"] = chRate * zmje;
-                    newRow["bf_zcyzj"] = chRate * zcyzj;
+                    DataRowView assetRow = dvAsset[0];
+                    assetRow["bfjz"] = bfjz;
+                    assetRow["bf_zcljzj"] = chRate * zcljzj;
+                    assetRow["bf_zcjz"] = chRate * zcjz;
+                    assetRow["bf_ytjzzb"] = chRate * ytjzzb;
+                    assetRow["bf_zmje"] = chRate * zmje;
+                    assetRow["bf_zcyzj"] = chRate * zcyzj;
                     // A row that is still pending insert keeps its Insert state. Only rows already
                     // stored are flagged Modify, so the save inserts new rows rather than updating
                     // them.
-                    if (newRow["RowState"].ToString() != State.Insert.ToString())
-                        newRow["RowState"] = State.Modify;
+                    if (assetRow["RowState"].ToString() != State.Insert.ToString())
+                        assetRow["RowState"] = State.Modify;
 
-                    newRow.EndEdit();
+                    assetRow.EndEdit();
                     this.ItemGrid.GridState = State.Modify;
                     dvAsset.RowFilter = rowFilter;
                 }
@@ -825,17 +809,17 @@ namespace BeldaNia.UI.Disposal
             if (curRowState == State.Insert.ToString() || curRowState == State.Modify.ToString())
             {
                 //计算比例：处理金额/资产账面余额*（资产各个具体金额）
-                decimal bfjz = string.IsNullOrEmpty(this.ItemGrid.CurrentDataRow["bfjz"].ToString()) ? new decimal(0) : decimal.Parse(this.ItemGrid.CurrentDataRow["bfjz"].ToString());
-                decimal zcyz = string.IsNullOrEmpty(this.ItemGrid.CurrentDataRow["zcyz"].ToString()) ? new decimal(0) : decimal.Parse(this.ItemGrid.CurrentDataRow["zcyz"].ToString());
+                decimal bfjz = string.IsNullOrEmpty(this.ItemGrid.CurrentDataRow["bfjz"].ToString()) ? 0 : decimal.Parse(this.ItemGrid.CurrentDataRow["bfjz"].ToString());
+                decimal zcyz = string.IsNullOrEmpty(this.ItemGrid.CurrentDataRow["zcyz"].ToString()) ? 0 : decimal.Parse(this.ItemGrid.CurrentDataRow["zcyz"].ToString());
                 // A zero original value would divide by zero, so the proportional amounts are left
                 // as they are.
-                if (zcyz == new decimal(0))
+                if (zcyz == 0)
                     return;
-                decimal zcljzj = string.IsNullOrEmpty(this.ItemGrid.CurrentDataRow["zcljzj"].ToString()) ? new decimal(0) : decimal.Parse(this.ItemGrid.CurrentDataRow["zcljzj"].ToString());
-                decimal zcjz = string.IsNullOrEmpty(this.ItemGrid.CurrentDataRow["zcjz"].ToString()) ? new decimal(0) : decimal.Parse(this.ItemGrid.CurrentDataRow["zcjz"].ToString());
-                decimal ytjzzb = string.IsNullOrEmpty(this.ItemGrid.CurrentDataRow["ytjzzb"].ToString()) ? new decimal(0) : decimal.Parse(this.ItemGrid.CurrentDataRow["ytjzzb"].ToString());
-                decimal zmje = string.IsNullOrEmpty(this.ItemGrid.CurrentDataRow["zmje"].ToString()) ? new decimal(0) : decimal.Parse(this.ItemGrid.CurrentDataRow["zmje"].ToString());
-                decimal zcyzj = string.IsNullOrEmpty(this.ItemGrid.CurrentDataRow["zcyzj"].ToString()) ? new decimal(0) : decimal.Parse(this.ItemGrid.CurrentDataRow["zcyzj"].ToString());
+                decimal zcljzj = string.IsNullOrEmpty(this.ItemGrid.CurrentDataRow["zcljzj"].ToString()) ? 0 : decimal.Parse(this.ItemGrid.CurrentDataRow["zcljzj"].ToString());
+                decimal zcjz = string.IsNullOrEmpty(this.ItemGrid.CurrentDataRow["zcjz"].ToString()) ? 0 : decimal.Parse(this.ItemGrid.CurrentDataRow["zcjz"].ToString());
+                decimal ytjzzb = string.IsNullOrEmpty(this.ItemGrid.CurrentDataRow["ytjzzb"].ToString()) ? 0 : decimal.Parse(this.ItemGrid.CurrentDataRow["ytjzzb"].ToString());
+                decimal zmje = string.IsNullOrEmpty(this.ItemGrid.CurrentDataRow["zmje"].ToString()) ? 0 : decimal.Parse(this.ItemGrid.CurrentDataRow["zmje"].ToString());
+                decimal zcyzj = string.IsNullOrEmpty(this.ItemGrid.CurrentDataRow["zcyzj"].ToString()) ? 0 : decimal.Parse(this.ItemGrid.CurrentDataRow["zcyzj"].ToString());
 
                 // Every bf_ amount is recomputed in proportion whenever bfjz is edited, the same
                 // way AddAssetByLinkEqui does. For example, bfjz 500 against zcyz 2000 sets
@@ -996,11 +980,11 @@ namespace BeldaNia.UI.Disposal
                     drv = this.ItemGrid.Data.DefaultView[dr.Index];
                     assetName = drv["asset_Name"].ToString();
                     assetId = drv["asset_OID"].ToString();
-                    foreach (DataGridViewRow drJugle in this.ItemGrid.Rows)
+                    foreach (DataGridViewRow otherRow in this.ItemGrid.Rows)
                     {
-                        if (drJugle.Index == dr.Index)
+                        if (otherRow.Index == dr.Index)
                             continue;
-                        if (assetId == this.ItemGrid.Data.DefaultView[drJugle.Index]["asset_OID"].ToString())
+                        if (assetId == this.ItemGrid.Data.DefaultView[otherRow.Index]["asset_OID"].ToString())
                         {
                             MessageBox.Show("单据行中存在重复的资产[" + assetName + "]!", "提示信息");
                             return false;

@@ -301,7 +301,6 @@ namespace BeldaNia.UI.Disposal
         /// so the dialog filters its candidates by this document type.
         /// </summary>
         string disposalType = "9505";//固定资产处置单.
-        string deletedAssetId = "";//要删除的资产ID，以;分隔.
         #region 事件处理
         /// <summary>
         /// 窗口加载时.
@@ -325,22 +324,22 @@ namespace BeldaNia.UI.Disposal
             }
 
             //获取默认值.
-            XmlNode rs;
+            XmlNode userDeptNode;
             // The business-scope values are fetched once and cached in the global variables; later
             // forms read them without another round trip.
             if (AppGlobalVariable.GetVariableValue("CurrUserBizScopeId") == null)
             {
                 //如果为空,则到数据库中去获取.
-                rs = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>DeptExtInfo</EntityID><Condition><DEPT>" + AppGlobalVariable.g_UserDeptID + "</DEPT></Condition>");
+                userDeptNode = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>DeptExtInfo</EntityID><Condition><DEPT>" + AppGlobalVariable.g_UserDeptID + "</DEPT></Condition>");
                 // When the department has no extension record nothing is cached, so the lookup is
                 // repeated on the next load.
-                if ((rs != null) && (rs.ChildNodes.Count != 0))
+                if ((userDeptNode != null) && (userDeptNode.ChildNodes.Count != 0))
                 {
                     // Only the first returned record is used; if a department has several, the
                     // rest are ignored.
-                    AppGlobalVariable.SetVariableValue("CurrUserBizScopeId", rs.ChildNodes[0].SelectSingleNode("biz_scope-OID").InnerText);
-                    AppGlobalVariable.SetVariableValue("CurrUserBizScopeNo", rs.ChildNodes[0].SelectSingleNode("biz_scope-No").InnerText);
-                    AppGlobalVariable.SetVariableValue("CurrUserBizScopeName", rs.ChildNodes[0].SelectSingleNode("biz_scope-Name").InnerText);
+                    AppGlobalVariable.SetVariableValue("CurrUserBizScopeId", userDeptNode.ChildNodes[0].SelectSingleNode("biz_scope-OID").InnerText);
+                    AppGlobalVariable.SetVariableValue("CurrUserBizScopeNo", userDeptNode.ChildNodes[0].SelectSingleNode("biz_scope-No").InnerText);
+                    AppGlobalVariable.SetVariableValue("CurrUserBizScopeName", userDeptNode.ChildNodes[0].SelectSingleNode("biz_scope-Name").InnerText);
                 }
             }
 
@@ -376,14 +375,14 @@ namespace BeldaNia.UI.Disposal
             {
                 // Each child of defaultValues must carry both a name and a value attribute; a
                 // missing one throws here.
-                XmlNode value = this.defaultValues.FirstChild;
-                while (value != null)
+                XmlNode defaultNode = this.defaultValues.FirstChild;
+                while (defaultNode != null)
                 {
                     // These come after the built-in defaults, so a passed-in value for the same
                     // field name is added later and may take precedence depending on
                     // AddDefaultValue.
-                    this.panRelGradeDict1.AddDefaultValue(value.Attributes["name"].Value, value.Attributes["value"].Value);
-                    value = value.NextSibling;
+                    this.panRelGradeDict1.AddDefaultValue(defaultNode.Attributes["name"].Value, defaultNode.Attributes["value"].Value);
+                    defaultNode = defaultNode.NextSibling;
                 }
             }
         }
@@ -404,7 +403,7 @@ namespace BeldaNia.UI.Disposal
             else
             {
                 //如果是修改状态,则变成汇总状态.
-                if (this.panRelGradeDict1.panDictCard.CardState == Sylelin.UI.Controls.State.Card_Modi)
+                if (this.panRelGradeDict1.panDictCard.CardState == State.Card_Modi)
                     this.panRelGradeDict1.Modify();
             }
 
@@ -417,7 +416,6 @@ namespace BeldaNia.UI.Disposal
         /// </summary>
         private void SelectAsset()
         {
-            string apply_Dept = this.panRelGradeDict1.GetValueByName("app_dept-OID");
 
             // Only assets with manage_status 5101, a non-zero original value, and no active
             // scrap-journal record (data_status = 1) are offered, which keeps one asset from being
@@ -427,7 +425,6 @@ namespace BeldaNia.UI.Disposal
             // A cancelled selection returns null and leaves the card unchanged.
             if (infos == null) return;
 
-            string jour_id = this.panRelGradeDict1.GetValueByName("OID");
             // Only the first selected row is used; the card holds a single asset.
             DataRowView Source = ((DataRowView)infos[0].Tag);
             this.panRelGradeDict1.SetValueByName("asset_OID", Source["OID"].ToString());
@@ -476,10 +473,8 @@ namespace BeldaNia.UI.Disposal
             DataSelectionResultCollection infos = DataSelectionHelper.GetDataSelectionResult("SelectScrapJour", Sylelin.XmlUtil.FormatXmlText(strCondition));
             if (infos == null) return;
 
-            string bf_jour_id = string.Empty;
-
             DataRowView Source = ((DataRowView)infos[0].Tag);
-            bf_jour_id =  Source["OID"].ToString();
+            string bf_jour_id =  Source["OID"].ToString();
 
             this.panRelGradeDict1.SetValueByName("asset_OID", Source["ASSET_ID"].ToString());
             this.panRelGradeDict1.SetValueByName("asset_No", Source["ANLN1"].ToString());
@@ -522,15 +517,8 @@ namespace BeldaNia.UI.Disposal
 
             FrmAssetDisposalImport frmad = new FrmAssetDisposalImport();
 
-            string strConditionCount = "";
-
-            string gsberId = "";
-            string useDept = "";
-
             // The condition is an XML fragment; the document type is the only criterion passed.
-            strConditionCount += "<IMPORTEDNOTEID-OID>" + this.disposalType + "</IMPORTEDNOTEID-OID>";
-
-            frmad.queryConn = strConditionCount;
+            frmad.queryConn = "<IMPORTEDNOTEID-OID>" + this.disposalType + "</IMPORTEDNOTEID-OID>";
             // The dialog can also hand back XML data through this callback, which goes to
             // InsertDisDocData instead of InsertAssetDisData.
             frmad.RefreshADData = new FrmAssetDisposalImport.RefreshAssetDisposalData(InsertDisDocData);//处理用户选择的结果集.
@@ -539,8 +527,8 @@ namespace BeldaNia.UI.Disposal
             frmad.DisposalID = this.disposalType;//根据单据类型控制条件集.
             // Business area and using department are passed empty, so the dialog applies no filter
             // on either.
-            frmad.GsberID = gsberId;
-            frmad.UseDept = useDept;
+            frmad.GsberID = "";
+            frmad.UseDept = "";
             #endregion
 
             if (frmad.ShowDialog() == DialogResult.OK)
@@ -556,16 +544,6 @@ namespace BeldaNia.UI.Disposal
         private void InsertAssetDisData(DataSelectionResultCollection checkDataRows)
         {
             if (checkDataRows == null) return;
-
-            string jour_id = string.Empty;
-            string useDeptOid = string.Empty;
-            string gsberOid = string.Empty;
-            jour_id = this.panRelGradeDict1.GetValueByName("OID");
-
-            string assetId = string.Empty;
-            string disposalJourNo = string.Empty;
-            string disposalJourOid = string.Empty;
-            DataSelectionResultCollection checkDataRows2 = new DataSelectionResultCollection();
 
             // Only the first imported row fills the card; any further rows are dropped.
             DataRowView Source = ((DataRowView)checkDataRows[0].Tag);
@@ -607,12 +585,6 @@ namespace BeldaNia.UI.Disposal
         private void InsertDisDocData(XmlNode docData)
         {
             if (docData == null) return;
-
-            string jour_id = string.Empty;
-            string useDeptOid = string.Empty;
-            jour_id = this.panRelGradeDict1.GetValueByName("OID");
-
-            DataSelectionResultCollection checkDataRows2 = new DataSelectionResultCollection();
 
             XmlNode node = docData.FirstChild;
             while (node != null)
