@@ -26,11 +26,7 @@ namespace BeldaNia.UI.Disposal
         {
             get
             {
-                string s = Sylelin.UI.PubClass.GetConfig("IsHQ");
-                if (s == "1")
-                    return true;
-                else
-                    return false;
+                return PubClass.GetConfig("IsHQ") == "1";
             }
         }
 
@@ -58,9 +54,8 @@ namespace BeldaNia.UI.Disposal
         {
             try
             {
-                {  //添加明细点击按钮查看事件
-                    ItemGrid.CellClick += new DataGridViewCellEventHandler(grid1_CellClick);
-                }
+                //添加明细点击按钮查看事件
+                ItemGrid.CellClick += new DataGridViewCellEventHandler(grid1_CellClick);
 
                 base.RefishSelfToolBar();
             }
@@ -81,15 +76,13 @@ namespace BeldaNia.UI.Disposal
             // The grid's own button panel is looked up by name and its first and third buttons are
             // hidden, so rows are only added through the scrap-selection action; if the panel is
             // renamed or reordered, the lookup or the index access will throw.
-            Control c = PubClass.FindControl(this.panRelGradeDict1.panDictCard, "grid_1_ButtonPanel");
-            c.Controls[0].Visible = false;
-            c.Controls[2].Visible = false;
-
-            bool d;
+            Control buttonPanel = PubClass.FindControl(this.panRelGradeDict1.panDictCard, "grid_1_ButtonPanel");
+            buttonPanel.Controls[0].Visible = false;
+            buttonPanel.Controls[2].Visible = false;
             // The import action and its separator show only while the document is new or being
             // edited, so assets cannot be pulled into a document that is only being browsed or
             // approved.
-            toolBarButton_ImpData.Visible = menuItem_ImpData.Visible = this.toolStripSeparator4.Visible = d = cate == FuncCate.New || cate == FuncCate.Edit;
+            toolBarButton_ImpData.Visible = menuItem_ImpData.Visible = this.toolStripSeparator4.Visible = cate == FuncCate.New || cate == FuncCate.Edit;
 
             if (this.isApproveForHq)
             {
@@ -110,7 +103,6 @@ namespace BeldaNia.UI.Disposal
             // Clicks on header cells report index -1; ignoring them keeps the column and row
             // lookups in range.
             if (e.ColumnIndex < 0 || e.RowIndex < 0) return;
-            DataGridViewColumn col = ItemGrid.Columns[e.ColumnIndex];
             if (ItemGrid.Columns[e.ColumnIndex].Name == ItemGrid.ColumnNamePrefix + "appraisal_book_No")
             {
                 // The number is read from the current row, which the click has already moved to
@@ -169,17 +161,17 @@ namespace BeldaNia.UI.Disposal
             panRelGradeDict1.SetValueByName("status", "1");//单据状态赋值为新增的状态
 
             //添加默认值
-            XmlNode well;
+            XmlNode defaultNode;
             // Each child node of defaultValues must carry name and value attributes, and these are
             // applied after the built-in defaults, so they override them.
             if( defaultValues != null )
             {
-                well = this.defaultValues.FirstChild;
+                defaultNode = this.defaultValues.FirstChild;
 
-                while (well != null)
+                while (defaultNode != null)
                 {
-                    panRelGradeDict1.SetValueByName(well.Attributes["name"].Value, well.Attributes["value"].Value);
-                    well = well.NextSibling;
+                    panRelGradeDict1.SetValueByName(defaultNode.Attributes["name"].Value, defaultNode.Attributes["value"].Value);
+                    defaultNode = defaultNode.NextSibling;
                 }
             }
 
@@ -230,7 +222,7 @@ namespace BeldaNia.UI.Disposal
                 if (dr.Cells[field].Value != null)
                     jour_id = dr.Cells[field].Value.ToString();
 
-                // Ordinal comparison of the journal id against each row; a row with a null jour_id
+                // Culture-sensitive comparison of the journal id against each row; a row with a null jour_id
                 // compares as an empty string.
                 if (string.Compare(jourID, jour_id) == 0)
                 {

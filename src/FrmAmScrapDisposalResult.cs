@@ -159,7 +159,7 @@ namespace BeldaNia.UI.Disposal
             this.Name = "FrmAmScrapDisposalResult";
             this.ShowInTaskbar = false;
             this.Text = "资产处置结果录入";
-            this.Load += new System.EventHandler(this.FrmAssetDisposalResult_Load);
+            this.Load += new System.EventHandler(this.FrmAmScrapDisposalResult_Load);
             this.Controls.SetChildIndex(this.mainMenu_DisposalResult, 0);
             this.Controls.SetChildIndex(this.toolStrip_DisposalResult, 0);
             this.Controls.SetChildIndex(this.panRelGradeDict1, 0);
@@ -172,7 +172,7 @@ namespace BeldaNia.UI.Disposal
 
         }
 
-        private void FrmAssetDisposalResult_Load(object sender,
+        private void FrmAmScrapDisposalResult_Load(object sender,
             EventArgs e)
         {
             // Select mode hides every save and result-entry control, so the form cannot change
@@ -202,7 +202,6 @@ namespace BeldaNia.UI.Disposal
             // Header clicks give a negative index, and indexing Columns with it would throw.
             if (e.ColumnIndex < 0 ||e.RowIndex <0)
                 return;
-            DataGridViewColumn column = this.panRelGradeDict1.panGridlRelGradeDict.Columns[e.ColumnIndex];
 
             //加载处置资产的鉴定书
             if (this.panRelGradeDict1.panGridlRelGradeDict.Columns[e.ColumnIndex].Name == this.panRelGradeDict1.panGridlRelGradeDict.ColumnNamePrefix + "appraisal_book_No")

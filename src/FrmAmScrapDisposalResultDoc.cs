@@ -38,9 +38,7 @@ namespace BeldaNia.UI.Disposal
             {
                 // The IsHQ setting is read again on each access, and only the exact value "1"
                 // counts as head office.
-                string isHQ = PubClass.GetConfig("IsHQ");
-                if (isHQ == "1") return true;
-                else return false;
+                return PubClass.GetConfig("IsHQ") == "1";
             }
         }
 
@@ -98,7 +96,6 @@ namespace BeldaNia.UI.Disposal
         {
             // Header row and header column clicks carry negative indexes and are ignored.
             if (e.ColumnIndex < 0 || e.RowIndex < 0) return;
-            DataGridViewColumn _column = this.ItemGrid.Columns[e.ColumnIndex];
 
             /* 技术鉴定单号 */
             if (this.ItemGrid.Columns[e.ColumnIndex].Name == this.ItemGrid.ColumnNamePrefix + "appraisal_book_No")
@@ -192,7 +189,7 @@ namespace BeldaNia.UI.Disposal
                 _oid = string.Empty;
                 if (row.Cells[_columnName].Value != null)
                     _oid = row.Cells[_columnName].Value.ToString();
-                // This is an ordinal, case-sensitive match on the ID text.
+                // This is a culture-sensitive, case-sensitive match on the ID text.
                 if (string.Compare(jourID, _oid) == 0)
                     return false;
             }
@@ -259,7 +256,7 @@ namespace BeldaNia.UI.Disposal
                     dr["asset_AKTIV"] = _row["AKTIV"].ToString();         //资产日期
                     dr["asset_NDJAR"] = _row["NDJAR"].ToString();         //折旧年限
                     dr["ysynx"] = _row["ysynx"].ToString();               //已使用年限
-                    dr["bxlpse"] = _row["bxlpse"].ToString();             //报修次数
+                    dr["bxlpse"] = _row["bxlpse"].ToString();             //报废理赔金额
                     dr["zcyz"] = _row["zcyz"].ToString();                 //资产原值
                     dr["zcljzj"] = _row["zcljzj"].ToString();             //资产累计折旧
                     dr["zcjz"] = _row["jz"].ToString();                   //资产净值
