@@ -300,22 +300,15 @@ namespace BeldaNia.UI.Disposal
 
             FrmAssetDisposalImport frm = new FrmAssetDisposalImport();
 
-            string queryConn = "";
-
-            string sglId = "";
-            string usedept = "";
-
             // The query asks for records whose imported-note id equals disposalType.
-            queryConn = queryConn + "<IMPORTEDNOTEID-OID>" + disposalType + "</IMPORTEDNOTEID-OID>";
-
-            frm.queryConn = queryConn;
+            frm.queryConn = "<IMPORTEDNOTEID-OID>" + disposalType + "</IMPORTEDNOTEID-OID>";
             // The import dialog can call InsertDisDocData directly with XML. On OK, the rows the
             // user picked are also passed to InsertAssetDisData.
             frm.RefreshADData = new FrmAssetDisposalImport.RefreshAssetDisposalData(InsertDisDocData);
             frm.DisposalID = disposalType;
             // The business-area id and use department are passed as empty strings.
-            frm.GsberID = sglId;
-            frm.UseDept = usedept;
+            frm.GsberID = "";
+            frm.UseDept = "";
 
             if (frm.ShowDialog() == DialogResult.OK)
             {
@@ -328,14 +321,8 @@ namespace BeldaNia.UI.Disposal
         {
             if (checkDataRows == null)
                 return;
-            string checkDetailId = string.Empty;
-            string scrapType = string.Empty;
-            string reportDept = string.Empty;
             //取得盘点单 OID
-            checkDetailId = this.panRelGradeDict1.GetValueByName("OID");
-            string strDataType = string.Empty;
-            string kostlNo = string.Empty;
-            string kostlName = string.Empty;
+            string docId = this.panRelGradeDict1.GetValueByName("OID");
             if (this.ItemGrid == null)
                 return;
             DataSelectionResultCollection equiCollection = new DataSelectionResultCollection();
@@ -360,7 +347,7 @@ namespace BeldaNia.UI.Disposal
                     if (!this.AllowInsertAsset(rv["ASSET_ID"].ToString()))
                         continue;
                     DataRow row = this.ItemGrid.InsertRow();
-                    row["doc-OID"] = checkDetailId;
+                    row["doc-OID"] = docId;
                     row["OID"] = 0;
                     row["asset_OID"] = rv["ASSET_ID"].ToString();
                     row["asset_No"] = rv["ANLN1"].ToString();
@@ -391,7 +378,7 @@ namespace BeldaNia.UI.Disposal
                 FrmLinkEqui linkForm = new FrmLinkEqui();
 
                 linkForm.DisposalType = disposalType;
-                linkForm.docId = checkDetailId;
+                linkForm.docId = docId;
                 if (this.linkEquiGrid != null)
                     linkForm.InitData = this.linkEquiGrid.Data;
                 linkForm.DataSource = "check_plan";
@@ -422,10 +409,8 @@ namespace BeldaNia.UI.Disposal
         {
             if (docData == null)
                 return;
-            string checkDetailId = string.Empty;
-            string scrapType = string.Empty;
             //取得盘点单 OID
-            checkDetailId = this.panRelGradeDict1.GetValueByName("OID");
+            string docId = this.panRelGradeDict1.GetValueByName("OID");
             
             if (this.ItemGrid == null)
                 return;
@@ -454,7 +439,7 @@ namespace BeldaNia.UI.Disposal
                     continue;
                 }
                 DataRow row = this.ItemGrid.InsertRow();
-                row["doc-OID"] = checkDetailId;
+                row["doc-OID"] = docId;
                 row["OID"] = 0;
                 row["asset_OID"] = GetXmlNodeInnerText(child, "asset-OID");
                 row["asset_No"] = GetXmlNodeInnerText(child, "asset-No");
@@ -485,7 +470,7 @@ namespace BeldaNia.UI.Disposal
                 FrmLinkEqui linkForm = new FrmLinkEqui();
 
                 linkForm.DisposalType = disposalType;
-                linkForm.docId = checkDetailId;
+                linkForm.docId = docId;
                 if (this.linkEquiGrid != null)
                     linkForm.InitData = this.linkEquiGrid.Data;
                 // Same as the stocktaking path but with source "data_collect".
@@ -547,15 +532,13 @@ namespace BeldaNia.UI.Disposal
         {
             if (this.ItemGrid == null || !CheckDoc())
                 return;
-            //取得部门过滤条件
-            string UseDeptId = this.panRelGradeDict1.GetValueByName("app_dept-OID");
             //添加过滤条件，屏蔽已经处置的资产
-            string FitlerMask = "  and not exists (select asset_id from am_flitting_jour  where data_status = 1 and asset_id= [OID]) ";
+            string filter = "  and not exists (select asset_id from am_flitting_jour  where data_status = 1 and asset_id= [OID]) ";
             //准备数据
-            DataSelectionResultCollection checkDataRows = DataSelectionHelper.GetDataSelectionResult("SelectAssetForDisposal", FitlerMask);            
+            DataSelectionResultCollection checkDataRows = DataSelectionHelper.GetDataSelectionResult("SelectAssetForDisposal", filter);            
             if (checkDataRows == null) return;
             //取得盘点单OID
-            string OID = this.panRelGradeDict1.GetValueByName("OID");
+            string docId = this.panRelGradeDict1.GetValueByName("OID");
             // Batch mode wraps the inserts; AfterBatchInsert must run to close it. The early
             // returns above happen before the batch is opened.
             this.ItemGrid.BatchInsert = true;
@@ -568,7 +551,7 @@ namespace BeldaNia.UI.Disposal
                 if (!this.AllowInsertAsset(rv["OID"].ToString()))
                     continue;
                 DataRow row = this.ItemGrid.InsertRow();
-                row["doc-OID"] = OID;
+                row["doc-OID"] = docId;
                 row["OID"] = 0;
                 row["asset_OID"] = rv["OID"].ToString();
                 row["asset_No"] = rv["No"].ToString();
@@ -666,19 +649,9 @@ namespace BeldaNia.UI.Disposal
             //取得盘点单OID
             string docId = this.panRelGradeDict1.GetValueByName("OID");
             //添加关联设备的资产项目
-            DataView dv = this.ItemGrid.Data.DefaultView;
-            string oriRowFilter = dv.RowFilter;
             foreach(DataRow r in destTable.Rows)
             {
                 string assetId = r["asset-OID"].ToString();
-                decimal origincost = new decimal(0);
-                decimal goodscost = new decimal(0);
-                decimal badcost = new decimal(0);
-                decimal plancost = new decimal(0);
-                decimal rlcost = new decimal(0);
-                decimal tzncost = new decimal(0);
-                decimal tznjzs = new decimal(0);
-                decimal discountcost = new decimal(0);
                 // Skips assets already on the document, so rows added earlier by hand or by import
                 // are not duplicated.
                 if (!this.AllowInsertAsset(assetId))
@@ -724,7 +697,7 @@ namespace BeldaNia.UI.Disposal
                 jourIDValue = string.Empty;
                 if (row.Cells[jourIDColumnName].Value != null)
                     jourIDValue = row.Cells[jourIDColumnName].Value.ToString();
-                // Compares as ordinal text. Cells with no value count as an empty string.
+                // Compares by the current culture. Cells with no value count as an empty string.
                 if (string.Compare(jourID, jourIDValue) == 0)
                     return false;
             }
