@@ -130,19 +130,8 @@ namespace BeldaNia.UI.Disposal
             // A cancelled or empty selection leaves the card unchanged.
             if (checkDataRows == null)
                 return;
-            string sAssetIDs = string.Empty;
-            string sAssetNos = string.Empty;
-            string sAssetGsberOID = string.Empty;
-            sAssetIDs = panRelGradeDict1.GetValueByName("OID");
-            string depts1 = string.Empty;
-            string depts2 = string.Empty;
-            string gsbers = string.Empty;
-
             if (base.ItemGrid == null)
                 return;
-
-            DataSelectionResultCollection aResults = new DataSelectionResultCollection();
-        
             foreach (DataSelectionResult checkRow in checkDataRows)
             {
                 DataRowView rowData = checkRow.Tag as DataRowView;
@@ -203,14 +192,9 @@ namespace BeldaNia.UI.Disposal
         {
             if (docData == null)
                 return;
-            string sAssetIDs = string.Empty;
-
-            sAssetIDs = panRelGradeDict1.GetValueByName("OID");
-
             if (base.ItemGrid == null)
                 return;
 
-            DataSelectionResultCollection selResults = new DataSelectionResultCollection();
             XmlNode node = docData.FirstChild;
            
             while (node != null)
@@ -290,13 +274,11 @@ namespace BeldaNia.UI.Disposal
                 return;
             if (!CheckDoc())
                 return;
-            string app_dept = panRelGradeDict1.GetValueByName("app_dept-OID");
             string exp = " [manage_status] in ('5101','5103','5110') and not exists (select asset_id from am_flitting_jour  where data_status = 1 and asset_id= [OID]) ";
             DataSelectionResultCollection aResults = DataSelectionHelper.GetDataSelectionResult("资产", exp,false);				
             if (aResults == null || aResults.Count == 0)
                 return;
 
-            string docIDs = panRelGradeDict1.GetValueByName("OID");
             DataRowView rowData = aResults[0].Tag as DataRowView;
             panRelGradeDict1.SetValueByName("asset_OID", rowData["OID"].ToString());
             panRelGradeDict1.SetValueByName("asset_No", rowData["No"].ToString());
@@ -337,7 +319,6 @@ namespace BeldaNia.UI.Disposal
              if (aResults == null || aResults.Count == 0)
                  return;
             
-             string docIDs = string.Empty;
              // Only the first selection is used. Besides the asset fields, it also carries bfyy
              // and links the journal row through db_jour_id.
              DataRowView row = (DataRowView)aResults[0].Tag;
@@ -493,7 +474,7 @@ namespace BeldaNia.UI.Disposal
         {
             if (panRelGradeDict1.panGridlRelGradeDict.CurrentRow != null)
                 rowIndex = panRelGradeDict1.panGridlRelGradeDict.CurrentRow.Index;
-            resetGridCondiction();
+            resetGridCondition();
 
         }
 
@@ -501,7 +482,7 @@ namespace BeldaNia.UI.Disposal
         {
             // CurrentRow is assumed non-null here, because this event follows a row selection.
             rowIndex = panRelGradeDict1.panGridlRelGradeDict.CurrentRow.Index;
-            resetGridCondiction();
+            resetGridCondition();
             setInterface();
             panRelGradeDict1.panGridlRelGradeDict.Focus();
         }
@@ -530,25 +511,25 @@ namespace BeldaNia.UI.Disposal
         /// dept1_OID. For example, with WhereList "a=1" and dept1_OID 42, the copy gets "a=1 and
         /// USEDEPT_id = 42".
         /// </summary>
-        private void resetGridCondiction()
+        private void resetGridCondition()
         {
             PanEntityDataGridView dgv = panRelGradeDict1.panGridlRelGradeDict;
             if (dgv.CurrentRow != null && assetTag != null)
             {
-                string id_1 = dgv.CurrentRow.Cells["dept1_OID"].Value.ToString();
+                string dept1Id = dgv.CurrentRow.Cells["dept1_OID"].Value.ToString();
                 //将XmlNode进行深度复制
                 XmlNode refTag = assetTag.Clone();
-                if (!string.IsNullOrEmpty(id_1))
+                if (!string.IsNullOrEmpty(dept1Id))
                 {
                     foreach (XmlNode node in refTag.ChildNodes)
                     {
                         if (node.Name == "Helper")
                         {
-                            string exp = node.Attributes["WhereList"].Value.ToString();
+                            string exp = node.Attributes["WhereList"].Value;
                             if (exp.Trim() == "")
-                                node.Attributes["WhereList"].Value = "USEDEPT_id = " + id_1;
+                                node.Attributes["WhereList"].Value = "USEDEPT_id = " + dept1Id;
                             else
-                                node.Attributes["WhereList"].Value = exp + " and USEDEPT_id = " + id_1;
+                                node.Attributes["WhereList"].Value = exp + " and USEDEPT_id = " + dept1Id;
                         }
                     }
 
@@ -648,7 +629,7 @@ namespace BeldaNia.UI.Disposal
         /// <summary>
         /// Editing asset_No clears asset_No2, because the sub-number belongs to the old main
         /// number. Editing dept1_OID re-filters the asset_No2 lookup, the same way
-        /// resetGridCondiction does.
+        /// resetGridCondition does.
         /// </summary>
         private void panGridlRelGradeDict_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
@@ -666,19 +647,19 @@ namespace BeldaNia.UI.Disposal
             PanEntityDataGridView dgv = panRelGradeDict1.panGridlRelGradeDict;
             if (dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].OwningColumn.Name == "dept1_OID")
             {
-                string id_1 = dgv.Rows[e.RowIndex].Cells["dept1_OID"].Value.ToString();
+                string dept1Id = dgv.Rows[e.RowIndex].Cells["dept1_OID"].Value.ToString();
                 XmlNode refTag = assetTag.Clone(); //将XmlNode进行深度复制
-                if (!string.IsNullOrEmpty(id_1))
+                if (!string.IsNullOrEmpty(dept1Id))
                 {
                     foreach (XmlNode node in refTag.ChildNodes)
                     {
                         if (node.Name == "Helper")
                         {
-                            string exp = node.Attributes["WhereList"].Value.ToString();
+                            string exp = node.Attributes["WhereList"].Value;
                             if (exp.Trim() == "")
-                                node.Attributes["WhereList"].Value = "USEDEPT_id = " + id_1;
+                                node.Attributes["WhereList"].Value = "USEDEPT_id = " + dept1Id;
                             else
-                                node.Attributes["WhereList"].Value = exp + " and USEDEPT_id = " + id_1;
+                                node.Attributes["WhereList"].Value = exp + " and USEDEPT_id = " + dept1Id;
                         }
                     }
                     panRelGradeDict1.panGridlRelGradeDict.Columns["asset_No2"].Tag = refTag;
@@ -702,21 +683,20 @@ namespace BeldaNia.UI.Disposal
                 return;
             TextBox helpControl = PubClass.FindControl(panRelGradeDict1.panDictCard, panRelGradeDict1.panDictCard.CardControlNamePrefix + "asset_No2") as TextBox;
             Button btn = PubClass.FindControl(panRelGradeDict1.panDictCard, "Helpasset_No2") as Button;
-            XmlNode refButtonTag = assetButtonTag.Clone(); //将XmlNode进行深度复制
             PanRefGradeDictCard card = panRelGradeDict1.panDictCard;
-            string id_1 = card.GetTextByName("dept1-OID").ToString();
+            string dept1Id = card.GetTextByName("dept1-OID");
             XmlNode refTag = cardAssetTag.Clone(); //将XmlNode进行深度复制
-            if (!string.IsNullOrEmpty(id_1))
+            if (!string.IsNullOrEmpty(dept1Id))
             {
                 foreach (XmlNode node in refTag.ChildNodes)
                 {
                     if (node.Name == "Helper")
                     {
-                        string exp = node.Attributes["WhereList"].Value.ToString();
+                        string exp = node.Attributes["WhereList"].Value;
                         if (exp == "")
-                            node.Attributes["WhereList"].Value = " USEDEPT_id =" + id_1;
+                            node.Attributes["WhereList"].Value = " USEDEPT_id =" + dept1Id;
                         else
-                            node.Attributes["WhereList"].Value = exp + " and USEDEPT_id =" + id_1;
+                            node.Attributes["WhereList"].Value = exp + " and USEDEPT_id =" + dept1Id;
                     }
                 }
                 // The text box and the help button share the same filtered copy, so both open the
@@ -733,7 +713,7 @@ namespace BeldaNia.UI.Disposal
             // Keeps the grid's dept1_OID in step with the card. That in turn fires the grid
             // handler, which re-filters the column lookup.
             panRelGradeDict1.panGridlRelGradeDict.CurrentRow.Cells["dept1_OID"].Value =
-                id_1;
+                dept1Id;
 
             string dept1 = panRelGradeDict1.GetValueByName("dept1-No");
             if (dept1.Length >= 5)
@@ -741,12 +721,12 @@ namespace BeldaNia.UI.Disposal
                 // The usage-unit key is the department number without its first character. For
                 // example, "D1234" is looked up as "1234". Numbers shorter than 5 characters are
                 // not looked up, and the previous ANLUE1 values remain.
-                XmlNode no = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>PUBSAP_T087V</EntityID><Condition><No>" + dept1.Substring(1, dept1.Length - 1) + "</No><data_source>SAP</data_source></Condition>");
-                if (no.ChildNodes.Count > 0)
+                XmlNode usageUnits = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>PUBSAP_T087V</EntityID><Condition><No>" + dept1.Substring(1, dept1.Length - 1) + "</No><data_source>SAP</data_source></Condition>");
+                if (usageUnits.ChildNodes.Count > 0)
                 {
-                    panRelGradeDict1.SetValueByName("ANLUE1-OID", no.FirstChild.SelectSingleNode("OID").InnerText);
-                    panRelGradeDict1.SetValueByName("ANLUE1-No", no.FirstChild.SelectSingleNode("No").InnerText);
-                    panRelGradeDict1.SetValueByName("ANLUE1-Name", no.FirstChild.SelectSingleNode("Name").InnerText);
+                    panRelGradeDict1.SetValueByName("ANLUE1-OID", usageUnits.FirstChild.SelectSingleNode("OID").InnerText);
+                    panRelGradeDict1.SetValueByName("ANLUE1-No", usageUnits.FirstChild.SelectSingleNode("No").InnerText);
+                    panRelGradeDict1.SetValueByName("ANLUE1-Name", usageUnits.FirstChild.SelectSingleNode("Name").InnerText);
                 }
 
             }
@@ -769,7 +749,6 @@ namespace BeldaNia.UI.Disposal
         private void FrmAmFlittingDoc2_Load(object sender, System.EventArgs e)
         {
             toolBarButton_ImpData.Visible = false;
-            string editWhereList = null;
             XmlDocument doc = new XmlDocument();
             try
             {
@@ -781,7 +760,6 @@ namespace BeldaNia.UI.Disposal
                 // parameter format.
                 throw new Exception("功能参数格式不正确，" + exc.Message);
             }
-            XmlNode root = doc.DocumentElement;
             for (XmlNode node = doc.DocumentElement.FirstChild; node != null; node = node.NextSibling)
             {
                 switch (node.Name)
@@ -843,8 +821,6 @@ namespace BeldaNia.UI.Disposal
             assetButtonTag = (XmlNode)btn.Tag;
 
             cardAssetTag = (XmlNode)txtAsset_no2.Tag;
-            PanRefGradeDictCard card = panRelGradeDict1.panDictCard;
-            string dept1OID = card.GetTextByName("dept1-OID");
             dept1.TextChanged += new EventHandler(dept1Changed);
             dept2.TextChanged += new EventHandler(dept2_TextChanged);
 
@@ -987,12 +963,12 @@ namespace BeldaNia.UI.Disposal
                 return;
             if (dept2.Text.Length >= 5)
             {
-                XmlNode no = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>PUBSAP_T087V</EntityID><Condition><No>" + dept2.Text.Substring(1, dept2.Text.Length - 1) + "</No><data_source>SAP</data_source></Condition>");
-                if (no.ChildNodes.Count > 0)
+                XmlNode usageUnits = PubClass.sendInfo("公用控件.取实体数据", "<EntityID>PUBSAP_T087V</EntityID><Condition><No>" + dept2.Text.Substring(1, dept2.Text.Length - 1) + "</No><data_source>SAP</data_source></Condition>");
+                if (usageUnits.ChildNodes.Count > 0)
                 {
-                    panRelGradeDict1.SetValueByName("ANLUE2-OID", no.FirstChild.SelectSingleNode("OID").InnerText);
-                    panRelGradeDict1.SetValueByName("ANLUE2-No", no.FirstChild.SelectSingleNode("No").InnerText);
-                    panRelGradeDict1.SetValueByName("ANLUE2-Name", no.FirstChild.SelectSingleNode("Name").InnerText);
+                    panRelGradeDict1.SetValueByName("ANLUE2-OID", usageUnits.FirstChild.SelectSingleNode("OID").InnerText);
+                    panRelGradeDict1.SetValueByName("ANLUE2-No", usageUnits.FirstChild.SelectSingleNode("No").InnerText);
+                    panRelGradeDict1.SetValueByName("ANLUE2-Name", usageUnits.FirstChild.SelectSingleNode("Name").InnerText);
                 }
 
             }
