@@ -41,7 +41,7 @@ namespace BeldaNia.UI.Disposal
                     this.SelectAsset();
                     break;
                 case "selectflittingoutjour":
-                    this.SelectClearupJour();
+                    this.SelectFlittingOutJour();
                     break;
                 default:
                     break;
@@ -103,16 +103,16 @@ namespace BeldaNia.UI.Disposal
             }
             System.Data.DataRowView dr;
             string assetName, assetId;
-            foreach (System.Windows.Forms.DataGridViewRow oRow1 in this.ItemGrid.Rows)
+            foreach (System.Windows.Forms.DataGridViewRow row in this.ItemGrid.Rows)
             {
-                dr = this.ItemGrid.Data.DefaultView[oRow1.Index];
+                dr = this.ItemGrid.Data.DefaultView[row.Index];
                 assetName = dr["asset_Name"].ToString();
                 assetId = dr["asset_OID"].ToString();
-                foreach (System.Windows.Forms.DataGridViewRow oRow2 in this.ItemGrid.Rows)
+                foreach (System.Windows.Forms.DataGridViewRow otherRow in this.ItemGrid.Rows)
                 {
-                    if (oRow2.Index == oRow1.Index)
+                    if (otherRow.Index == row.Index)
                         continue;
-                    if (assetId == this.ItemGrid.Data.DefaultView[oRow2.Index]["asset_OID"].ToString())
+                    if (assetId == this.ItemGrid.Data.DefaultView[otherRow.Index]["asset_OID"].ToString())
                     {
                         System.Windows.Forms.MessageBox.Show("单据行中存在重复的资产[" + assetName + "]!", "提示信息");
                         return false;
@@ -131,7 +131,7 @@ namespace BeldaNia.UI.Disposal
         #region 私有成员
         private bool CheckDoc()
         {
-            if (!(this.panRelGradeDict1.panGridlRelGradeDict.Rows.Count > 0))
+            if (this.panRelGradeDict1.panGridlRelGradeDict.Rows.Count == 0)
                 this.panRelGradeDict1.Insert();
             else
             {
@@ -210,7 +210,7 @@ namespace BeldaNia.UI.Disposal
         //判断选择的调拨台帐是否已插入过，以防重复插入
         private bool AllowInsertScrapDJourAsset(string jourID)
         {
-            if (!(this.ItemGrid.Rows.Count > 0))
+            if (this.ItemGrid.Rows.Count == 0)
                 return true;
             string jourIdTmp = string.Empty;
             string columnName = this.ItemGrid.ColumnNamePrefix + "jour_id";
@@ -226,7 +226,7 @@ namespace BeldaNia.UI.Disposal
         }
 
         //选择调拨台帐数据
-        private void SelectClearupJour()
+        private void SelectFlittingOutJour()
         {
             if (!CheckDoc())
                 return;         

@@ -119,7 +119,7 @@ namespace BeldaNia.UI.Disposal
             this.Location = new System.Drawing.Point(0, 0);
             this.Name = "FrmAmFlittingOutDoc2";
             this.Text = "FrmAmFlittingOutDoc2";
-            this.Load += new System.EventHandler(this.FrmAmFlittingOutDoc_load);
+            this.Load += new System.EventHandler(this.FrmAmFlittingOutDoc2_Load);
             this.Controls.SetChildIndex(this.panRelGradeDict1, 0);
             this.Controls.SetChildIndex(this.toolBar_DisposalDoc, 0);
             this.toolBar_DisposalDoc.ResumeLayout(false);
@@ -141,7 +141,7 @@ namespace BeldaNia.UI.Disposal
             this.toolBar_DisposalDoc.Items.Remove(this.toolBarButton_SelectAsset);
             this.SelfToolBar = this.toolBar_DisposalDoc;
         }
-        private void FrmAmFlittingOutDoc_load(object sender, EventArgs e)
+        private void FrmAmFlittingOutDoc2_Load(object sender, EventArgs e)
         {
             // Both pick buttons and their separator show only in the Apply and BillCollection
             // function categories.
@@ -159,8 +159,6 @@ namespace BeldaNia.UI.Disposal
             // clones them.
             assetButtonTag = assetBtn.Tag as XmlNode;
             cardAssetTag = assetNoBox.Tag as XmlNode;
-            PanRefGradeDictCard panCard = panRelGradeDict1.panDictCard;
-            string deptOID = panCard.GetTextByName("dept1-OID");
             deptOIDBox.TextChanged += new EventHandler(dept1Changed);
             // Run once now so a department already on the card filters the asset lookup from the
             // start.
@@ -222,7 +220,7 @@ namespace BeldaNia.UI.Disposal
                     SelectAsset();
                     break;
                 case "selectflittingoutjour":
-                    SelectClearupJour();
+                    SelectFlittingOutJour();
                     break;
           
             }
@@ -263,7 +261,7 @@ namespace BeldaNia.UI.Disposal
                     {
                         if (node.Name == "Helper")
                         {
-                            string whereList = node.Attributes["WhereList"].Value.ToString();
+                            string whereList = node.Attributes["WhereList"].Value;
                             // With WhereList "X" and department 42 this gives "X and USEDEPT_id =
                             // 42".
                             node.Attributes["WhereList"].Value = whereList + " and USEDEPT_id = " + deptID;
@@ -290,25 +288,23 @@ namespace BeldaNia.UI.Disposal
 
             // Both card controls must end up with the same node. In the filtered case, the text
             // box and help button share one clone.
-            XmlNode newAssetNode = assetButtonTag.Clone();
-
             PanRefGradeDictCard panCard = panRelGradeDict1.panDictCard;
-            string deptOID = panCard.GetTextByName("dept1-OID").ToString();
+            string deptOID = panCard.GetTextByName("dept1-OID");
 
-            XmlNode newAssetNode2 = cardAssetTag.Clone();
+            XmlNode newAssetNode = cardAssetTag.Clone();
             if (!string.IsNullOrEmpty(deptOID) && IsPlainId(deptOID))
             {
-                foreach (XmlNode node in newAssetNode2.ChildNodes)
+                foreach (XmlNode node in newAssetNode.ChildNodes)
                 {
                     if (node.Name == "Helper")
                     {
-                        string whereList = node.Attributes["WhereList"].Value.ToString();
+                        string whereList = node.Attributes["WhereList"].Value;
                         // With WhereList "X" and department 42 this gives "X and USEDEPT_id =42".
                         node.Attributes["WhereList"].Value = whereList + " and USEDEPT_id =" + deptOID;
                     }
                 }
-                assetNoBox.Tag = newAssetNode2;
-                assetBtn.Tag = newAssetNode2;
+                assetNoBox.Tag = newAssetNode;
+                assetBtn.Tag = newAssetNode;
             }
             else
             {
@@ -374,7 +370,6 @@ namespace BeldaNia.UI.Disposal
             if (!this.CheckDoc())
                 return;
 
-            string dept1 = this.panRelGradeDict1.GetValueByName("app_dept-OID");
             // Assets must be in one of two manage statuses and must have no transfer-out journal
             // record with data_status 1. This keeps an asset from being picked twice while such a
             // record exists.
@@ -437,7 +432,7 @@ namespace BeldaNia.UI.Disposal
         /// <summary>
         /// 新增报废处置单资产明细
         /// </summary>
-        private void SelectClearupJour()
+        private void SelectFlittingOutJour()
         {
             if (!this.CheckDoc())
                 return;
@@ -446,7 +441,6 @@ namespace BeldaNia.UI.Disposal
             DataSelectionResultCollection results = DataSelectionHelper.GetDataSelectionResult("SelectFlittingOutJour", XmlUtil.FormatXmlText(whereList));
             if (results == null)
                 return;
-            string checkInfo = string.Empty;
             DataRowView drowView = (DataRowView)results[0].Tag;
             // Column names are read as they come from the reported record, so they mostly match
             // the target field names.
