@@ -312,7 +312,7 @@ namespace BeldaNia.UI.Disposal
         }
 
         //检查报废处置记录集是否可以插入
-        private Boolean AllowInsertScrapDJourAsset(String jourID)
+        private Boolean AllowInsertJour(String jourID)
         {
             // With no lines yet, any record may be added.
             if (ItemGrid.Rows.Count <= 0)
@@ -362,7 +362,7 @@ namespace BeldaNia.UI.Disposal
                 // Each clearup record can be added only once per document, keyed by its OID in
                 // jour_id. The same asset can still arrive through two records; the
                 // duplicate-asset check at save refuses that.
-                if (!AllowInsertScrapDJourAsset(jourID))
+                if (!AllowInsertJour(jourID))
                     continue;
                 DataRow dr_Insert = ItemGrid.InsertRow();
 

@@ -281,7 +281,7 @@ namespace BeldaNia.UI.Disposal
         /// A ledger entry already linked by some line's jour_id column is refused, so each entry is
         /// added at most once; empty cells compare as the empty string.
         /// </summary>
-        private bool AllowInsertScrapDJourAsset(string jourID)
+        private bool AllowInsertJour(string jourID)
         {
             if (this.ItemGrid.Rows.Count <= 0)
                 return true;
@@ -325,7 +325,7 @@ namespace BeldaNia.UI.Disposal
             {
                 DataRowView rowData = (DataRowView)dataSelection.Tag;
                 sourceDocID = rowData["OID"].ToString();
-                if (!(AllowInsertScrapDJourAsset(sourceDocID)))
+                if (!(AllowInsertJour(sourceDocID)))
                     continue;
 
                 DataRow row = this.ItemGrid.InsertRow();
@@ -355,7 +355,7 @@ namespace BeldaNia.UI.Disposal
                 row["asset_USEDEPT_OID-No"] = rowData["asset_USEDEPT_OID-No"].ToString();
                 row["asset_USEDEPT_OID-Name"] = rowData["asset_USEDEPT_OID-Name"].ToString();
                 row["jzyy"] = rowData["jzyy"].ToString();
-                // The ledger id is kept on the line so that AllowInsertScrapDJourAsset can spot
+                // The ledger id is kept on the line so that AllowInsertJour can spot
                 // the same entry later.
                 row["jour_id"] = sourceDocID;
             }

@@ -683,7 +683,7 @@ namespace BeldaNia.UI.Disposal
             }
         }
 
-        private bool AllowInsertScrapDJourAsset(string jourID)
+        private bool AllowInsertJour(string jourID)
         {
             // An empty grid allows any journal entry.
             if (this.ItemGrid.Rows.Count <= 0)
@@ -721,7 +721,7 @@ namespace BeldaNia.UI.Disposal
             {
                 DataRowView rv = (DataRowView)r.Tag;
                 jourID = rv["OID"].ToString();
-                if (!this.AllowInsertScrapDJourAsset(jourID))
+                if (!this.AllowInsertJour(jourID))
                     continue;
                 DataRow row = this.ItemGrid.InsertRow();
                 // This path links rows through DocHandle, not the header's OID field used by the
@@ -751,7 +751,7 @@ namespace BeldaNia.UI.Disposal
 
                 row["bfyy"] = rv["bfyy"].ToString();
 
-                // Records the source journal id; AllowInsertScrapDJourAsset uses it to stop the
+                // Records the source journal id; AllowInsertJour uses it to stop the
                 // same entry being added twice.
                 row["db_jour_id"] = jourID;
             }

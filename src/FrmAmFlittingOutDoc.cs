@@ -208,7 +208,7 @@ namespace BeldaNia.UI.Disposal
         }
 
         //判断选择的调拨台帐是否已插入过，以防重复插入
-        private bool AllowInsertScrapDJourAsset(string jourID)
+        private bool AllowInsertJour(string jourID)
         {
             if (this.ItemGrid.Rows.Count == 0)
                 return true;
@@ -244,7 +244,7 @@ namespace BeldaNia.UI.Disposal
             {
                 dr = oR.Tag as System.Data.DataRowView;
                 jourIDtemp = dr["OID"].ToString();
-                if (!AllowInsertScrapDJourAsset(jourIDtemp))
+                if (!AllowInsertJour(jourIDtemp))
                     continue;
                 drd = this.ItemGrid.InsertRow();
                 drd["asset_OID"] = dr["asset_id"].ToString();

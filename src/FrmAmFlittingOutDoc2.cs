@@ -407,7 +407,7 @@ namespace BeldaNia.UI.Disposal
             
         }
 
-        private bool AllowInsertScrapDJourAsset(string jourID)
+        private bool AllowInsertJour(string jourID)
         {
             // An empty grid always allows the insert.
             if (this.ItemGrid.Rows.Count <= 0)
@@ -475,7 +475,7 @@ namespace BeldaNia.UI.Disposal
             this.panRelGradeDict1.SetValueByName("zmje", drowView["zmje"].ToString());
             this.panRelGradeDict1.SetValueByName("zcyzj", drowView["zcyzj"].ToString());
 
-            // Links the detail row to the reported record's OID. AllowInsertScrapDJourAsset
+            // Links the detail row to the reported record's OID. AllowInsertJour
             // compares against this column.
             this.panRelGradeDict1.SetValueByName("jour_id", drowView ["OID"].ToString());
 

@@ -197,7 +197,7 @@ namespace BeldaNia.UI.Disposal
         /// 判断是否能插入资产数据
         /// </summary>
         /// <param name="jourID"></param>
-        private bool AllowInsertScrapDJourAsset(string jourID)
+        private bool AllowInsertJour(string jourID)
         {
             if (this.ItemGrid.Rows.Count <= 0)
                 return true;
@@ -240,7 +240,7 @@ namespace BeldaNia.UI.Disposal
             {
                 drv = (DataRowView)result.Tag;
                 jourID = drv["OID"].ToString();
-                if (!AllowInsertScrapDJourAsset(jourID))
+                if (!AllowInsertJour(jourID))
                     continue;
                 newRow = this.ItemGrid.InsertRow();
 
