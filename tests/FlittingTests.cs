@@ -282,12 +282,12 @@ namespace Disposal.Tests
                 Modal.Run(delegate { Ui.Help(form, "KOSTLV2-No"); }, Modal.Pick("No", "K20020001"));
                 Modal.Run(delegate { form.DoCommand("submit"); }, Modal.Answer(DialogResult.No));
                 Assert.Equal("数据校验未通过，无法进行提交操作，是否查看校验报告？", Modal.Messages[0]);
-                string status = "select status from AmFlittingDoc2";
-                Assert.Equal("1", Ui.Rows(status).Rows[0][0]);
+                string statusQuery = "select status from AmFlittingDoc2";
+                Assert.Equal("1", Ui.Rows(statusQuery).Rows[0][0]);
                 form.DoCommand("edit");
                 p.SetValueByName("bfyy", "设备调剂");
                 form.DoCommand("submit");
-                Assert.Equal("2", Ui.Rows(status).Rows[0][0]);
+                Assert.Equal("2", Ui.Rows(statusQuery).Rows[0][0]);
                 form.Close();
 
                 List<string> reports = new List<string>();
@@ -296,13 +296,13 @@ namespace Disposal.Tests
                 form.panRelGradeDict1.SetValueByName("cost_center2-No", "");
                 Modal.Run(delegate { form.DoCommand("pass"); }, Modal.Answer(DialogResult.Yes), Modal.Report(reports));
                 Assert.Contains("[DB02]", reports[0]);
-                Assert.Equal("2", Ui.Rows(status).Rows[0][0]);
+                Assert.Equal("2", Ui.Rows(statusQuery).Rows[0][0]);
                 form.Close();
 
                 form = (FrmAmFlittingDoc2)Ui.OpenFunction("单项资产调拨审核");
                 Modal.Run(delegate { form.DoCommand("pass"); }, Modal.Answer(DialogResult.No), Modal.Answer(DialogResult.Yes));
                 Assert.Equal("是否继续审批通过？", Modal.Messages[1]);
-                Assert.Equal("100", Ui.Rows(status).Rows[0][0]);
+                Assert.Equal("100", Ui.Rows(statusQuery).Rows[0][0]);
             });
         }
 

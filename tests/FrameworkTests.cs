@@ -61,7 +61,6 @@ namespace Disposal.Tests
             Ui.Run(delegate
             {
                 FrmAmScrapDoc form = (FrmAmScrapDoc)Ui.OpenFunction("报废申请审核");
-                PanRelGradeDict p = form.panRelGradeDict1;
                 form.DoCommand("new");
                 Modal.Run(delegate { form.DoCommand("save"); }, Modal.Ok);
                 Assert.Equal("至少要选择一个资产！", Modal.Messages[0]);
@@ -78,14 +77,14 @@ namespace Disposal.Tests
                 Assert.Equal("1", doc.Rows[0]["status"]);
                 Assert.Equal(doc.Rows[0]["OID"], Ui.Rows("select [doc-OID] from AmScrapDocItem where asset_OID = 11").Rows[0][0]);
 
-                string status = "select status from AmScrapDoc";
+                string statusQuery = "select status from AmScrapDoc";
                 form.DoCommand("submit");
-                Assert.Equal("2", Ui.Rows(status).Rows[0][0]);
+                Assert.Equal("2", Ui.Rows(statusQuery).Rows[0][0]);
                 form.DoCommand("return");
-                Assert.Equal("1", Ui.Rows(status).Rows[0][0]);
+                Assert.Equal("1", Ui.Rows(statusQuery).Rows[0][0]);
                 form.DoCommand("submit");
                 form.DoCommand("pass");
-                Assert.Equal("100", Ui.Rows(status).Rows[0][0]);
+                Assert.Equal("100", Ui.Rows(statusQuery).Rows[0][0]);
                 Assert.False(form.menuItem_Pass.Enabled);
             });
         }

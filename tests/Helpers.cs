@@ -275,7 +275,7 @@ namespace Disposal.Tests
                     return false;
                 pick.Grid.ClearSelection();
                 foreach (DataGridViewRow r in pick.Grid.Rows)
-                    if (Array.IndexOf(values, ((System.Data.DataRowView)r.DataBoundItem)[column].ToString()) >= 0)
+                    if (Array.IndexOf(values, ((DataRowView)r.DataBoundItem)[column].ToString()) >= 0)
                         r.Selected = true;
                 pick.DialogResult = DialogResult.OK;
                 return true;
@@ -291,7 +291,7 @@ namespace Disposal.Tests
                 if (pick == null)
                     return false;
                 foreach (DataGridViewRow r in pick.Grid.Rows)
-                    shown.Add(((System.Data.DataRowView)r.DataBoundItem)[column].ToString());
+                    shown.Add(((DataRowView)r.DataBoundItem)[column].ToString());
                 return Pick(column, values)(f);
             };
         }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using BeldaNia.UI.Disposal;
 using Sylelin.UI;
-using Sylelin.UI.Controls;
 using Xunit;
 
 namespace Disposal.Tests

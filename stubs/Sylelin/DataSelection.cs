@@ -232,13 +232,11 @@ namespace Sylelin.UI.Controls
         public void Accept()
         {
             string type = (DataType ?? "").ToLower();
-            long l;
-            decimal d;
             if (type == "date")
                 DataResult = datePicker.Value.ToString("yyyy-MM-dd");
             else if (type == "bool")
                 DataResult = checkBox.Checked ? "1" : "0";
-            else if ((type == "int" && !long.TryParse(textBox.Text, out l)) || (type == "decimal" && !decimal.TryParse(textBox.Text, out d)))
+            else if ((type == "int" && !long.TryParse(textBox.Text, out _)) || (type == "decimal" && !decimal.TryParse(textBox.Text, out _)))
             {
                 MessageBox.Show("请输入" + (type == "int" ? "整数" : "数值") + "!", "提示信息");
                 return;

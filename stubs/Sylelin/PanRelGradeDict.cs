@@ -14,7 +14,7 @@ namespace Sylelin.UI.Controls
         public readonly PanEntityDataGridView panGridlRelGradeDict = new PanEntityDataGridView();
         public readonly PanRefGradeDictCard panDictCard = new PanRefGradeDictCard();
         public readonly Dictionary<string, PanEntityDataGridView> ItemGrids = new Dictionary<string, PanEntityDataGridView>();
-        public readonly Sylelin.UI.PanMenuStrip mainMenu_dict = new Sylelin.UI.PanMenuStrip();
+        public readonly PanMenuStrip mainMenu_dict = new PanMenuStrip();
         public readonly ToolStripMenuItem menuItem_BatchUpdate = new ToolStripMenuItem("批量修改(&U)");
         public readonly ToolStripButton toolStripButton_BatchUpdate = new ToolStripButton("批量修改");
         private readonly Dictionary<string, string> defaults = new Dictionary<string, string>();

@@ -1,6 +1,5 @@
 // Stand-in for the outside framework's helpers (see README): XmlUtil and StringUtil.
 using System.Security;
-using System.Text;
 
 namespace Sylelin
 {
